@@ -1,0 +1,1336 @@
+#pragma warning disable 1591
+
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Copies the raw 2-byte value without converting it.
+    /// </summary>
+    [SpecialName]
+    internal static Half16* AssignHalf(Half16* A_0, Half16* s)
+    {
+        *((short*)A_0) = *((short*)s);
+        return A_0;
+    }
+
+    internal static SizedBlock12* GetPositionPtr(zalvira.Controls* A_0)
+    {
+        return ((SizedBlock12*)((nint)((byte*)A_0)+(int)4));
+    }
+
+    internal static SizedBlock12* GetTargetPtr(zalvira.Controls* A_0)
+    {
+        return ((SizedBlock12*)((nint)((byte*)A_0)+(int)16));
+    }
+
+    internal static SizedBlock12* GetUpPtr(zalvira.Controls* A_0)
+    {
+        return ((SizedBlock12*)((nint)((byte*)A_0)+(int)28));
+    }
+
+    /// <summary>
+    /// Controls layout: position at 4, target at 16 and up at 28, each 3 floats; then near 40, far
+    /// 44, fov 48, width 52, height 56, ratio 60, x 64, y 68, and flag bytes at 72 and 73.
+    /// </summary>
+    internal static void SetPosition(zalvira.Controls* A_0, float x, float y, float z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(double)x);
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(double)y);
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)(double)z);
+    }
+
+    internal static void SetTarget(zalvira.Controls* A_0, float x, float y, float z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)16)) = (float)((float)(double)x);
+        *((float*)((nint)((byte*)A_0)+(int)20)) = (float)((float)(double)y);
+        *((float*)((nint)((byte*)A_0)+(int)24)) = (float)((float)(double)z);
+    }
+
+    internal static void SetUp(zalvira.Controls* A_0, float x, float y, float z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)28)) = (float)((float)(double)x);
+        *((float*)((nint)((byte*)A_0)+(int)32)) = (float)((float)(double)y);
+        *((float*)((nint)((byte*)A_0)+(int)36)) = (float)((float)(double)z);
+    }
+
+    internal static float GetAspectRatio(zalvira.Controls* A_0)
+    {
+        // Width divided by height. A height of 0 gives infinity or NaN, not an exception.
+        return (float)((float)(double)((float)(*((float*)((nint)((byte*)A_0)+(int)52))/(double)(*((float*)((nint)((byte*)A_0)+(int)56))))));
+    }
+
+    internal static float GetNear(zalvira.Controls* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)40))));
+    }
+
+    internal static float GetFar(zalvira.Controls* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)44))));
+    }
+
+    internal static float GetFov(zalvira.Controls* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)48))));
+    }
+
+    internal static float GetScaledWidth(zalvira.Controls* A_0)
+    {
+        // The stored width scaled by the ratio at offset 60. Example: width 800 and ratio 2 give
+        // 1600.
+        return (float)((float)(double)((float)(*((float*)((nint)((byte*)A_0)+(int)52))*(double)(*((float*)((nint)((byte*)A_0)+(int)60))))));
+    }
+
+    internal static float GetScaledHeight(zalvira.Controls* A_0)
+    {
+        return (float)((float)(double)((float)(*((float*)((nint)((byte*)A_0)+(int)56))*(double)(*((float*)((nint)((byte*)A_0)+(int)60))))));
+    }
+
+    internal static float GetRatio(zalvira.Controls* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)60))));
+    }
+
+    internal static void SetNear(zalvira.Controls* A_0, float near)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)40)) = (float)((float)(double)near);
+    }
+
+    internal static void SetFar(zalvira.Controls* A_0, float far)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)44)) = (float)((float)(double)far);
+    }
+
+    internal static void SetFov(zalvira.Controls* A_0, float fov)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)48)) = (float)((float)(double)fov);
+    }
+
+    internal static void SetWidth(zalvira.Controls* A_0, float width)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)52)) = (float)((float)(double)width);
+    }
+
+    internal static void SetHeight(zalvira.Controls* A_0, float height)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)56)) = (float)((float)(double)height);
+    }
+
+    internal static void SetRatio(zalvira.Controls* A_0, float ratio)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)60)) = (float)((float)(double)ratio);
+    }
+
+    internal static void SetX(zalvira.Controls* A_0, float x)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)64)) = (float)((float)(double)x);
+    }
+
+    internal static void SetY(zalvira.Controls* A_0, float y)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)68)) = (float)((float)(double)y);
+    }
+
+    internal static float GetX(zalvira.Controls* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)64))));
+    }
+
+    internal static float GetY(zalvira.Controls* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)68))));
+    }
+
+    internal static void SetMode(zalvira.Controls* A_0, [MarshalAs(UnmanagedType.U1)] bool mode)
+    {
+        *((bool*)((nint)((byte*)A_0)+(int)72)) = mode;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool GetMode(zalvira.Controls* A_0)
+    {
+        // Any nonzero byte reads as true.
+        return *((byte*)((nint)((byte*)A_0)+(int)72)) != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool GetSecondaryFlag(zalvira.Controls* A_0)
+    {
+        return *((byte*)((nint)((byte*)A_0)+(int)73)) != 0;
+    }
+
+    internal static void SetSecondaryFlag(zalvira.Controls* A_0, [MarshalAs(UnmanagedType.U1)] bool @in)
+    {
+        *((bool*)((nint)((byte*)A_0)+(int)73)) = @in;
+    }
+
+    [SpecialName]
+    internal static SizedBlock12* AssignVector3(SizedBlock12* A_0, SizedBlock12* v)
+    {
+        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
+        return A_0;
+    }
+
+    internal static SizedBlock12* ZeroVector3(SizedBlock12* A_0)
+    {
+        *((float*)A_0) = (float)((float)(double)0.0);
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(double)0.0);
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(double)0.0);
+        return A_0;
+    }
+
+    internal static float SqrtSingle(float _X)
+    {
+        return (float)((float)(double)global::System.Math.Sqrt((double)_X));
+    }
+
+    internal static float sqrt(float _X)
+    {
+        return (float)((float)(double)SqrtSingle(_X));
+    }
+
+    internal static void ComputeFrustumValues(double fovy, double aspect, double zNear, double zFar, double* frustumValues)
+    {
+        double right;
+        double left;
+        // fovy is in degrees; fovy * pi / 360 is half the angle in radians. Example: fovy 60 and
+        // zNear 1 give top ≈ 0.577.
+        double top = zNear*(double)tan(fovy*(double)3.14159265/(double)360.0);
+        double bottom = -top;
+        // Aspect widens only the horizontal bounds; the vertical bounds stay symmetric around 0.
+        left = bottom*(double)aspect;
+        right = top*(double)aspect;
+        *frustumValues = left;
+        *((double*)((nint)((byte*)frustumValues)+(int)8)) = (double)right;
+        *((double*)((nint)((byte*)frustumValues)+(int)16)) = (double)bottom;
+        *((double*)((nint)((byte*)frustumValues)+(int)24)) = (double)top;
+        *((double*)((nint)((byte*)frustumValues)+(int)32)) = (double)zNear;
+        *((double*)((nint)((byte*)frustumValues)+(int)40)) = (double)zFar;
+    }
+
+    /// <summary>
+    /// Only left, right, bottom and top are divided; near and far stay as they are. Example: scale
+    /// 2 halves the visible extent, which zooms in by a factor of 2. A scale of 0 gives infinities.
+    /// </summary>
+    internal static void ScaleFrustumValues(double* frustumValues, double scale)
+    {
+        *frustumValues = *frustumValues/scale;
+        *((double*)((nint)((byte*)frustumValues)+(int)8)) = *((double*)((nint)((byte*)frustumValues)+(int)8))/scale;
+        *((double*)((nint)((byte*)frustumValues)+(int)16)) = *((double*)((nint)((byte*)frustumValues)+(int)16))/scale;
+        *((double*)((nint)((byte*)frustumValues)+(int)24)) = *((double*)((nint)((byte*)frustumValues)+(int)24))/scale;
+    }
+
+    internal static OwnedBuffer* InitOwnedBuffer(OwnedBuffer* A_0, sbyte* _Ptr)
+    {
+        *((int*)A_0) = (int)_Ptr;
+        return A_0;
+    }
+
+    /// <summary>
+    /// Deletes whatever pointer the slot holds. A buffer must be freed or released once, never
+    /// both.
+    /// </summary>
+    internal static void FreeOwnedBuffer(OwnedBuffer* A_0)
+    {
+        delete((void*)*((int*)A_0));
+    }
+
+    internal static sbyte* GetOwnedBuffer(OwnedBuffer* A_0)
+    {
+        return (sbyte*)((nint)(*((int*)A_0)));
+    }
+
+    /// <summary>
+    /// Hands the buffer to the caller and clears the stored pointer. FreeOwnedBuffer then no longer
+    /// deletes the released memory.
+    /// </summary>
+    internal static sbyte* ReleaseOwnedBuffer(OwnedBuffer* A_0)
+    {
+        sbyte* result;
+        sbyte* buffer;
+        buffer = (sbyte*)((nint)(*((int*)A_0)));
+        *((int*)A_0) = (int)(nint)((sbyte*)((nint)0));
+        result = buffer;
+        return result;
+    }
+
+    internal static SizedBlock12* CreateVector3FromComponents(SizedBlock12* A_0, float* s1, float* s2, float* s3)
+    {
+        *((float*)A_0) = (float)((float)((float)(*s1)));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*s2)));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*s3)));
+        return A_0;
+    }
+
+    internal static SizedBlock12* CopyVector3Return(SizedBlock12* A_0, SizedBlock12* v)
+    {
+        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
+        return A_0;
+    }
+
+    internal static double* MinDouble(double* _Left, double* _Right)
+    {
+        double* result;
+        // On a tie the left operand is returned, so the result points at _Left.
+        if (*_Right < *_Left)
+        {
+            result = _Right;
+        }
+        else
+        {
+            result = _Left;
+        }
+
+        return result;
+    }
+
+    internal static double* MaxDouble(double* _Left, double* _Right)
+    {
+        double* result;
+        // On a tie the left operand is returned here too.
+        if (*_Left < *_Right)
+        {
+            result = _Right;
+        }
+        else
+        {
+            result = _Left;
+        }
+
+        return result;
+    }
+
+    internal static int* MinInt(int* _Left, int* _Right)
+    {
+        int* result;
+        // Same tie rule as MinDouble: equal values return _Left.
+        if (*_Right < *_Left)
+        {
+            result = _Right;
+        }
+        else
+        {
+            result = _Left;
+        }
+
+        return result;
+    }
+
+    internal static float InverseSqrt(float* x)
+    {
+        // An input of 0 gives infinity, and a negative input gives NaN.
+        return (float)((float)(double)(1.0/(double)sqrt(*x)));
+    }
+
+    internal static byte* GetUncheckedIteratorBase(byte** _It)
+    {
+        return GetUncheckedIteratorBaseWithTag(_It,default(std._Unchanged_checked_iterator_base_type_tag));
+    }
+
+    /// <summary>
+    /// The sum wraps modulo 256. Example: 200 + 100 gives 44. An empty range returns _Val
+    /// unchanged.
+    /// </summary>
+    internal static byte SumBytes(byte* _First, byte* _Last, byte _Val)
+    {
+        for (; _First != _Last; _First = ((byte*)((nint)_First+(int)1)))
+        {
+            _Val = (byte)((byte)(((uint)(_Val+(uint)*_First)) & 255));
+        }
+
+        return _Val;
+    }
+
+    internal static byte* GetUncheckedIteratorBaseWithTag(byte** _It, std._Unchanged_checked_iterator_base_type_tag tag)
+    {
+        return (byte*)((nint)(*((int*)_It)));
+    }
+
+    internal static float cosf(float _X)
+    {
+        return (float)((float)(double)global::System.Math.Cos((double)_X));
+    }
+
+    internal static float sinf(float _X)
+    {
+        return (float)((float)(double)global::System.Math.Sin((double)_X));
+    }
+
+    internal static float cos(float _X)
+    {
+        return (float)((float)(double)cosf(_X));
+    }
+
+    internal static float sin(float _X)
+    {
+        return (float)((float)(double)sinf(_X));
+    }
+
+    /// <summary>
+    /// Computes the same six values as ComputeFrustumValues, in the same order: left, right,
+    /// bottom, top, near, far.
+    /// </summary>
+    internal static void ComputePerspectiveFrustum(double fovy, double aspect, double zNear, double zFar, double* frustumValues)
+    {
+        double right;
+        double left;
+        double top = zNear*(double)tan(fovy*(double)3.14159265/(double)360.0);
+        double bottom = -top;
+        left = bottom*(double)aspect;
+        right = top*(double)aspect;
+        *frustumValues = left;
+        *((double*)((nint)((byte*)frustumValues)+(int)8)) = (double)right;
+        *((double*)((nint)((byte*)frustumValues)+(int)16)) = (double)bottom;
+        *((double*)((nint)((byte*)frustumValues)+(int)24)) = (double)top;
+        *((double*)((nint)((byte*)frustumValues)+(int)32)) = (double)zNear;
+        *((double*)((nint)((byte*)frustumValues)+(int)40)) = (double)zFar;
+    }
+
+    internal static zalvira.Controls* GetControls(zalvira.OpenGLWindow* A_0)
+    {
+        // Controls pointer at offset 44 and camera pointer at offset 48 of the window data.
+        return (zalvira.Controls*)((nint)(*((int*)((nint)((byte*)A_0)+(int)44))));
+    }
+
+    internal static zalvira.Camera* GetCamera(zalvira.OpenGLWindow* A_0)
+    {
+        return (zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))));
+    }
+
+    internal static void SetCamera(zalvira.OpenGLWindow* A_0, zalvira.Camera* cam)
+    {
+        *((int*)((nint)((byte*)A_0)+(int)48)) = (int)cam;
+    }
+
+    internal static void RenderFrame(zalvira.OpenGLWindow* A_0)
+    {
+        // 16640 clears both the colour and the depth buffers.
+        glClear(16640);
+        glLoadIdentity();
+        // The grid is drawn only while the auto-rotate flag is set; otherwise the frame is just
+        // cleared.
+        if (IsAutoRotate((zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))))))
+        {
+            DrawGrid(A_0);
+        }
+
+    }
+
+    internal static void ClearFrame(zalvira.OpenGLWindow* A_0)
+    {
+        glClear(16640);
+        glLoadIdentity();
+    }
+
+    internal static void NoOpRender(zalvira.OpenGLWindow* A_0)
+    {
+    }
+
+    internal static double* GetModelViewMatrix(zalvira.OpenGLWindow* A_0)
+    {
+        double* matrix;
+        // 128 bytes hold the 16 doubles of the 4x4 matrix that GL_MODELVIEW_MATRIX (2982) writes.
+        matrix = (double*)agl(128);
+        glGetDoublev(2982,matrix);
+        return matrix;
+    }
+
+    internal static void DrawGrid(zalvira.OpenGLWindow* A_0)
+    {
+        glPushMatrix();
+        // Decal texture mode together with lighting turned off lets the glColor values show
+        // unchanged.
+        glTexEnvi(8960,8704,8449);
+        glDisable(2896);
+        glDisable(2848);
+        glLineWidth(1.0f);
+        glBegin(1);
+        glColor3f(0.1f,0.1f,0.1f);
+        int gridSize;
+        gridSize = 10;
+        // With gridSize 10 this draws 6 lines in each direction, at -10, -6, -2, 2, 6, 10 in steps
+        // of 2, and each line spans -10 to 10 on the z = 0 plane.
+        for (int i = -(int)(gridSize/2); i <= gridSize/2; ++i)
+        {
+            glVertex3f(i*2,-(float)gridSize,0.0f);
+            glVertex3f(i*2,(float)gridSize,0.0f);
+        }
+
+        for (int j = -(int)(gridSize/2); j <= gridSize/2; ++j)
+        {
+            glVertex3f(-(float)gridSize,j*2,0.0f);
+            glVertex3f((float)gridSize,j*2,0.0f);
+        }
+
+        glEnd();
+        glPopMatrix();
+    }
+
+    internal static void DrawAxes(zalvira.OpenGLWindow* A_0)
+    {
+        glTexEnvi(8960,8704,8449);
+        glPushMatrix();
+        glDisable(2896);
+        glMatrixMode(5888);
+        glLineWidth(2.0f);
+        // A line loop closes the shape, giving a 5 by 5 square in the x = 0 plane.
+        glBegin(2);
+        glVertex3f(0.0f,0.0f,0.0f);
+        glVertex3f(0.0f,5.0f,0.0f);
+        glVertex3f(0.0f,5.0f,5.0f);
+        glVertex3f(0.0f,0.0f,5.0f);
+        glEnd();
+        glPopMatrix();
+    }
+
+    internal static void DrawAxisGizmo(zalvira.OpenGLWindow* A_0)
+    {
+        glTexEnvi(8960,8704,8449);
+        ade(A_0,30.0f,4.0f,80.0f,80.0f,1.0f,10.0f);
+        glPushMatrix();
+        glDisable(2896);
+        glMatrixMode(5888);
+        glLineWidth(2.0f);
+        // Red, green and blue lines of length 1.5 mark X, Y and Z.
+        glBegin(1);
+        glColor3f(1.0f,0.0f,0.0f);
+        glVertex3f(0.0f,0.0f,0.0f);
+        glVertex3f(1.5f,0.0f,0.0f);
+        glColor3f(0.0f,1.0f,0.0f);
+        glVertex3f(0.0f,0.0f,0.0f);
+        glVertex3f(0.0f,1.5f,0.0f);
+        glColor3f(0.0f,0.0f,1.0f);
+        glVertex3f(0.0f,0.0f,0.0f);
+        glVertex3f(0.0f,0.0f,1.5f);
+        glEnd();
+        glPopMatrix();
+    }
+
+    internal static void PresentFrame(zalvira.OpenGLWindow* A_0)
+    {
+        // The axis gizmo is overlaid only while orbiting. It is drawn before the flush and swap so
+        // that it appears in the same frame.
+        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))))))
+        {
+            DrawAxisGizmo(A_0);
+        }
+
+        adb(A_0);
+        glFlush();
+        // The device context handle sits at offset 16 of the window data.
+        SwapBuffers((HDC__*)((nint)(*((int*)((nint)((byte*)A_0)+(int)16)))));
+    }
+
+    internal static void SwapBuffersOnly(zalvira.OpenGLWindow* A_0)
+    {
+        SwapBuffers((HDC__*)((nint)(*((int*)((nint)((byte*)A_0)+(int)16)))));
+    }
+
+    /// <summary>
+    /// Same as PresentFrame but with no buffer swap, so the rendered pass stays in the back buffer
+    /// for the caller to read or add to.
+    /// </summary>
+    internal static void RenderWithOffsets(zalvira.OpenGLWindow* A_0, double b, double e, [MarshalAs(UnmanagedType.U1)] bool g)
+    {
+        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))))))
+        {
+            DrawAxisGizmo(A_0);
+        }
+
+        adb(A_0,b,e,g);
+        glFlush();
+    }
+
+    internal static void SetViewport(zalvira.OpenGLWindow* A_0, int x, int y, int width, int height, double left, double right, double bottom, double top)
+    {
+        adc(A_0,x,y,width,height,left,right,bottom,top);
+        glFlush();
+    }
+
+    internal static HWND__* GetWindowHandle(zalvira.OpenGLWindow* A_0)
+    {
+        // Window handle at offset 12; SetParentHandle writes offset 8.
+        return (HWND__*)((nint)(*((int*)((nint)((byte*)A_0)+(int)12))));
+    }
+
+    /// <summary>
+    /// Render width at offset 32 and render height at offset 36.
+    /// </summary>
+    internal static void SetRenderWidth(zalvira.OpenGLWindow* A_0, int w)
+    {
+        *((int*)((nint)((byte*)A_0)+(int)32)) = (int)w;
+    }
+
+    internal static void SetRenderHeight(zalvira.OpenGLWindow* A_0, int h)
+    {
+        *((int*)((nint)((byte*)A_0)+(int)36)) = (int)h;
+    }
+
+    internal static void NoOpSetPosition(zalvira.OpenGLWindow* A_0, float x, float y, float z)
+    {
+    }
+
+    internal static void NoOpSetTarget(zalvira.OpenGLWindow* A_0, float x, float y, float z)
+    {
+    }
+
+    internal static void NoOpSetUp(zalvira.OpenGLWindow* A_0, float x, float y, float z)
+    {
+    }
+
+    internal static void SetParentHandle(zalvira.OpenGLWindow* A_0, HWND__* parent)
+    {
+        *((int*)((nint)((byte*)A_0)+(int)8)) = (int)parent;
+    }
+
+    internal static void SetWindowHandle(zalvira.OpenGLWindow* A_0, HWND__* parent)
+    {
+        *((int*)((nint)((byte*)A_0)+(int)12)) = (int)parent;
+    }
+
+    internal static int InitOpenGLState(zalvira.OpenGLWindow* A_0)
+    {
+        glEnable(3553);
+        glShadeModel(7425);
+        // The clear colour is white with alpha 0.
+        glClearColor(1.0f,1.0f,1.0f,0.0f);
+        glClearDepth(1.0);
+        glEnable(2929);
+        // LEQUAL lets a fragment at exactly the stored depth pass. Geometry drawn again at the
+        // same depth therefore still shows.
+        glDepthFunc(515);
+        glHint(3152,4354);
+        glEnable(3042);
+        // Standard alpha blending: source alpha against one minus source alpha.
+        glBlendFunc(770,771);
+        // Face culling is off, so both sides of a polygon are drawn.
+        glDisable(2884);
+        // Together with GL_ALPHA_TEST below, this drops fragments whose alpha is 0.1 or less.
+        glAlphaFunc(516,0.1f);
+        glEnable(3008);
+        return 1;
+    }
+
+    internal static int WindowProc(HWND__* A_0, uint message, uint wParam, int lParam)
+    {
+        switch (message)
+        {
+            // 641 is WM_IME_SETCONTEXT. A nonzero low word of wParam means the window is being
+            // activated, so it takes keyboard focus. The message is answered with 0 and not passed
+            // to DefWindowProcW.
+            case 641:
+            {
+                if (((ushort)(wParam & 65535)) > 0)
+                {
+                    SetFocus(A_0);
+                }
+
+                return 0;
+            }
+            default:
+            {
+                return DefWindowProcW(A_0,message,wParam,lParam);
+            }
+        }
+    }
+
+    /// <summary>
+    /// There is no bounds check; only i from 0 to 2 stays inside the 12-byte vector.
+    /// </summary>
+    internal static float* GetVector3Element(SizedBlock12* A_0, uint i)
+    {
+        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+    }
+
+    internal static float fabsf(float _X)
+    {
+        return (float)((float)(double)global::System.Math.Abs((double)_X));
+    }
+
+    internal static float acosf(float _X)
+    {
+        return (float)((float)(double)global::System.Math.Acos((double)_X));
+    }
+
+    internal static float atan2f(float _Y, float _X)
+    {
+        return (float)((float)(double)global::System.Math.Atan2((double)_Y,(double)_X));
+    }
+
+    internal static float fmodf(float _X, float _Y)
+    {
+        // The result takes the sign of _X. Example: -7 % 3 gives -1.
+        return (float)((float)(double)((double)_X % (double)_Y));
+    }
+
+    internal static float abs(float _X)
+    {
+        return (float)((float)(double)fabsf(_X));
+    }
+
+    internal static float acos(float _X)
+    {
+        return (float)((float)(double)acosf(_X));
+    }
+
+    internal static float atan2(float _Y, float _X)
+    {
+        return (float)((float)(double)atan2f(_Y,_X));
+    }
+
+    internal static float fmod(float _X, float _Y)
+    {
+        return (float)((float)(double)fmodf(_X,_Y));
+    }
+
+    /// <summary>
+    /// Camera layout: position at 4, target at 16 and up at 28, each 3 floats; then rotX 40, rotY
+    /// 44, distance 48, and flag bytes for auto-rotate 52, orbiting 53 and zoom 54.
+    /// </summary>
+    internal static float GetDistance(zalvira.Camera* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)48))));
+    }
+
+    internal static void SetDistance(zalvira.Camera* A_0, float distance)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)48)) = (float)((float)(double)distance);
+    }
+
+    internal static float GetRotX(zalvira.Camera* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)40))));
+    }
+
+    internal static void SetRotX(zalvira.Camera* A_0, float rotX)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)40)) = (float)((float)(double)rotX);
+    }
+
+    internal static float GetRotY(zalvira.Camera* A_0)
+    {
+        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)44))));
+    }
+
+    internal static void SetRotY(zalvira.Camera* A_0, float rotY)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)44)) = (float)((float)(double)rotY);
+    }
+
+    /// <summary>
+    /// The double arguments are narrowed to float, so precision beyond float is lost.
+    /// </summary>
+    internal static void SetPosition(zalvira.Camera* A_0, double x, double y, double z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((double)x));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((double)y));
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((double)z));
+    }
+
+    internal static void SetPositionVector(zalvira.Camera* A_0, SizedBlock12* lookat)
+    {
+        CopyVector3Return((SizedBlock12*)((nint)((byte*)A_0)+(int)4),lookat);
+    }
+
+    internal static SizedBlock12* GetPositionVector(zalvira.Camera* A_0, SizedBlock12* v)
+    {
+        AssignVector3(v,(SizedBlock12*)((nint)((byte*)A_0)+(int)4));
+        return v;
+    }
+
+    internal static void SetTargetPosition(zalvira.Camera* A_0, double x, double y, double z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)16)) = (float)((float)((double)x));
+        *((float*)((nint)((byte*)A_0)+(int)20)) = (float)((float)((double)y));
+        *((float*)((nint)((byte*)A_0)+(int)24)) = (float)((float)((double)z));
+    }
+
+    internal static void SetTargetVector(zalvira.Camera* A_0, SizedBlock12* lookat)
+    {
+        CopyVector3Return((SizedBlock12*)((nint)((byte*)A_0)+(int)16),lookat);
+    }
+
+    internal static SizedBlock12* GetTargetVector(zalvira.Camera* A_0, SizedBlock12* v)
+    {
+        AssignVector3(v,(SizedBlock12*)((nint)((byte*)A_0)+(int)16));
+        return v;
+    }
+
+    internal static void SetUpPosition(zalvira.Camera* A_0, double x, double y, double z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)28)) = (float)((float)((double)x));
+        *((float*)((nint)((byte*)A_0)+(int)32)) = (float)((float)((double)y));
+        *((float*)((nint)((byte*)A_0)+(int)36)) = (float)((float)((double)z));
+    }
+
+    internal static void SetUpVector(zalvira.Camera* A_0, SizedBlock12* lookat)
+    {
+        CopyVector3Return((SizedBlock12*)((nint)((byte*)A_0)+(int)28),lookat);
+    }
+
+    internal static SizedBlock12* GetUpVector(zalvira.Camera* A_0, SizedBlock12* v)
+    {
+        AssignVector3(v,(SizedBlock12*)((nint)((byte*)A_0)+(int)28));
+        return v;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsAutoRotate(zalvira.Camera* A_0)
+    {
+        return *((byte*)((nint)((byte*)A_0)+(int)52)) != 0;
+    }
+
+    internal static void SetAutoRotate(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
+    {
+        *((bool*)((nint)((byte*)A_0)+(int)52)) = onoff;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsOrbiting(zalvira.Camera* A_0)
+    {
+        return *((byte*)((nint)((byte*)A_0)+(int)53)) != 0;
+    }
+
+    internal static void SetOrbiting(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
+    {
+        *((bool*)((nint)((byte*)A_0)+(int)53)) = onoff;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsZoomEnabled(zalvira.Camera* A_0)
+    {
+        return *((byte*)((nint)((byte*)A_0)+(int)54)) != 0;
+    }
+
+    internal static void SetZoomEnabled(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
+    {
+        *((bool*)((nint)((byte*)A_0)+(int)54)) = onoff;
+    }
+
+    internal static void SetPositionComponents(zalvira.Camera* A_0, double x, double y, double z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((double)x));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((double)y));
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((double)z));
+    }
+
+    internal static void SetPositionCopy(zalvira.Camera* A_0, double x, double y, double z)
+    {
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((double)x));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((double)y));
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((double)z));
+    }
+
+    /// <summary>
+    /// Only i from 0 to 3 stays inside the 4-float vector.
+    /// </summary>
+    internal static float* GetVector4Element(Vector4f* A_0, uint i)
+    {
+        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+    }
+
+    internal static Vector4f* CreateVector4FromComponents(Vector4f* A_0, float* s0, float* s1, float* s2, float* s3)
+    {
+        *((float*)A_0) = (float)((float)((float)(*s0)));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*s1)));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*s2)));
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((float)(*s3)));
+        return A_0;
+    }
+
+    internal static SizedBlock12* CreateVector3FromInts(SizedBlock12* A_0, int* x, int* y, int* z)
+    {
+        *((float*)A_0) = (float)((float)((*x)));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((*y)));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((*z)));
+        return A_0;
+    }
+
+    /// <summary>
+    /// Adds in place, component by component; A_0 holds the sum afterwards.
+    /// </summary>
+    internal static SizedBlock12* AddVector3(SizedBlock12* A_0, SizedBlock12* v)
+    {
+        *((float*)A_0) = (float)((float)((*((float*)A_0))+(double)(*((float*)v))));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((*((float*)((nint)((byte*)A_0)+(int)4))))+(double)(*((float*)((nint)((byte*)v)+(int)4))));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((*((float*)((nint)((byte*)A_0)+(int)8))))+(double)(*((float*)((nint)((byte*)v)+(int)8))));
+        return A_0;
+    }
+
+    /// <summary>
+    /// All three components get the same value, narrowed to float.
+    /// </summary>
+    internal static SizedBlock12* SetVector3FromScalar(SizedBlock12* A_0, double* s)
+    {
+        *((float*)A_0) = (float)((float)(*s));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(*s));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(*s));
+        return A_0;
+    }
+
+    internal static float SqrtValue(float* x)
+    {
+        return (float)((float)(double)sqrt(*x));
+    }
+
+    internal static float DegreesToRadians(float* degrees)
+    {
+        // Example: 180 degrees gives about 3.1415927 radians.
+        return (float)((float)((*((float*)degrees))*((double)((float)3.1415927410125732)/(double)180.0)));
+    }
+
+    internal static SizedBlock12* SetVector3FromInt(SizedBlock12* A_0, int* s)
+    {
+        *((float*)A_0) = (float)((float)((*s)));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((*s)));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((*s)));
+        return A_0;
+    }
+
+    internal static SizedBlock12* SetVector3FromDoubles(SizedBlock12* A_0, double* x, double* y, double* z)
+    {
+        *((float*)A_0) = (float)((float)(*x));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(*y));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(*z));
+        return A_0;
+    }
+
+    /// <summary>
+    /// Each column is 16 bytes, so i from 0 to 3 addresses the four columns.
+    /// </summary>
+    internal static Vector4f* GetMatrixColumnPtr(Matrix4f* A_0, uint i)
+    {
+        return ((Vector4f*)((nint)((byte*)A_0)+(int)((int)(i*(uint)16))));
+    }
+
+    /// <summary>
+    /// Copies the four columns in order; the source and destination may be the same matrix.
+    /// </summary>
+    internal static Matrix4f* CopyMatrix4(Matrix4f* A_0, Matrix4f* m)
+    {
+        CopyVector4((Vector4f*)A_0,GetMatrixColumn(m,0));
+        CopyVector4((Vector4f*)((nint)((byte*)A_0)+(int)16),GetMatrixColumn(m,1));
+        CopyVector4((Vector4f*)((nint)((byte*)A_0)+(int)32),GetMatrixColumn(m,2));
+        CopyVector4((Vector4f*)((nint)((byte*)A_0)+(int)48),GetMatrixColumn(m,3));
+        return A_0;
+    }
+
+    internal static float ArcCos(float* x)
+    {
+        return (float)((float)(double)acos(*x));
+    }
+
+    internal static float ArcTan2(float* y, float* x)
+    {
+        return (float)((float)(double)atan2(*y,*x));
+    }
+
+    internal static float SinValue(float* angle)
+    {
+        return (float)((float)(double)sin(*angle));
+    }
+
+    internal static float CosValue(float* angle)
+    {
+        return (float)((float)(double)cos(*angle));
+    }
+
+    internal static float* GetVector3ElementPtr(SizedBlock12* A_0, uint i)
+    {
+        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+    }
+
+    internal static float* GetVector4ElementPtr(Vector4f* A_0, uint i)
+    {
+        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+    }
+
+    [SpecialName]
+    internal static Vector4f* AssignVector4(Vector4f* A_0, Vector4f* v)
+    {
+        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)12)))));
+        return A_0;
+    }
+
+    internal static Vector4f* ZeroVector4(Vector4f* A_0)
+    {
+        *((float*)A_0) = (float)((float)(double)0.0);
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(double)0.0);
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(double)0.0);
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)(double)0.0);
+        return A_0;
+    }
+
+    internal static Vector4f* CopyVector4(Vector4f* A_0, Vector4f* v)
+    {
+        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
+        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
+        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
+        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)12)))));
+        return A_0;
+    }
+
+    internal static Vector4f* GetMatrixColumn(Matrix4f* A_0, uint i)
+    {
+        return ((Vector4f*)((nint)((byte*)A_0)+(int)((int)(i*(uint)16))));
+    }
+
+    /// <summary>
+    /// vals holds width, height, left, right, bottom, top as doubles. The shift moves the frustum
+    /// by a fraction of one pixel for a smoothing pass.
+    /// </summary>
+    internal static void AdjustJitterBounds(Jitter* A_0, FrustumBounds* vals, double dx, double dy)
+    {
+        double pixelHeight;
+        double pixelWidth;
+        int height;
+        int width = (int)((int)(*((double*)vals)));
+        height = (int)((int)(*((double*)((nint)((byte*)vals)+(int)8))));
+        // Size of one pixel in frustum units. Example: right - left = 2 across 200 pixels gives
+        // 0.01, so dx 0.5 shifts both sides by 0.005. A width or height of 0 divides by zero.
+        pixelWidth = (double)((*((double*)((nint)((byte*)vals)+(int)24))-*((double*)((nint)((byte*)vals)+(int)16)))/(double)width);
+        pixelHeight = (double)((*((double*)((nint)((byte*)vals)+(int)40))-*((double*)((nint)((byte*)vals)+(int)32)))/(double)height);
+        *((double*)((nint)((byte*)vals)+(int)16)) = (double)(*((double*)((nint)((byte*)vals)+(int)16))-dx*pixelWidth);
+        *((double*)((nint)((byte*)vals)+(int)24)) = (double)(*((double*)((nint)((byte*)vals)+(int)24))-dx*pixelWidth);
+        *((double*)((nint)((byte*)vals)+(int)32)) = (double)(*((double*)((nint)((byte*)vals)+(int)32))-dy*pixelHeight);
+        *((double*)((nint)((byte*)vals)+(int)40)) = (double)(*((double*)((nint)((byte*)vals)+(int)40))-dy*pixelHeight);
+    }
+
+    /// <summary>
+    /// Maps a quality index from 0 to 7 to a sample count between 2 and 32. Any other index,
+    /// negative ones included, gives a single sample.
+    /// </summary>
+    internal static int GetJitterSampleCount(Jitter* A_0, int index)
+    {
+        int count;
+        if (index == 0)
+        {
+            count = 2;
+        }
+        else if (index == 1)
+        {
+            count = 3;
+        }
+        else if (index == 2)
+        {
+            count = 4;
+        }
+        else if (index == 3)
+        {
+            count = 5;
+        }
+        else if (index == 4)
+        {
+            count = 6;
+        }
+        else if (index == 5)
+        {
+            count = 8;
+        }
+        else if (index == 6)
+        {
+            count = 16;
+        }
+        else if (index == 7)
+        {
+            count = 32;
+        }
+        else
+        {
+            count = 1;
+        }
+
+        return count;
+    }
+
+    internal static void UpdateTileCounts(TileContext* tr)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        *((int*)((nint)((byte*)tr)+(int)112)) = (*((int*)tr)+*((int*)((nint)((byte*)tr)+(int)28))-1)/(*((int*)((nint)((byte*)tr)+(int)28)));
+        *((int*)((nint)((byte*)tr)+(int)108)) = (*((int*)((nint)((byte*)tr)+(int)4))+*((int*)((nint)((byte*)tr)+(int)32))-1)/(*((int*)((nint)((byte*)tr)+(int)32)));
+        *((int*)((nint)((byte*)tr)+(int)116)) = 0;
+    }
+
+    internal static TileContext* trNew()
+    {
+        TileContext* tr;
+        // calloc zeroes all 152 bytes, so every field not set below starts at 0, including the
+        // border and the image size.
+        tr = (TileContext*)calloc(1,152);
+        if (tr != null)
+        {
+            *((int*)((nint)((byte*)tr)+(int)20)) = 256;
+            *((int*)((nint)((byte*)tr)+(int)24)) = 256;
+            *((int*)((nint)((byte*)tr)+(int)36)) = 0;
+            *((int*)((nint)((byte*)tr)+(int)104)) = 113;
+            *((int*)((nint)((byte*)tr)+(int)116)) = -1;
+        }
+
+        return tr;
+    }
+
+    internal static void trDelete(TileContext* tr)
+    {
+        if (tr != null)
+        {
+            free((void*)tr);
+        }
+
+    }
+
+    internal static void trTileSize(TileContext* tr, int width, int height, int border)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        *((int*)((nint)((byte*)tr)+(int)36)) = (int)border;
+        *((int*)((nint)((byte*)tr)+(int)20)) = (int)width;
+        *((int*)((nint)((byte*)tr)+(int)24)) = (int)height;
+        *((int*)((nint)((byte*)tr)+(int)28)) = (int)(width-border*2);
+        *((int*)((nint)((byte*)tr)+(int)32)) = (int)(height-border*2);
+        UpdateTileCounts(tr);
+    }
+
+    internal static void trTileBuffer(TileContext* tr, uint format, uint type, void* image)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        *((int*)((nint)((byte*)tr)+(int)40)) = (int)format;
+        *((int*)((nint)((byte*)tr)+(int)44)) = (int)type;
+        *((int*)((nint)((byte*)tr)+(int)48)) = (int)image;
+    }
+
+    internal static void trImageSize(TileContext* tr, int width, int height)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        *((int*)tr) = (int)width;
+        *((int*)((nint)((byte*)tr)+(int)4)) = (int)height;
+        UpdateTileCounts(tr);
+    }
+
+    internal static void trImageBuffer(TileContext* tr, uint format, uint type, void* image)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        *((int*)((nint)((byte*)tr)+(int)8)) = (int)format;
+        *((int*)((nint)((byte*)tr)+(int)12)) = (int)type;
+        *((int*)((nint)((byte*)tr)+(int)16)) = (int)image;
+    }
+
+    internal static int trGet(TileContext* tr, TRenum param)
+    {
+        if (tr == null)
+        {
+            return 0;
+        }
+
+        switch (param)
+        {
+            case TRenum.TR_TILE_WIDTH:
+                return *((int*)((nint)((byte*)tr)+(int)20));
+            case TRenum.TR_TILE_HEIGHT:
+                return *((int*)((nint)((byte*)tr)+(int)24));
+            case TRenum.TR_TILE_BORDER:
+                return *((int*)((nint)((byte*)tr)+(int)36));
+            case TRenum.TR_IMAGE_WIDTH:
+                return *((int*)tr);
+            case TRenum.TR_IMAGE_HEIGHT:
+                return *((int*)((nint)((byte*)tr)+(int)4));
+            case TRenum.TR_ROWS:
+                return *((int*)((nint)((byte*)tr)+(int)108));
+            case TRenum.TR_COLUMNS:
+                return *((int*)((nint)((byte*)tr)+(int)112));
+            case TRenum.TR_CURRENT_ROW:
+                if (*((int*)((nint)((byte*)tr)+(int)116)) < 0)
+                {
+                    return -1;
+                }
+
+                return *((int*)((nint)((byte*)tr)+(int)128));
+            case TRenum.TR_CURRENT_COLUMN:
+                if (*((int*)((nint)((byte*)tr)+(int)116)) < 0)
+                {
+                    return -1;
+                }
+
+                return *((int*)((nint)((byte*)tr)+(int)132));
+            case TRenum.TR_CURRENT_TILE_WIDTH:
+                return *((int*)((nint)((byte*)tr)+(int)120));
+            case TRenum.TR_CURRENT_TILE_HEIGHT:
+                return *((int*)((nint)((byte*)tr)+(int)124));
+            case TRenum.TR_ROW_ORDER:
+                return *((int*)((nint)((byte*)tr)+(int)104));
+        }
+
+        // A null context and any parameter not listed both read as 0.
+        return 0;
+    }
+
+    internal static void trRowOrder(TileContext* tr, TRenum order)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        // Any value other than the two row orders is ignored, and the previous order is kept.
+        if (order == TRenum.TR_TOP_TO_BOTTOM || order == TRenum.TR_BOTTOM_TO_TOP)
+        {
+            *((int*)((nint)((byte*)tr)+(int)104)) = (int)order;
+        }
+
+    }
+
+    internal static void trOrtho(TileContext* tr, double left, double right, double bottom, double top, double zNear, double zFar)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        *((byte*)((nint)((byte*)tr)+(int)52)) = 0;
+        *((double*)((nint)((byte*)tr)+(int)56)) = (double)left;
+        *((double*)((nint)((byte*)tr)+(int)64)) = (double)right;
+        *((double*)((nint)((byte*)tr)+(int)72)) = (double)bottom;
+        *((double*)((nint)((byte*)tr)+(int)80)) = (double)top;
+        *((double*)((nint)((byte*)tr)+(int)88)) = (double)zNear;
+        *((double*)((nint)((byte*)tr)+(int)96)) = (double)zFar;
+    }
+
+    internal static void trFrustum(TileContext* tr, double left, double right, double bottom, double top, double zNear, double zFar)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        *((byte*)((nint)((byte*)tr)+(int)52)) = 1;
+        *((double*)((nint)((byte*)tr)+(int)56)) = (double)left;
+        *((double*)((nint)((byte*)tr)+(int)64)) = (double)right;
+        *((double*)((nint)((byte*)tr)+(int)72)) = (double)bottom;
+        *((double*)((nint)((byte*)tr)+(int)80)) = (double)top;
+        *((double*)((nint)((byte*)tr)+(int)88)) = (double)zNear;
+        *((double*)((nint)((byte*)tr)+(int)96)) = (double)zFar;
+    }
+
+    internal static void trPerspective(TileContext* tr, double fovy, double aspect, double zNear, double zFar)
+    {
+        double right;
+        double left;
+        // fovy is in degrees, and top is zNear times tan(fovy/2). Example: fovy 90 and zNear 1
+        // give top 1; aspect 1.5 then gives left -1.5 and right 1.5.
+        double top = zNear*(double)tan(fovy*(double)3.1415926500000002/(double)360.0);
+        double bottom = -top;
+        left = bottom*aspect;
+        right = top*aspect;
+        trFrustum(tr,left,right,bottom,top,zNear,zFar);
+    }
+
+    internal static void trFrustumValues(TileContext* tr, FrustumBounds* vals)
+    {
+        if (tr == null)
+        {
+            return;
+        }
+
+        // A current tile of zero or below means tiling is starting. Counts are rebuilt and the
+        // current GL_VIEWPORT is saved at offset 136. UpdateTileCounts sets the tile index to 0,
+        // so from the -1 left by trNew this runs once per pass. This method never advances the
+        // index.
+        if (*((int*)((nint)((byte*)tr)+(int)116)) <= 0)
+        {
+            UpdateTileCounts(tr);
+            glGetIntegerv(2978,(int*)((nint)((byte*)tr)+(int)136));
+        }
+
+        // Row order 113 numbers rows from the bottom, so tile index 0 is the bottom-left tile.
+        // Example: 4 columns and tile index 6 give row 1, column 2.
+        if (*((int*)((nint)((byte*)tr)+(int)104)) == 113)
+        {
+            *((int*)((nint)((byte*)tr)+(int)128)) = *((int*)((nint)((byte*)tr)+(int)116))/(*((int*)((nint)((byte*)tr)+(int)112)));
+            *((int*)((nint)((byte*)tr)+(int)132)) = *((int*)((nint)((byte*)tr)+(int)116))%(*((int*)((nint)((byte*)tr)+(int)112)));
+        }
+        else if (*((int*)((nint)((byte*)tr)+(int)104)) == 112)
+        {
+            *((int*)((nint)((byte*)tr)+(int)128)) = *((int*)((nint)((byte*)tr)+(int)108))-*((int*)((nint)((byte*)tr)+(int)116))/(*((int*)((nint)((byte*)tr)+(int)112)))-1;
+            *((int*)((nint)((byte*)tr)+(int)132)) = *((int*)((nint)((byte*)tr)+(int)116))%(*((int*)((nint)((byte*)tr)+(int)112)));
+        }
+        else
+        {
+            abort();
+        }
+
+        int tileHeight;
+        int border = (int)(*((int*)((nint)((byte*)tr)+(int)36)));
+        // Every row except the last is a full tile. The last row takes whatever height is left,
+        // plus both borders.
+        if (*((int*)((nint)((byte*)tr)+(int)128)) < *((int*)((nint)((byte*)tr)+(int)108))-1)
+        {
+            tileHeight = *((int*)((nint)((byte*)tr)+(int)24));
+        }
+        else
+        {
+            // Example: image height 1000, tile height 256 with border 0, so 4 rows. The last row
+            // is 1000 - 3*256 = 232 pixels high.
+            tileHeight = *((int*)((nint)((byte*)tr)+(int)4))-(*((int*)((nint)((byte*)tr)+(int)108))-1)*(*((int*)((nint)((byte*)tr)+(int)32)))+border*2;
+        }
+
+        int tileWidth;
+        if (*((int*)((nint)((byte*)tr)+(int)132)) < *((int*)((nint)((byte*)tr)+(int)112))-1)
+        {
+            tileWidth = *((int*)((nint)((byte*)tr)+(int)20));
+        }
+        else
+        {
+            // Same rule for the last column. Example: image width 600 and tile width 256 give 3
+            // columns, and the last is 600 - 2*256 = 88 wide.
+            tileWidth = *((int*)tr)-(*((int*)((nint)((byte*)tr)+(int)112))-1)*(*((int*)((nint)((byte*)tr)+(int)28)))+border*2;
+        }
+
+        *((int*)((nint)((byte*)tr)+(int)120)) = (int)tileWidth;
+        *((int*)((nint)((byte*)tr)+(int)124)) = (int)tileHeight;
+        *((double*)vals) = (double)((double)tileWidth);
+        *((double*)((nint)((byte*)vals)+(int)8)) = (double)((double)tileHeight);
+        // The tile's slice of the whole frustum, in proportion to its pixel offset, pulled back by
+        // the border so that neighbouring tiles overlap. Example: left -1, right 1, image width
+        // 600, column 1, inner width 256, border 0 give left = -1 + 2*256/600, about -0.147. The
+        // multiply comes before the divide, so the maths is done in double and there is no integer
+        // truncation.
+        double left = *((double*)((nint)((byte*)tr)+(int)56))+(*((double*)((nint)((byte*)tr)+(int)64))-*((double*)((nint)((byte*)tr)+(int)56)))*(*((int*)((nint)((byte*)tr)+(int)132))*(*((int*)((nint)((byte*)tr)+(int)28)))-border)/(*((int*)tr));
+        // The width uses the full tileWidth, border included, so the slice matches the pixels
+        // actually drawn.
+        double right = left+(*((double*)((nint)((byte*)tr)+(int)64))-*((double*)((nint)((byte*)tr)+(int)56)))*tileWidth/(*((int*)tr));
+        double bottom = *((double*)((nint)((byte*)tr)+(int)72))+(*((double*)((nint)((byte*)tr)+(int)80))-*((double*)((nint)((byte*)tr)+(int)72)))*(*((int*)((nint)((byte*)tr)+(int)128))*(*((int*)((nint)((byte*)tr)+(int)32)))-border)/(*((int*)((nint)((byte*)tr)+(int)4)));
+        double top = bottom+(*((double*)((nint)((byte*)tr)+(int)80))-*((double*)((nint)((byte*)tr)+(int)72)))*tileHeight/(*((int*)((nint)((byte*)tr)+(int)4)));
+        *((double*)((nint)((byte*)vals)+(int)16)) = (double)left;
+        *((double*)((nint)((byte*)vals)+(int)24)) = (double)right;
+        *((double*)((nint)((byte*)vals)+(int)32)) = (double)bottom;
+        *((double*)((nint)((byte*)vals)+(int)40)) = (double)top;
+    }
+}
