@@ -103,7 +103,7 @@ namespace WinUtil
         public static void Add(string directory, string filter, bool includeSubDirectories, NotifyFilters notifyFilters)
         {
             log.Debug("Add path to watch - " + directory + " " + filter + " " + includeSubDirectories);
-            if (Directory.Exists(directory))
+            if (System.IO.Directory.Exists(directory))
             {
                 Instance.m_queueOfFolders.Enqueue(new DirectoryWatcherArgs(directory, filter,
                                                                            includeSubDirectories, notifyFilters));

@@ -5,6 +5,11 @@ using System.Collections;
 
 namespace WinUtil.Helpers
 {
+    /// <summary>
+    /// Signature of Queue.Changed, which is raised while the queue's lock is held.
+    /// </summary>
+    public delegate void ChangedEventHandler(object sender, QueueChangeArgs e);
+
     public class QueueChangeArgs : EventArgs
     {
         public OperationEnum Operation { get; set; }

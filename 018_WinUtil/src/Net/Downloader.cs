@@ -8,6 +8,10 @@ using System.IO;
 
 namespace WinUtil.Net
 {
+    public delegate void DownloadFileCompletedEventHandler(DownloadItem sender, string file, string download_guid = "");
+
+    public delegate void DownloadProgressChangedEventHandler(DownloadItem sender, System.Net.DownloadProgressChangedEventArgs e);
+
     /// <summary>
     /// Static download queue with one worker thread. It starts each queued DownloadItem in turn and
     /// pauses once MAX_DOWNLOADS are in flight. Item events are forwarded to the static events
@@ -53,9 +57,9 @@ namespace WinUtil.Net
                     handler = mDownloadChanged;
                     var handler2 = (DownloadProgressChangedEventHandler)
                                 Delegate.Combine(handler, value);
-                    if (handler == mDownloadChanged)
-                        Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler);
-                } while (handler != mDownloadChanged);
+                    if (Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
             remove
             {
@@ -65,9 +69,9 @@ namespace WinUtil.Net
                     handler = mDownloadChanged;
                     var handler2 = (DownloadProgressChangedEventHandler)
                                 Delegate.Remove(handler, value);
-                    if (handler == mDownloadChanged)
-                        Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler);
-                } while (handler != mDownloadChanged);
+                    if (Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
         }
 
@@ -81,9 +85,9 @@ namespace WinUtil.Net
                     handler = mDownloadComplete;
                     var handler2 = (DownloadFileCompletedEventHandler)
                                 Delegate.Combine(handler, value);
-                    if (handler == mDownloadComplete)
-                        Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler);
-                } while (handler != mDownloadComplete);
+                    if (Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
             remove
             {
@@ -93,9 +97,9 @@ namespace WinUtil.Net
                     handler = mDownloadComplete;
                     var handler2 = (DownloadFileCompletedEventHandler)
                                 Delegate.Remove(handler, value);
-                    if (handler == mDownloadComplete)
-                        Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler);
-                } while (handler != mDownloadComplete);
+                    if (Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
         }
 
@@ -147,9 +151,9 @@ namespace WinUtil.Net
         {
             var destinationDirectory = destination.Substring(0, destination.LastIndexOf('\\'));
 
-            if (!Directory.Exists(destinationDirectory))
+            if (!System.IO.Directory.Exists(destinationDirectory))
             {
-                Directory.CreateDirectory(destinationDirectory);
+                System.IO.Directory.CreateDirectory(destinationDirectory);
             }
 
             bool bResult = false;
@@ -328,9 +332,9 @@ namespace WinUtil.Net
                     handler = mDownloadChanged;
                     var handler2 = (DownloadProgressChangedEventHandler)
                                 Delegate.Combine(handler, value);
-                    if (handler == mDownloadChanged)
-                        Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler);
-                } while (handler != mDownloadChanged);
+                    if (Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
             remove
             {
@@ -340,9 +344,9 @@ namespace WinUtil.Net
                     handler = mDownloadChanged;
                     var handler2 = (DownloadProgressChangedEventHandler)
                                 Delegate.Remove(handler, value);
-                    if (handler == mDownloadChanged)
-                        Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler);
-                } while (handler != mDownloadChanged);
+                    if (Interlocked.CompareExchange(ref mDownloadChanged, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
         }
 
@@ -356,9 +360,9 @@ namespace WinUtil.Net
                     handler = mDownloadComplete;
                     var handler2 = (DownloadFileCompletedEventHandler)
                                 Delegate.Combine(handler, value);
-                    if (handler == mDownloadComplete)
-                        Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler);
-                } while (handler != mDownloadComplete);
+                    if (Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
             remove
             {
@@ -368,9 +372,9 @@ namespace WinUtil.Net
                     handler = mDownloadComplete;
                     var handler2 = (DownloadFileCompletedEventHandler)
                                 Delegate.Remove(handler, value);
-                    if (handler == mDownloadComplete)
-                        Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler);
-                } while (handler != mDownloadComplete);
+                    if (Interlocked.CompareExchange(ref mDownloadComplete, handler2, handler) == handler)
+                        return;
+                } while (true);
             }
         }
 
@@ -395,9 +399,9 @@ namespace WinUtil.Net
             m_webClient.DownloadFileCompleted += m_webClient_DownloadFileCompleted;
 
             // Creates the destination folder so DownloadFileAsync can create the file.
-            if (!Directory.Exists(Path.GetDirectoryName(destination)))
+            if (!System.IO.Directory.Exists(Path.GetDirectoryName(destination)))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(destination));
+                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(destination));
             }
         }
         #endregion
