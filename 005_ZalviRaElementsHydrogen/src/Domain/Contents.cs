@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 using NHibernate.Search.Attributes;
 using ZalviRa.Elements.Lithium.Attributes;
-using ZalviRa.Elements.Lithium.Attributes.Sort;
+using static ZalviRa.Elements.Lithium.Attributes.Sort;
 using System.Globalization;
 
 namespace ZalviRa.Elements.Hydrogen.Domain
@@ -74,11 +74,10 @@ namespace ZalviRa.Elements.Hydrogen.Domain
                 return null;
             }
 
-            // Setting TitleSort writes Title itself, so any assignment here replaces the display
-            // title.
+            // TitleSort is derived from Title; a value read back (from JSON or a mapping) is
+            // dropped so that it cannot replace the display title.
             set
             {
-                Title = value;
             }
         }
 
@@ -216,6 +215,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain
 
         [IndexedEmbedded]
 		[LithiumSearchEmbedded]
+        [XmlIgnore]
         public virtual ICollection<Channel> Channels
         {
             get
@@ -231,6 +231,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain
 
 		[LithiumSearchEmbedded]
         [IndexedEmbedded]
+        [XmlIgnore]
         public virtual ICollection<ContentToTag> Tags
         {
             get
@@ -246,6 +247,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain
 
         [LithiumSearchEmbedded]
         [IndexedEmbedded]
+        [XmlIgnore]
         public virtual ICollection<ContentIdentity> ContentIdentities
         {
             get
@@ -324,7 +326,8 @@ namespace ZalviRa.Elements.Hydrogen.Domain
         #endregion
 
         /// <summary>
-        /// XML snapshot built with XmlSerializer; Locations is left out because of its XmlIgnore.
+        /// XML snapshot built with XmlSerializer; the collections are left out because of their
+        /// XmlIgnore.
         /// </summary>
         public string ToXML()
         {

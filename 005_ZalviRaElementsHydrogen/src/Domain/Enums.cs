@@ -13,6 +13,9 @@ namespace ZalviRa.Elements.Hydrogen.Domain
     {
         SingleUser = 0,
         MultiUser = 1,
-        Perpetual = 2
+        Perpetual = 2,
+        TimeTrial = 3,
+        Unlimited = 4,
+        Subscription = 5
     }
 }

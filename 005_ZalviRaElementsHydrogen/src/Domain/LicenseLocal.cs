@@ -1,5 +1,4 @@
 using System;
-using ZalviRa.Elements.Hydrogen.Utility;
 
 namespace ZalviRa.Elements.Hydrogen.Domain
 {

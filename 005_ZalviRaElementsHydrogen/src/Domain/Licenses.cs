@@ -641,13 +641,14 @@ namespace ZalviRa.Elements.Hydrogen.Domain
     }
 
     /// <summary>
-    /// Hash algorithm used for an identity; only SHA256, value 1, is defined.
+    /// Hash algorithm used for an identity: SHA256 (1) or MD5 (2).
     /// </summary>
     public class IdentityHashMethod : IEquatable<IdentityHashMethod>
     {
         public enum HashMethodType
         {
-            SHA256 = 1
+            SHA256 = 1,
+            MD5 = 2
         }
 
         #region Constructors

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using NHibernate.Search.Attributes;
 using ZalviRa.Elements.Lithium.Attributes;
-using ZalviRa.Elements.Lithium.Attributes.Sort;
+using static ZalviRa.Elements.Lithium.Attributes.Sort;
 
 namespace ZalviRa.Elements.Hydrogen.Domain
 {

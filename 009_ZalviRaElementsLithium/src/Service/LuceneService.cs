@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using ZalviRa.Elements.Lithium.Mapping;
 using NHibernate.Search;
 using ZalviRa.Elements.Lithium.Dao;
@@ -183,7 +183,7 @@ namespace ZalviRa.Elements.Lithium.Service
                 {
                     // Field names and clauses come from AttributeHelper, so BuildClass must run
                     // first. The query is not restricted to T, because no type filter is passed.
-                    IFullTextQuery fullTextQuery = fullTextSession.CreateFullTextQuery(MultiFieldQueryParser.Parse(squery, AttributeHelper.GetFields(typeof(T).Name), AttributeHelper.GetBooleans(typeof(T).Name), new StandardAnalyzer()));
+                    IFullTextQuery fullTextQuery = fullTextSession.CreateFullTextQuery(MultiFieldQueryParser.Parse(Lucene.Net.Util.LuceneVersion.LUCENE_48, squery, AttributeHelper.GetFields(typeof(T).Name), AttributeHelper.GetBooleans(typeof(T).Name), new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48)));
                     
                     // Holds the total number of hits, not the number of pages.
                     count = fullTextQuery.ResultSize;
@@ -260,7 +260,7 @@ namespace ZalviRa.Elements.Lithium.Service
                     {
                         // The cast assumes the SortTypeEnum values match Lucene SortField type
                         // codes.
-                        sortFields.Add(new SortField(field.Name, (int)field.SortType));
+                        sortFields.Add(new SortField(field.Name, (SortFieldType)field.SortType));
                     }
 
                     if (sortFields.Count > 0)

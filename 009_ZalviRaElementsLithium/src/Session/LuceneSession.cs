@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Lucene.Net;
 using Lucene.Net.Index;
 using Lucene.Net.Util;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Store;
 using Lucene.Net.Documents;
@@ -84,7 +84,7 @@ namespace ZalviRa.Elements.Lithium.Session
         {
             // Each call opens its own writer. A concurrent writer on the same path fails while
             // this one holds the lock.
-            IndexWriter writer = new IndexWriter(m_indexPath, new StandardAnalyzer());
+            IndexWriter writer = new IndexWriter(FSDirectory.Open(m_indexPath), new IndexWriterConfig(LuceneVersion.LUCENE_48, new StandardAnalyzer(LuceneVersion.LUCENE_48)));
             List<Document> docs = new List<Document>();
 
             try
@@ -103,7 +103,7 @@ namespace ZalviRa.Elements.Lithium.Session
 
                 // Optimize runs after every batch and merges the whole index, so its cost grows
                 // with the index size rather than the batch size.
-                writer.Optimize();
+                writer.ForceMerge(1);
             }
             catch (Exception e)
             {
@@ -111,7 +111,7 @@ namespace ZalviRa.Elements.Lithium.Session
             finally
             {
                 // Close releases the index write lock, so it must run even after a failure.
-                writer.Close();
+                writer.Dispose();
             }
         }
 
@@ -121,21 +121,21 @@ namespace ZalviRa.Elements.Lithium.Session
         /// <param name="obj">obj to be mapped as a document</param>
         public void Create(object obj)
         {
-            IndexWriter writer = new IndexWriter(m_indexPath, new StandardAnalyzer());
+            IndexWriter writer = new IndexWriter(FSDirectory.Open(m_indexPath), new IndexWriterConfig(LuceneVersion.LUCENE_48, new StandardAnalyzer(LuceneVersion.LUCENE_48)));
 
             try
             {
                 PersistentClass clazz = ReflectionHelper.Reflect(obj);
                 Document doc = ReflectionHelper.GetDocument(clazz);
                 writer.AddDocument(doc);
-                writer.Optimize();
+                writer.ForceMerge(1);
             }
             catch (Exception e)
             {
             }
             finally
             {
-                writer.Close();
+                writer.Dispose();
             }
         }
 
@@ -183,15 +183,15 @@ namespace ZalviRa.Elements.Lithium.Session
                 {
                     // The id is parsed as query syntax, so characters such as ':' or '*' in the id
                     // change the query's meaning. Only the first hit is returned.
-                    Query query = new QueryParser(prop.Name, new StandardAnalyzer()).Parse(returnId);
+                    Query query = new QueryParser(LuceneVersion.LUCENE_48, prop.Name, new StandardAnalyzer(LuceneVersion.LUCENE_48)).Parse(returnId);
                     // This searcher is never closed.
-                    IndexSearcher searcher = new IndexSearcher(m_indexPath);
-                    Hits hits = searcher.Search(query);
-                    int size = hits.Length();
+                    IndexSearcher searcher = new IndexSearcher(DirectoryReader.Open(FSDirectory.Open(m_indexPath)));
+                    TopDocs hits = searcher.Search(query, 1);
+                    int size = hits.TotalHits;
 
                     if (size > 0)
                     {
-                        Document doc = hits.Doc(0);
+                        Document doc = searcher.Doc(hits.ScoreDocs[0].Doc);
                         clazz = ReflectionHelper.GetPersistentClassFromDoc(doc);
                         obj = ReflectionHelper.ReverseReflect(clazz);
                     }
@@ -223,22 +223,23 @@ namespace ZalviRa.Elements.Lithium.Session
         public void Delete(object obj)
         {
             PersistentClass clazz = ReflectionHelper.Reflect(obj);
-            IndexReader r = IndexReader.Open(m_indexPath);
-            TermDocs termDocs = null;
+            IndexWriter writer = new IndexWriter(FSDirectory.Open(m_indexPath), new IndexWriterConfig(LuceneVersion.LUCENE_48, new StandardAnalyzer(LuceneVersion.LUCENE_48)));
+            IndexReader r = DirectoryReader.Open(writer, true);
+            IBits liveDocs = MultiFields.GetLiveDocs(r);
+            int docNum = -1;
 
             try
             {
-                termDocs = r.TermDocs();
-
                 foreach (Property prop in clazz.Properties)
                 {
                     if (prop.IsUniqueId)
                     {
                         // Walks every document in the index, and the first one whose id equals the
                         // object's id is deleted.
-                        while (termDocs.Next())
+                        while (++docNum < r.MaxDoc)
                         {
-                            int docNum = termDocs.Doc();
+                            if (liveDocs != null && !liveDocs.Get(docNum))
+                                continue;
                             object id = r.Document(docNum).Get(prop.Name);
                             Type type = Type.GetType(prop.TypeName);
 
@@ -247,7 +248,7 @@ namespace ZalviRa.Elements.Lithium.Session
                             // the swallowed catch.
                             if (prop.Value.Equals(Convert.ChangeType(id, type)))
                             {
-                                r.DeleteDocument(docNum);
+                                writer.TryDeleteDocument(r, docNum);
                                 // Only the first match is deleted, so duplicates that already
                                 // exist remain.
                                 break;
@@ -262,10 +263,9 @@ namespace ZalviRa.Elements.Lithium.Session
             }
             finally
             {
-                if (termDocs != null)
-                    termDocs.Close();
                 if (r != null)
-                    r.Close();
+                    r.Dispose();
+                writer.Dispose();
             }
         }
 
@@ -304,25 +304,25 @@ namespace ZalviRa.Elements.Lithium.Session
 
         protected void Find(string query, int pageNumber, int pageSize, System.Collections.IList results)
         {
-            IndexSearcher searcher = new IndexSearcher(m_indexPath, false);
+            IndexSearcher searcher = new IndexSearcher(DirectoryReader.Open(FSDirectory.Open(m_indexPath)));
 
             try
             {
                 // Searches only the combined _INDEXED_CONTENT field, not the fields defined by the
                 // attributes.
-                Query multiQuery = MultiFieldQueryParser.Parse(Lucene.Net.Util.Version.LUCENE_29, query, new[] { "_INDEXED_CONTENT" }, new[] { BooleanClause.Occur.SHOULD }, new StandardAnalyzer());
+                Query multiQuery = MultiFieldQueryParser.Parse(LuceneVersion.LUCENE_48, query, new[] { "_INDEXED_CONTENT" }, new[] { Lucene.Net.Search.Occur.SHOULD }, new StandardAnalyzer(LuceneVersion.LUCENE_48));
 
-                Hits hits = searcher.Search(multiQuery);
+                TopDocs hits = searcher.Search(multiQuery, int.MaxValue);
                 
-                if (hits.Length() > 0)
+                if (hits.TotalHits > 0)
                 {
-                    ArrayLocation range = CalculateArrayLocation(hits.Length(), pageNumber, pageSize);
+                    ArrayLocation range = CalculateArrayLocation(hits.TotalHits, pageNumber, pageSize);
 
                     // The range is 1-based and inclusive, so start - 1 converts it to a Hits
                     // index.
                     for (int i = range.start - 1; i < range.end; i++)
                     {
-                        Document doc = hits.Doc(i);
+                        Document doc = searcher.Doc(hits.ScoreDocs[i].Doc);
                         PersistentClass clazz = ReflectionHelper.GetPersistentClassFromDoc(doc);
                         object obj = ReflectionHelper.ReverseReflect(clazz);
                         ArrayHelper.AddItem(results, obj);
@@ -334,7 +334,7 @@ namespace ZalviRa.Elements.Lithium.Session
             }
             finally
             {
-                searcher.Close();
+                searcher.IndexReader.Dispose();
             }
         }
 
@@ -398,7 +398,7 @@ namespace ZalviRa.Elements.Lithium.Session
         {
             try
             {
-                SpellChecker.Net.Search.Spell.SpellChecker spell = new SpellChecker.Net.Search.Spell.SpellChecker(FSDirectory.GetDirectory(m_spellPath, false));
+                SpellChecker.Net.Search.Spell.SpellChecker spell = new SpellChecker.Net.Search.Spell.SpellChecker(FSDirectory.Open(m_spellPath));
                 // Asks for at most 5 suggestions.
                 string[] similarTo = spell.SuggestSimilar(term, 5);
                 spell.Close();
@@ -419,8 +419,8 @@ namespace ZalviRa.Elements.Lithium.Session
             try
             {
                 // The reader is never closed.
-                IndexReader reader = IndexReader.Open(FSDirectory.GetDirectory(m_indexPath, false));
-                SpellChecker.Net.Search.Spell.SpellChecker spell = new SpellChecker.Net.Search.Spell.SpellChecker(FSDirectory.GetDirectory(m_spellPath, false));
+                IndexReader reader = DirectoryReader.Open(FSDirectory.Open(m_indexPath));
+                SpellChecker.Net.Search.Spell.SpellChecker spell = new SpellChecker.Net.Search.Spell.SpellChecker(FSDirectory.Open(m_spellPath));
 
                 string[] searchableFields = Configuration.GetSearchFields();
 

@@ -22,7 +22,7 @@ namespace ZalviRa.Elements.Lithium.Util
         /// Parallel to m_classToFields: the clause at index i belongs to the field at index i.
         /// MultiFieldQueryParser depends on both arrays having the same order and length.
         /// </summary>
-        private static Dictionary<string, List<BooleanClause.Occur>> m_classToBooleanClauses = new Dictionary<string, List<BooleanClause.Occur>>();
+        private static Dictionary<string, List<Lucene.Net.Search.Occur>> m_classToBooleanClauses = new Dictionary<string, List<Lucene.Net.Search.Occur>>();
         private static Dictionary<string, List<string>> m_classToDefaultFields = new Dictionary<string, List<string>>();
         private static Dictionary<string, List<Sort>> m_classToSortFields = new Dictionary<string, List<Sort>>();
 
@@ -51,9 +51,9 @@ namespace ZalviRa.Elements.Lithium.Util
         /// </summary>
         /// <param name="inClass">class to reflect the Boolean Clauses of</param>
         /// <returns>array of Boolean Clauses for a class</returns>
-        public static BooleanClause.Occur[] GetBooleans(string inClass)
+        public static Lucene.Net.Search.Occur[] GetBooleans(string inClass)
         {
-            List<BooleanClause.Occur> booleanList = null;
+            List<Lucene.Net.Search.Occur> booleanList = null;
             // Like GetFields, this throws for a class that BuildClass has not seen.
             m_classToBooleanClauses.TryGetValue(inClass, out booleanList);
             return booleanList.ToArray();
@@ -107,7 +107,7 @@ namespace ZalviRa.Elements.Lithium.Util
             // build Class level list of Boolean Clauses
             if (!m_classToBooleanClauses.ContainsKey(m_currentClass))
             {
-                m_classToBooleanClauses.Add(currType.Name, new List<BooleanClause.Occur>());
+                m_classToBooleanClauses.Add(currType.Name, new List<Lucene.Net.Search.Occur>());
                 found = true;
             }
 
@@ -246,16 +246,16 @@ namespace ZalviRa.Elements.Lithium.Util
         /// </summary>
         /// <param name="occur">Lithium Occur to convert</param>
         /// <returns>Lucene Occur or runtime exception</returns>
-        private static BooleanClause.Occur GetOccur(ZalviRa.Elements.Lithium.Attributes.Occur occur)
+        private static Lucene.Net.Search.Occur GetOccur(ZalviRa.Elements.Lithium.Attributes.Occur occur)
         {
             switch (occur)
             {
                 case ZalviRa.Elements.Lithium.Attributes.Occur.MUST:
-                    return BooleanClause.Occur.MUST;
+                    return Lucene.Net.Search.Occur.MUST;
                 case ZalviRa.Elements.Lithium.Attributes.Occur.MUSTNOT:
-                    return BooleanClause.Occur.MUST_NOT;
+                    return Lucene.Net.Search.Occur.MUST_NOT;
                 case ZalviRa.Elements.Lithium.Attributes.Occur.SHOULD:
-                    return BooleanClause.Occur.SHOULD;
+                    return Lucene.Net.Search.Occur.SHOULD;
                 default:
                     // Only values outside the three defined enum members reach this point.
                     throw new Exception("Unexpected Occur: " + occur);

@@ -23,7 +23,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Lite
 
         public static Contents ToHydrogenObject(FullContent c)
         {
-            Contents content = c.ToHydrogenObject();
+            Contents content = c.ContentBase.HydrogenModel();
 
             // Each optional part is copied only when present. An absent part leaves the matching
             // Contents fields as they were.

@@ -20,7 +20,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
 
         public override void FromJSON(string json)
         {
-            Deserialize<Message>(json);
+            JsonConvert.PopulateObject(json, this);
         }
 
         public override string ToJSON()

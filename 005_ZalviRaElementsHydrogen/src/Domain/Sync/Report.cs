@@ -144,7 +144,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         }
 
         /// <summary>
-        /// Copies neither ApplicationVersion nor Details, so FromXML does not bring those over.
+        /// Details is copied last, once the type and assembly names it is read back with are set.
         /// </summary>
         public void CopyFrom(Report from)
         {
@@ -154,6 +154,8 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
             Timestamp = from.Timestamp;
             TypeString = from.TypeString;
             User = from.User;
+            ApplicationVersion = from.ApplicationVersion;
+            Details = from.Details;
         }
 
         #endregion
@@ -192,8 +194,11 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
 
         public override void FromXML(string xml)
         {
-            // The result is thrown away, so this base version does not change the instance.
-            this.Deserialize<AReportable2>(xml);
+            // Read as the concrete type, since XmlSerializer cannot create the abstract base.
+            AReportable2 from = (AReportable2)new XmlSerializer(GetType()).Deserialize(new System.IO.StringReader(xml));
+            Id = from.Id;
+            User = from.User;
+            Timestamp = from.Timestamp;
         }
 
         public Accounts User { get; set; }

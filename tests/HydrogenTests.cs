@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using ZalviRa.Elements.Hydrogen.Domain;
+using ZalviRa.Elements.Hydrogen.Domain.Sync;
+using ZalviRa.Elements.Hydrogen.Helpers;
+using Xunit;
+
+namespace ZalviRa.Dashboard.Tests
+{
+    public class HydrogenTests
+    {
+        [Fact]
+        public void PasswordSetOnAnAccountChecksTrueAndAWrongOneFalse()
+        {
+            var account = new Accounts();
+            account.SetPassword("s3cret");
+
+            Assert.Equal(account.Password, Security.hashString(Security.getSaltedPassword(account.Salt, "s3cret")));
+            Assert.NotEqual(account.Password, Security.hashString(Security.getSaltedPassword(account.Salt, "S3cret")));
+        }
+
+        [Fact]
+        public void ReportSurvivesItsXmlRoundTripWithItsDetails()
+        {
+            var report = new Report();
+            report.SetReportableObject(new SearchReport { SearchTerm = "oak", ResultCount = 2 });
+            // The test host has no entry assembly, so SetReportableObject leaves the name empty.
+            report.AssemblyString = typeof(SearchReport).Assembly.FullName;
+
+            var back = new Report();
+            back.FromXML(report.ToXML());
+
+            var search = Assert.IsType<SearchReport>(back.GetReportableObject());
+            Assert.Equal("oak", search.SearchTerm);
+            Assert.Equal(2, search.ResultCount);
+            Assert.Equal(report.Timestamp, back.Timestamp);
+        }
+
+        [Fact]
+        public void ContentsKeepsItsTitleThroughJson()
+        {
+            var contents = new Contents { Title = "Oak Tree", Guid = "g-1" };
+
+            var back = JsonConvert.DeserializeObject<Contents>(contents.ToJson());
+
+            Assert.Equal("Oak Tree", back.Title);
+            Assert.Equal("oak tree", back.TitleSort);
+        }
+
+        [Fact]
+        public void LocalLicenceStringReadsBackAndATamperedOneDoesNot()
+        {
+            var licence = new Licenses2 { Commerce_activation_code = "CODE-1", Owner_email = "a@b.c" };
+            string text = "";
+            Assert.True(ZalviRa.Elements.Hydrogen.Helpers.LocalLicense.Helpers.CreateLicenseString(licence, "00-11-22", ref text));
+
+            var back = new Licenses2();
+            Assert.True(ZalviRa.Elements.Hydrogen.Helpers.LocalLicense.Helpers.ReadLicensString(text, "00-11-22", ref back));
+            Assert.Equal("CODE-1", back.Commerce_activation_code);
+
+            int middle = text.Length / 2;
+            string tampered = text.Substring(0, middle) + (text[middle] == 'A' ? 'B' : 'A') + text.Substring(middle + 1);
+            var other = new Licenses2();
+            Assert.False(ZalviRa.Elements.Hydrogen.Helpers.LocalLicense.Helpers.ReadLicensString(tampered, "00-11-22", ref other));
+            Assert.Null(other.Commerce_activation_code);
+        }
+    }
+}
