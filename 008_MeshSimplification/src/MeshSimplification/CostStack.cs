@@ -133,8 +133,7 @@ namespace MeshSimplification
             total++;
         }
         /// <summary>
-        /// An empty list returns null. Removing the last node does not decrement total and leaves
-        /// tail pointing at it.
+        /// An empty list returns null.
         /// </summary>
         public ProgVertex remove()
         {
@@ -145,6 +144,8 @@ namespace MeshSimplification
             if (root.tail == null)
             {
                 root = null;
+                tail = null;
+                total--;
                 return temp;
             }
 
@@ -199,8 +200,7 @@ namespace MeshSimplification
         }
 
         /// <summary>
-        /// This unlink does not reset tail, and does not clear p's own links; removing a lone node
-        /// leaves root pointing at it.
+        /// This unlink does not clear p's own links.
         /// </summary>
         public void remove(ProgVertex p)
         {
@@ -217,7 +217,10 @@ namespace MeshSimplification
             else if (p.head != null)
             {
                 p.head.tail = p.tail;
+                tail = p.head;
             }
+            else
+                root = tail = null;
             total--;
         }
         public bool isNoEntrys()

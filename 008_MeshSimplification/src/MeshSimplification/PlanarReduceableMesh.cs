@@ -332,6 +332,10 @@ namespace MeshSimplification
                 u.neighborVerts.Remove(u.neighborVerts[0]);
             }
 
+            // the faces around u's neighbours changed, so their stored costs are stale
+            for (i = 0; i < uNeighbors.Count; i++)
+                uNeighbors[i].dirty = true;
+
             verts.Remove(u);
         }
         /// <summary>
