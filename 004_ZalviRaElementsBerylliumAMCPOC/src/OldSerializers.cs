@@ -6,7 +6,6 @@ using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Dao;
 using ZalviRa.Elements.Mercury.Core;
 using Common.Logging;
-using ZalviRa.Elements.Hydrogen.Utility;
 
 
 namespace ZalviRa.Elements.Beryllium.AMCPOC
