@@ -293,6 +293,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
 
            retList = CurrentSession.CreateCriteria<Contents>()
             .CreateCriteria("Tags", global::NHibernate.SqlCommand.JoinType.InnerJoin)
+            .CreateCriteria("ContentTag")
             .Add(Restrictions.Eq("Value", tag))
             .List<Contents>();
 
@@ -338,6 +339,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
             // transformer is applied. An empty list gives an empty IN clause.
             retList = CurrentSession.CreateCriteria<Contents>()
                         .CreateCriteria("Tags", global::NHibernate.SqlCommand.JoinType.InnerJoin)
+                        .CreateCriteria("ContentTag")
                         .Add(Restrictions.In("Value", tags))
                         .List<Contents>();
 

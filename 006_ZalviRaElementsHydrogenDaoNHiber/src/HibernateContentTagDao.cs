@@ -7,7 +7,7 @@ using Spring.Transaction.Interceptor;
 namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
 {
     #region Using Directives
-    using NHibernate.Criterion;
+    using global::NHibernate.Criterion;
 
         
     #endregion

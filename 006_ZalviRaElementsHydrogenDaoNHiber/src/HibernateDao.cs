@@ -155,9 +155,9 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
         {
             lock (m_lock)
             {
-                // SaveOrUpdateCopy copies the state onto the persistent instance and leaves obj
+                // Merge copies the state onto the persistent instance and leaves obj
                 // itself detached, so later changes to obj are not tracked.
-                CurrentSession.SaveOrUpdateCopy(obj);
+                CurrentSession.Merge(obj);
             }
         }
 
@@ -188,7 +188,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
                     if (luceneIndexing)
                         session.SaveOrUpdate(obj);
                     else
-                        session.SaveOrUpdateCopy(obj);
+                        session.Merge(obj);
                 }
                 lock (m_lock)
                 {

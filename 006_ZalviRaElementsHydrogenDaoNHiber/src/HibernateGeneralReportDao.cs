@@ -12,7 +12,6 @@ using NHibernate.Type;
 using NHibernate.Criterion;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Domain.Sync;
-using ZalviRa.Elements.Hydrogen.Domain.Commerce;
 
 namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
 {

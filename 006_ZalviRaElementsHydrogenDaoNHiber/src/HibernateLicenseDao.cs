@@ -39,7 +39,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
     }
 
     /// <summary>
-    /// Matches on the mapped User association. Failures return null.
+    /// Matches on User_id, the user's id. Failures return null.
     /// </summary>
     [Transaction(ReadOnly = true)]
       public IList<Licenses> GetForUser(Accounts user)
@@ -48,7 +48,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
       {
         return CurrentSession
     .CreateCriteria<Licenses>()
-    .Add(Restrictions.Eq("User", user))
+    .Add(Restrictions.Eq("User_id", user.Id))
     .List<Licenses>();
       }
       catch (System.Exception)

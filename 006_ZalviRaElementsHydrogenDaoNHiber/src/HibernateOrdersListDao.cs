@@ -54,7 +54,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
             // OrderDate must be strictly after earliestDate, so an order placed at exactly that
             // moment is left out.
             results = CurrentSession.CreateCriteria<OrdersList>()
-                        .Add(Restrictions.Eq("UserId", userID))
+                        .Add(Restrictions.Eq("User.Id", (int)userID))
                         .Add(Restrictions.Gt("OrderDate", earliestDate))
                         .CreateCriteria("Items", JoinType.InnerJoin)
                         .Add(Restrictions.Eq("ProductId", 4643))

@@ -9,7 +9,7 @@ using ZalviRa.Elements.Hydrogen.Domain.Lite;
 namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate.Lite
 {
     [Repository]
-    public class ContentDao : HibernateDao<Content>, IContentDao
+    public class ContentDao : HibernateDao<Content>, Dao.Lite.IContentDao
     {
         public FullContent GetFullObject(int contentId)
         {
