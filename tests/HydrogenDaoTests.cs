@@ -9,6 +9,7 @@ using ZalviRa.Elements.Hydrogen.Domain;
 
 namespace ZalviRa.Dashboard.Tests
 {
+    [Collection("Database")]
     public class HydrogenDaoTests
     {
         // The program's own object definitions: the DAOs over dashboard.sq3 in the working folder.

@@ -74,7 +74,7 @@ namespace ZalviRa.Dashboard.Utility
                         // match, so a mismatch surfaces as a NullReferenceException on the next
                         // line.
                         var svc = service as IContentService;
-                        tags = svc.GetTopTagsForChannel(channel, maxResults);
+                        tags = svc.GetTopTagsForChannel(channel, maxResults, true);
                     });
                 return tags;
             }

@@ -19,7 +19,7 @@ namespace ZalviRa.Elements.Hydrogen.Service
         };
         private HashSet<string> m_setOfFiles = new HashSet<string>();
         private HashSet<string> m_setOfFolders = new HashSet<string>();
-        private Queue<string> m_queue_todo = new Queue<string>();
+        private WinUtil.Helpers.Queue<string> m_queue_todo = new WinUtil.Helpers.Queue<string>();
 
         private readonly object m_folderLocker = new object();
         private readonly object m_locker = new object();
@@ -98,7 +98,7 @@ namespace ZalviRa.Elements.Hydrogen.Service
             // Counts the root as well, so a root with three subfolders reports four.
             m_iCount++;
             m_queue_todo.Enqueue(directory);
-            Queue<string> queue = new Queue<string>();
+            WinUtil.Helpers.Queue<string> queue = new WinUtil.Helpers.Queue<string>();
             queue.Enqueue(directory);
             // Count is checked before Dequeue, so this blocking queue never waits here.
             while (queue.Count > 0)

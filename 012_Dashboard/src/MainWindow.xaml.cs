@@ -1,4 +1,4 @@
-using ZalviRa.Dashboard.Utility.Constant;
+using static ZalviRa.Dashboard.Utility.Constant;
 using ZalviRa.Dashboard.Utility.Models;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Domain.FileCreation;
@@ -26,7 +26,7 @@ using System.Windows.Threading;
 using Common.Logging;
 using ZalviRa.Dashboard.Utility;
 using WinUtil;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using MessageBox = System.Windows.MessageBox;
 
 
@@ -1616,7 +1616,7 @@ namespace Dashboard
 
                 this.loaderControl.isExpanded = true;
                 this.w_border_Creator.BeginStoryboard((Storyboard)this.Resources["slideInCreator"]);
-                ReportingHelper.ReportCreationUI(CreationUIReport.CreationActionEnum.Open);
+                ReportingHelper.ReportCreationUI(CreationUIReport.CreationActionEnum.open);
 
                 Channel customRpcChannel = ChannelService.GetChannel("Custom RPCs");
                 OnChannelResetEvent(customRpcChannel);
@@ -1632,7 +1632,7 @@ namespace Dashboard
             if ((this.loaderControl != null) && (this.loaderControl.isExpanded == true))
             {
                 this.w_border_Creator.BeginStoryboard((Storyboard)this.Resources["slideOutCreator"]);
-                ReportingHelper.ReportCreationUI(CreationUIReport.CreationActionEnum.Close);
+                ReportingHelper.ReportCreationUI(CreationUIReport.CreationActionEnum.close);
                 this.loaderControl.isExpanded = false;
             }
         }
@@ -1669,7 +1669,7 @@ namespace Dashboard
                 this.tagControl.IsExpanded = true;
                 this.w_grid_Editor.BeginStoryboard((Storyboard)this.Resources["slideInEditor"]);
 
-                ReportingHelper.ReportTagUI(TagUIReport.TagActionEnum.Open);
+                ReportingHelper.ReportTagUI(TagUIReport.TagActionEnum.open);
                 // Viewport view is swapped for icon view, and its toggle stays disabled until
                 // UnloadTagEditor re-enables it.
                 if (mainBrowseControl.CurrentView == CurrentViewEnum.ViewportView)
@@ -1699,7 +1699,7 @@ namespace Dashboard
                 this.w_grid_Editor.BeginStoryboard((Storyboard)this.Resources["slideOutEditor"]);
                 this.tagControl.IsExpanded = false;
 
-                ReportingHelper.ReportTagUI(TagUIReport.TagActionEnum.Close);
+                ReportingHelper.ReportTagUI(TagUIReport.TagActionEnum.close);
                 this.w_toggle_viewport.IsEnabled = true;
             }
         }
@@ -1909,7 +1909,7 @@ namespace Dashboard
         private void w_radioButton_Height_Feet_Click(object sender, RoutedEventArgs e)
         {
             log.Debug("Default height units set: Feet");
-            Context.Current.DefaultHeightUnits = Units.FEET;
+            Context.Current.DefaultHeightUnits = Units.Feet;
             w_radioButton_feet.IsChecked = true;
             w_radioButton_centimeters.IsChecked = false;
             w_radioButton_meters.IsChecked = false;
@@ -1926,7 +1926,7 @@ namespace Dashboard
         private void w_radioButton_Height_Inches_Click(object sender, RoutedEventArgs e)
         {
             log.Debug("Default height units set: Inches");
-            Context.Current.DefaultHeightUnits = Units.INCHES;
+            Context.Current.DefaultHeightUnits = Units.Inch;
             w_radioButton_inches.IsChecked = true;
             w_radioButton_centimeters.IsChecked = false;
             w_radioButton_meters.IsChecked = false;
@@ -1942,7 +1942,7 @@ namespace Dashboard
         private void w_radioButton_Height_Meters_Click(object sender, RoutedEventArgs e)
         {
             log.Debug("Default height units set: Meters");
-            Context.Current.DefaultHeightUnits = Units.METERS;
+            Context.Current.DefaultHeightUnits = Units.Meter;
             w_radioButton_meters.IsChecked = true;
             w_radioButton_centimeters.IsChecked = false;
             w_radioButton_feet.IsChecked = false;
@@ -1958,7 +1958,7 @@ namespace Dashboard
         private void w_radioButton_Height_Centimeters_Click(object sender, RoutedEventArgs e)
         {
             log.Debug("Default height units set: Centimeters");
-            Context.Current.DefaultHeightUnits = Units.CENTIMETERS;
+            Context.Current.DefaultHeightUnits = Units.Cm;
             w_radioButton_centimeters.IsChecked = true;
             w_radioButton_meters.IsChecked = false;
             w_radioButton_feet.IsChecked = false;

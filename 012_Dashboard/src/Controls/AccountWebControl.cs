@@ -11,14 +11,6 @@ using Dashboard.Models;
 using System.Diagnostics;
 using System.Windows.Threading;
 using Microsoft.Win32;
-using Config;
-using ZalviRa.Balsam;
-using ZalviRa.Balsam.Avis;
-using ZalviRa.Balsam.Avis.FileSystemAPI;
-using ZalviRa.Balsam.Avis.BaseObjectAPI.Exceptions;
-using ZalviRa.Balsam.Monitoring;
-using ZalviRa.Elements.Mercury.Core.Nuclear;
-using Dashboard.Models.Comparers;
 
 namespace Dashboard.Controls
 {

@@ -5,7 +5,7 @@ namespace Dashboard.Controls
     /// <summary>
     /// Basic Placeholder custom user control
     /// </summary>
-    public abstract class BasePlaceholder : UserControl
+    public abstract partial class BasePlaceholder : UserControl
     {
         /// <summary>
         /// Flag marking this placeholder as the active one when it is loaded

@@ -11,7 +11,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Input;
 using System.Windows.Data;
 using ZalviRa.Dashboard.Utility.Models;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Lithium.Service;
 using Dashboard.Components;
@@ -1150,7 +1150,7 @@ namespace Dashboard.Controls
                 {
                     EmbeddedControlPopulate();
 
-                    ReportingHelper.ReportViewport(String.Empty, ViewportReport.ViewportActionEnum.Open);
+                    ReportingHelper.ReportViewport(String.Empty, ViewportReport.ViewportActionEnum.switchmode);
                 }
             }
         }

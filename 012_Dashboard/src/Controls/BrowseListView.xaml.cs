@@ -19,12 +19,10 @@ using ZalviRa.Dashboard.Utility.Models;
 
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Utility;
-using ZalviRa.Elements.Mercury.Core.Web;
 
 using Common.Logging;
 
 using Dashboard.Components;
-using Dashboard.Data.Controller;
 using Dashboard.Helpers;
 using Dashboard.Models;
 using Dashboard.Properties;

@@ -12,7 +12,6 @@ using ZalviRa.Dashboard.Utility;
 using Common.Logging;
 using Dashboard.Components;
 using Dashboard.Helpers;
-using Dashboard.Models.Enumerations;
 using WinUtil;
 
 namespace Dashboard.Controls

@@ -14,7 +14,7 @@ using Dashboard.Helpers;
 using ZalviRa.Dashboard.Utility;
 using Common.Logging;
 using System.Diagnostics;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using Dashboard.Components;
 using Converter = ZalviRa.Dashboard.Utility.Converter;
 

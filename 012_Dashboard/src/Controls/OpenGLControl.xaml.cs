@@ -31,12 +31,12 @@ namespace Dashboard.Controls
 
         void EmbeddedWindow_OnViewportRender(string guid)
         {
-            ReportingHelper.ReportViewport(guid, ZalviRa.Elements.Hydrogen.Domain.Sync.ViewportReport.ViewportActionEnum.Rendered);
+            ReportingHelper.ReportViewport(guid, ZalviRa.Elements.Hydrogen.Domain.Sync.ViewportReport.ViewportActionEnum.render);
         }
 
         void EmbeddedWindow_OnViewportDragDrop(string guid)
         {
-            ReportingHelper.ReportViewport(guid, ZalviRa.Elements.Hydrogen.Domain.Sync.ViewportReport.ViewportActionEnum.DragDrop);
+            ReportingHelper.ReportViewport(guid, ZalviRa.Elements.Hydrogen.Domain.Sync.ViewportReport.ViewportActionEnum.dragdrop);
         }
 
         public void Dispose()

@@ -12,7 +12,7 @@ using System.Windows.Controls;
 
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Dashboard.Utility.Models;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 
 
 namespace Dashboard.Dialogs

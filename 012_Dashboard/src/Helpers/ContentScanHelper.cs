@@ -3,23 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using ZalviRa.Dashboard.Utility;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Lithium;
 using ZalviRa.Elements.Mercury.Core;
 using Dashboard.Components;
 using Dashboard.Controls;
-using Dashboard.Helpers.Content;
 using Dashboard.Helpers.Conversion;
 using ZalviRa.Elements.Beryllium.AMCPOC;
 using Log = Common.Logging.LogManager;
-using Dashboard.Helpers.Utility;
 using Microsoft.Win32;
-using ZalviRa.Data.Common.Services.Schema;
 using System.ServiceModel;
-using ZalviRa.Dashboard.Utility.Contracts;
 using ZalviRa.Elements.Hydrogen.Dao;
-using ZalviRa.Dashboard.Utility.Services.DomainServices;
 
 namespace Dashboard.Helpers
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Lithium.Util;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 
 using Common.Logging;
 

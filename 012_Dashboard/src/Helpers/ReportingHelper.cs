@@ -9,7 +9,7 @@ using ZalviRa.Elements.Hydrogen.Domain.Sync.Reports;
 using System.Collections.Generic;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Dashboard.Utility;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using System.Threading;
 
 using Common.Logging;
@@ -372,7 +372,7 @@ namespace Dashboard.Helpers
                    };
                    BeaconEntry entry = new BeaconEntry
                    {
-                       Architecture = (product.Architecture == "32" ? ArchitectureTypes.Type32 : ArchitectureTypes.Type64),
+                       Architecture = (product.Architecture == "32" ? ArchitectureTypes.x86 : ArchitectureTypes.x64),
                        Guid = product.GUID,
                        Details = details
                    };  

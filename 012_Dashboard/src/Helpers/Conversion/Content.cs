@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalviRa.Elements.Hydrogen.Domain;
 using Dashboard.Components;
-using ZalviRa.Dashboard.Utility.IntermediateServices;
+using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using ZalviRa.Elements.Mercury.Core;
 using Common.Logging;
 using Dashboard.Controls;

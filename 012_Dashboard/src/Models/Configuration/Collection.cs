@@ -107,6 +107,13 @@ namespace Dashboard.Models.Configuration
         {
             // This hands off to FromXML(XmlReader), which each subclass must implement. Item's
             // version throws.
+            // An empty collection is written as a self-closing element: step past it.
+            if (reader.IsEmptyElement)
+            {
+                Values = (T)Activator.CreateInstance(typeof(T));
+                reader.Read();
+                return;
+            }
             FromXML(reader);
         }
 

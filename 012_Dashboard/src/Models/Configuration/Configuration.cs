@@ -495,6 +495,16 @@ namespace Dashboard.Models.Configuration
             return Serialize(this);
         }
 
+        public override void FromXML(XmlReader reader)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override void ToXML(XmlWriter writer)
+        {
+            throw new System.NotImplementedException();
+        }
+
         /// <summary>
         /// Deserializes into a separate instance and then adopts its members through CopyFrom.
         /// </summary>
@@ -580,7 +590,7 @@ namespace Dashboard.Models.Configuration
                     path = WinUtil.Directory.LocalApplicationDataConfiguration;
 
                 log.Debug( "Attempting to read configuration from " + path );
-                configuration.FromXML(path);
+                configuration.FromXML(File.ReadAllText(path));
             }
             catch (System.InvalidOperationException)
             {
@@ -622,7 +632,7 @@ namespace Dashboard.Models.Configuration
                     data = sr.ReadToEnd();
                     sw.Write(data);
                 }
-                configuration.FromXML(WinUtil.Directory.LocalApplicationDataConfiguration);
+                configuration.FromXML(data);
             }
             catch (System.Exception ex)
             {

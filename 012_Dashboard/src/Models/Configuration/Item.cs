@@ -70,7 +70,7 @@ namespace Dashboard.Models.Configuration
 
         public override void FromXML(string xml)
         {
-            Deserialize<Item>(xml);
+            Override = Deserialize<Item>(xml).Override;
         }
 
 
