@@ -52,7 +52,7 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
             request.payload = argList;
 
             this.stream = this.client.GetStream();
-            this.sendMsg(this.stream, request);
+            sendMsg(this.stream, request);
 
             byte[] buffer = new byte[8192];
 
@@ -127,7 +127,7 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
             return rtn.TotalSeconds;
         }
 
-        private void sendMsg(NetworkStream clientStream, NetworkMessage response)
+        internal static void sendMsg(NetworkStream clientStream, NetworkMessage response)
         {
             byte[] message = new byte[response.length() + 8];
 

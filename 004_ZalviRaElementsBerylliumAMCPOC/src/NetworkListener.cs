@@ -126,7 +126,7 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
                         NetworkMessage response = Handle(request);
                         if (response != null)
                         {
-                            sendMsg(stream, response);
+                            GetLicenseInfo.sendMsg(stream, response);
                         }
                     }
                 }
@@ -211,19 +211,6 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
                 position += read;
             }
             return buffer;
-        }
-
-        private static void sendMsg(NetworkStream clientStream, NetworkMessage response)
-        {
-            byte[] message = new byte[response.length() + 8];
-
-            // this entire packet length, not including the packet length field
-            Buffer.BlockCopy(BitConverter.GetBytes(response.length() + 4), 0, message, 0, 4);
-            Buffer.BlockCopy(BitConverter.GetBytes(NetworkMessage.NET_MSG), 0, message, 4, 4);
-            Buffer.BlockCopy(response.toStream(), 0, message, 8, response.length());
-
-            clientStream.Write(message, 0, message.Length);
-            clientStream.Flush();
         }
     }
 }
