@@ -64,7 +64,7 @@ namespace ZalviRa.Dashboard.Utility
                     (service, args) => { ret = ((IContentService)service).GetAllZalviRaContent_ByStatus(isSynchronized); });
                 return ret;
             }
-            public static IList<string> GetTopTagsPerChannel(Channel channel, int maxResults)
+            public static IList<string> GetTopTagsPerChannel(Channel channel, int maxResults = 0)
             {
                 IList<string> tags = null;
                 TxProcessor.Add("ContentService",

@@ -1991,7 +1991,7 @@ namespace Dashboard
                 // 9 chars and becomes "setup.exe".
                 if (file.EndsWith(downloadExtension))
                 {
-                    File.Move(file, file.Remove(file.Length - downloadExtension.Length));
+                    System.IO.File.Move(file, file.Remove(file.Length - downloadExtension.Length));
                 }
             }), null);
         }

@@ -190,7 +190,7 @@ namespace Dashboard.Controls
                         filename = Context.Current.Session.DownloadDirectory + m.CreationOutput.Substring(m.CreationOutput.LastIndexOf('\\') + 1);
                         // Without overwrite, an existing target file throws. The catch below then
                         // marks the item Unavailable.
-                        File.Copy(m.CreationOutput, filename);
+                        System.IO.File.Copy(m.CreationOutput, filename);
 
                         m.Status = CreationStatus.Finished;
 

@@ -129,7 +129,7 @@ namespace Dashboard.Controls
             
             foreach (var file in filenames)
             {
-                if (File.Exists(file))
+                if (System.IO.File.Exists(file))
                 {
                     var item = new ConversionItemModel
                     {
@@ -192,7 +192,7 @@ namespace Dashboard.Controls
                     continue;
                 else
                 {
-                    if (File.Exists(file))
+                    if (System.IO.File.Exists(file))
                     {
                         var item = new ConversionItemModel
                         {

@@ -240,7 +240,7 @@ namespace Dashboard.Helpers
             {
                 // A missing ".download" file counts as a finished download; one still on disk
                 // marks the item Unconvertible.
-                if (!File.Exists(file))
+                if (!System.IO.File.Exists(file))
                 {
                     file = file.Replace(".download", "");
                     creationModelPairing.Item.ItemStatus = ConversionItemModel.ConversionStatus.Preexisting;
