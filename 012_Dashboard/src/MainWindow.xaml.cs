@@ -873,7 +873,10 @@ namespace Dashboard
                     TabItem selectedTabItem = w_tabcontrol_dashboard.SelectedItem as TabItem;
                     if (selectedTabItem != null)
                     {
-                        if (selectedTabItem.Content is StoreControl)
+                        // The pages sit in a placeholder on an inner tab of the outer tab's TabControl.
+                        TabItem innerTabItem = ((TabControl)selectedTabItem.Content).SelectedItem as TabItem;
+                        object page = innerTabItem != null ? innerTabItem.Content : null;
+                        if (page is StoreControlPlaceholder)
                         {
                             log.Debug("Store tab clicked");
 
@@ -886,7 +889,7 @@ namespace Dashboard
                                 }
                             }
                         }
-                        else if (selectedTabItem.Content is AccountWebControl)
+                        else if (page is AccountControlPlaceholder)
                         {
                             log.Debug("Account tab clicked");
 

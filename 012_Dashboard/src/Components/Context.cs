@@ -52,12 +52,12 @@ namespace Dashboard.Components
 
         public static string Url_store
         {
-            get { return System.Configuration.ConfigurationManager.AppSettings.Get("URL_ServiceRoot") + "store"; }
+            get { return System.Configuration.ConfigurationManager.AppSettings.Get("URL_Store"); }
         }
 
         public static string Url_account
         {
-            get { return System.Configuration.ConfigurationManager.AppSettings.Get("URL_ServiceRoot") + "account"; }
+            get { return System.Configuration.ConfigurationManager.AppSettings.Get("URL_Account"); }
         }
         #endregion Static
 

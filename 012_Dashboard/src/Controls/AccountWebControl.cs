@@ -33,6 +33,8 @@ namespace Dashboard.Controls
 
                 w_frame_page.NavigationFailed += new NavigationFailedEventHandler(w_frame_page_NavigationFailed);
                 LoadFrameSource();
+
+                MainWindow.AccountTabClicked += new MainWindow.TabClicked_Account_Handler(MainWindow_AccountTabClicked);
             }
             catch (Exception ex) 
             { 

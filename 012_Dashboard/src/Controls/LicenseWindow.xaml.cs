@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -229,7 +230,9 @@ namespace Dashboard.Controls
 
 				if (tabitem != null)
 				{
-					if (tabitem.Content is StoreControl)
+					// The store sits in a placeholder on an inner tab of the outer tab's TabControl.
+					TabControl innerTabControl = tabitem.Content as TabControl;
+					if (innerTabControl != null && innerTabControl.Items.OfType<TabItem>().Any(inner => inner.Content is StoreControlPlaceholder))
 					{
 						// get the store tab index so that we can select it in the tab control later
 						storeIndex = i;
