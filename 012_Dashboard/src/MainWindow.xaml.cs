@@ -1498,6 +1498,21 @@ namespace Dashboard
             Context.Current.DefaultApp = DefaultDragDropBehavior.Autodetect;
         }
 
+        private void w_toggle_list_Click(object sender, RoutedEventArgs e)
+        {
+            mainBrowseControl.CurrentView = CurrentViewEnum.ListView;
+        }
+
+        private void w_toggle_icon_Click(object sender, RoutedEventArgs e)
+        {
+            mainBrowseControl.CurrentView = CurrentViewEnum.IconView;
+        }
+
+        private void w_toggle_viewport_Click(object sender, RoutedEventArgs e)
+        {
+            mainBrowseControl.CurrentView = CurrentViewEnum.ViewportView;
+        }
+
         public void SelectAutodetect()
         {
             this.w_radioButton_Autodetect.IsChecked = true;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Interop;
-using RPCPlugin.Net;
+using RPCPluginNet;
 using EmbeddedControl.Windows;
 using System.Runtime.InteropServices;
 using System.Windows.Controls;
@@ -13,14 +13,14 @@ namespace EmbeddedControl
 	/// </summary>
 	public partial class ParametersWindow : Window
 	{
-        private static RPCPlugin.Net.RPCPlugin m_plugin = null;
-        public ParametersWindow(RPC rpc)
+        private static RPCPluginNet.RPCPlugin m_plugin = null;
+        public ParametersWindow(RPCInstance rpc)
         {
             m_rpc = rpc;
             WindowStyle = WindowStyle.ToolWindow;
             InitializeComponent();
         }
-        public ParametersWindow(RPC rpc, int locX, int locY)
+        public ParametersWindow(RPCInstance rpc, int locX, int locY)
         {
             m_locX = locX;
             m_locY = locY;
@@ -79,7 +79,7 @@ namespace EmbeddedControl
         }
         #region PrivateData
         int m_locX, m_locY;
-        private RPC m_rpc;
+        private RPCInstance m_rpc;
         #endregion
     }
     class ParamaeterDlg : HwndHost

@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 [assembly: InternalsVisibleTo("ZalviRa.Dashboard.Tests")]
+[assembly: InternalsVisibleTo("EmbeddedControl")]
 
 /// <summary>
 /// The library calls Module1 makes: OpenGL 1.x from opengl32, SwapBuffers from gdi32, the window

@@ -93,7 +93,7 @@ namespace Dashboard.Controls
         public void OpenRPC(Contents content)
         {
             // The ".rpc" match is case-sensitive.
-            if (m_window != null && content.Filename.EndsWith(".rpc"))
+            if (m_window != null && content != null && content.Filename.EndsWith(".rpc"))
             {
                 string filename = string.Empty;
 
