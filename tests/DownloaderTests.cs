@@ -54,5 +54,25 @@ namespace ZalviRa.Dashboard.Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void AFailedDownloadCanBeRequestedAgain()
+        {
+            var destination = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "\\setup.bin";
+            var failed = new AutoResetEvent(false);
+            DownloadFileCompletedEventHandler handler = (sender, file, guid) => { if (sender == null) failed.Set(); };
+            Downloader.DownloadDataCompleted += handler;
+            try
+            {
+                Assert.True(Downloader.Download("no address", destination));
+                Assert.True(failed.WaitOne(20000));
+                Assert.True(Downloader.Download("no address", destination));
+                Assert.True(failed.WaitOne(20000));
+            }
+            finally
+            {
+                Downloader.DownloadDataCompleted -= handler;
+            }
+        }
     }
 }

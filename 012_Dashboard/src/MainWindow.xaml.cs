@@ -1983,7 +1983,12 @@ namespace Dashboard
                 var dbControl = new DashboardUpdateControl();
                 // TabPanelButton_Click does not collapse this control when it hides the rest of
                 // the grid.
-                this.w_grid_main.Children.Insert(0, dbControl);
+                // One banner at a time: a later notice only renames its file.
+                if (!Context.Current.UpdateNotifierShowing)
+                {
+                    this.w_grid_main.Children.Insert(0, dbControl);
+                    Context.Current.UpdateNotifierShowing = true;
+                }
 
                 // rename the downloaded file back to its original name.
                 string downloadExtension = ".download";

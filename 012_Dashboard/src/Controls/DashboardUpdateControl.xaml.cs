@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Dashboard.Helpers;
 using Dashboard.Models;
-using Dashboard.Utility;
+using ZalviRa.Dashboard.Utility;
 
 namespace Dashboard.Controls
 {

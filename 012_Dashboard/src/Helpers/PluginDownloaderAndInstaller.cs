@@ -192,11 +192,12 @@ namespace Dashboard.Helpers
         {
             try
             {
-                update.TempInstallFilename = System.IO.Path.GetTempFileName() + update.UpdateInfo.Install.Filename;
                 if (string.IsNullOrEmpty(destination))
                 {
-                    destination = update.TempInstallFilename;
+                    destination = System.IO.Path.GetTempFileName() + update.UpdateInfo.Install.Filename;
                 }
+                // The installer is started from where it is downloaded to.
+                update.TempInstallFilename = destination;
 
                 DownloadItem downloadItem = new DownloadItem(update.UpdateInfo.Install.DownloadUrl, destination);
                 downloadItem.DownloadDataCompleted += new WinUtil.Net.DownloadFileCompletedEventHandler(downloadItem_DownloadDataCompleted);

@@ -13,7 +13,11 @@ namespace Dashboard.Models
     {
         Unmanaged = 0,
         NotDeployed,
-        Deployed
+        Deployed,
+        Installed,
+        Native,
+        Update,
+        Downloaded
     }
 
     public class SoftwareTitleModel : INotifyPropertyChanged

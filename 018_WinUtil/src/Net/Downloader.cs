@@ -163,7 +163,15 @@ namespace WinUtil.Net
             if (!m_queueOfDownloads.Contains(item) && !m_listOfCurrentDownloads.Contains(item))
             {
                 // Handlers are attached before Enqueue, because the worker may dequeue and start
-                // the item at once.
+                // the item at once. Failed and cancelled items complete without a sender, so the
+                // item itself is taken off the list of current downloads first.
+                item.DownloadDataCompleted += (sender, file, download_guid) =>
+                {
+                    lock (m_listOfCurrentDownloads)
+                    {
+                        m_listOfCurrentDownloads.Remove(item);
+                    }
+                };
                 item.DownloadDataCompleted +=
                     downloadItem_DownloadDataCompleted;
                 item.DownloadProgressChanged += downloadItem_DownloadProgressChanged;
