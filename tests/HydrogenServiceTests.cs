@@ -143,7 +143,7 @@ namespace ZalviRa.Dashboard.Tests
         /// Once System.Web is in use, Mono reads the settings from the entry assembly's .config in
         /// the base folder, so both are written there.
         /// </summary>
-        private static AppDomain ProgramDomain(string appSettings)
+        internal static AppDomain ProgramDomain(string appSettings)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             string config = Path.Combine(dir, "ServicesProgram.exe.config");

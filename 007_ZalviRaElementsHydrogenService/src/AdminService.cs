@@ -205,9 +205,12 @@ namespace ZalviRa.Elements.Hydrogen.Service
                     }
                 }
 
-                // The result of Register is ignored, so this returns true whenever the license
-                // exists, even when the registrant limit was met.
-                Register(user, license, string.Empty);
+                // Register refuses a user already associated with the license or one past the
+                // registrant limit; only the latter refuses the code.
+                if (!Register(user, license, string.Empty) && LicensedUserDao.GetPair(license, user) == null)
+                {
+                    return false;
+                }
 
                 // Administrator is handed over only while it still equals the owner, so the first
                 // non-owner to register becomes administrator and later registrants leave it

@@ -1,5 +1,6 @@
 using System.Collections;
 using renveLia.WebServices.Components;
+using ZalviRa.Elements.Hydrogen.Service.Web;
 
 namespace renveLia.WebServices
 {

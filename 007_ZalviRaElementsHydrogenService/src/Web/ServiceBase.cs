@@ -65,6 +65,17 @@ namespace ZalviRa.Elements.Hydrogen.Service.Web
 
 
 		/// <summary>
+		/// post data to the service's own URL (the root followed by ServiceUrl).
+		/// </summary>
+		/// <param name="vars">a bunch of parameters</param>
+		/// <param name="parser"></param>
+		/// <returns></returns>
+		public Response makePost(Hashtable vars, ResponseParser.DataParser parser)
+		{
+			return makePost(vars, String.Empty, parser);
+		}
+
+		/// <summary>
 		/// post data to the server.
 		/// </summary>
 		/// <param name="vars">a bunch of parameters</param>
