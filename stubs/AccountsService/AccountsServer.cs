@@ -91,6 +91,7 @@ namespace AccountsService
                 {
                     context.Response.StatusCode = 404;
                 }
+                context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }
