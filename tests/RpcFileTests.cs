@@ -11,7 +11,7 @@ namespace ZalviRa.Dashboard.Tests
 	public class RpcFileTests
 	{
 		// Writes an .rpc file: a zip archive whose entry names are the keys.
-		static string WriteRpc(Dictionary<string, byte[]> entries)
+		internal static string WriteRpc(Dictionary<string, byte[]> entries)
 		{
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".rpc");
 			using (ZipArchive zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))

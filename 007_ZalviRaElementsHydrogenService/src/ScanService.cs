@@ -5,8 +5,9 @@ using System.Linq;
 namespace ZalviRa.Elements.Hydrogen.Service
 {
     /// <summary>
-    /// One scout thread walks RootFolder and feeds folders to worker threads. Threads are created
-    /// in the constructor and cannot be restarted, so an instance can scan only once.
+    /// One scout thread walks RootFolder and the added paths and feeds folders to worker threads.
+    /// Threads are created in the constructor and cannot be restarted, so an instance scans once
+    /// until Reset makes new ones.
     /// </summary>
     public class ScanService
     {
@@ -19,6 +20,10 @@ namespace ZalviRa.Elements.Hydrogen.Service
         };
         private HashSet<string> m_setOfFiles = new HashSet<string>();
         private HashSet<string> m_setOfFolders = new HashSet<string>();
+        /// <summary>
+        /// The folders to scan and whether their subfolders are scanned too.
+        /// </summary>
+        private List<KeyValuePair<string, bool>> m_listOfPaths = new List<KeyValuePair<string, bool>>();
         private WinUtil.Helpers.Queue<string> m_queue_todo = new WinUtil.Helpers.Queue<string>();
 
         private readonly object m_folderLocker = new object();
@@ -52,12 +57,44 @@ namespace ZalviRa.Elements.Hydrogen.Service
         public ScanService(int workerCount = 1)
         {
             m_iThreadCount = workerCount;
+            Reset();
+        }
+
+        /// <summary>
+        /// Forgets the added paths and what was found and makes new threads, so the instance can
+        /// scan again. A scan still running is waited for first.
+        /// </summary>
+        public void Reset()
+        {
+            if (m_thread_scout != null && m_thread_scout.IsAlive)
+                m_thread_scout.Join();
+            m_listOfPaths.Clear();
+            m_setOfFiles.Clear();
+            m_setOfFolders.Clear();
+            m_queue_todo.Clear();
+            m_iCount = 0;
             m_thread_scout = new System.Threading.Thread(ScoutWorker);
             m_workerThreads = new System.Threading.Thread[m_iThreadCount];
             for (int i = 0; i < m_iThreadCount; ++i)
             {
                 m_workerThreads[i] = new System.Threading.Thread(ScanWorker);
             }
+        }
+
+        /// <summary>
+        /// Adds a folder to the next scan; its subfolders are scanned only when recursive.
+        /// </summary>
+        public void AddPath(string path, bool recursive)
+        {
+            m_listOfPaths.Add(new KeyValuePair<string, bool>(path, recursive));
+        }
+
+        /// <summary>
+        /// Stops the workers at exit without waiting for them.
+        /// </summary>
+        public void Close()
+        {
+            Abort(false);
         }
 
         public void Abort(bool waitForWorkers)
@@ -79,27 +116,36 @@ namespace ZalviRa.Elements.Hydrogen.Service
 
         public void Scan()
         {
-            m_thread_scout.Start();
+            if (RootFolder != null)
+                AddPath(RootFolder, true);
+            // The workers start first: the scout joins them when it is done, and a thread not yet
+            // started cannot be joined.
             for (int i = 0; i < m_iThreadCount; ++i)
             {
                 // Each worker gets its own processor instance, so the type needs a public
                 // parameterless constructor.
                 m_workerThreads[i].Start(CustomScanProcessor == null ? null : Activator.CreateInstance(CustomScanProcessor));
             }
+            m_thread_scout.Start();
         }
 
         private void ScoutWorker()
         {
-            string directory = this.RootFolder;
-
-            if (Started != null)
-                Started(this, directory);
-
-            // Counts the root as well, so a root with three subfolders reports four.
-            m_iCount++;
-            m_queue_todo.Enqueue(directory);
             WinUtil.Helpers.Queue<string> queue = new WinUtil.Helpers.Queue<string>();
-            queue.Enqueue(directory);
+            foreach (KeyValuePair<string, bool> path in m_listOfPaths)
+            {
+                string directory = path.Key;
+
+                if (Started != null)
+                    Started(this, directory);
+
+                // Counts the root as well, so a root with three subfolders reports four.
+                m_iCount++;
+                m_queue_todo.Enqueue(directory);
+                // Only the subfolders of a recursive path are walked.
+                if (path.Value)
+                    queue.Enqueue(directory);
+            }
             // Count is checked before Dequeue, so this blocking queue never waits here.
             while (queue.Count > 0)
             {

@@ -56,7 +56,7 @@ namespace WinUtil
         Helpers.Queue<DirectoryWatcherArgs> m_queueOfFolders = new Helpers.Queue<DirectoryWatcherArgs>();
 
         /// <summary>
-        /// Keys are directory paths that always end in a backslash.
+        /// Keys are directory paths that always end in a backslash (the system's separator).
         /// </summary>
         Dictionary<string, DirectoryWatcherThread> m_dictionaryOfWatcherThreads =
             new Dictionary<string, DirectoryWatcherThread>();
@@ -114,6 +114,11 @@ namespace WinUtil
         public static void Remove(string directory)
         {
             log.Debug("Remove Directory - " + directory);
+            // The watchers are kept under the path with a trailing separator, as ThreadWorker adds them.
+            if (!directory.EndsWith(Path.DirectorySeparatorChar.ToString()))
+            {
+                directory = directory + Path.DirectorySeparatorChar;
+            }
             Instance.RemoveExt(directory);
         }
 
@@ -139,10 +144,11 @@ namespace WinUtil
                     DirectoryWatcherArgs directoryArgs = m_queueOfFolders.Dequeue();
 
 
-                    // Appends a trailing backslash so "C:\a" and "C:\a\" map to one key.
-                    if (directoryArgs != null && !directoryArgs.Directory.EndsWith("\\"))
+                    // Appends a trailing backslash so "C:\a" and "C:\a\" map to one key (the
+                    // system's separator, which is "/" under Mono on Linux).
+                    if (directoryArgs != null && !directoryArgs.Directory.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        directoryArgs.Directory = string.Format("{0}\\", directoryArgs.Directory);    
+                        directoryArgs.Directory = directoryArgs.Directory + Path.DirectorySeparatorChar;
                     }
 
                     // If the directory is already watched, later filters and flags are ignored;

@@ -83,6 +83,11 @@ namespace Dashboard.Components
 
         public bool UpdateNotifierShowing { get; set; }
 
+        /// <summary>
+        /// The folder scanners, closed at exit.
+        /// </summary>
+        public List<ZalviRa.Elements.Hydrogen.Service.ScanService> Scanners { get; set; }
+
         public bool AccountReady()
         {
             return CurrentUser != null;
@@ -92,6 +97,7 @@ namespace Dashboard.Components
         private Context()
         {
             UserRoles = new List<string>();
+            Scanners = new List<ZalviRa.Elements.Hydrogen.Service.ScanService>();
             DefaultApp = DefaultDragDropBehavior.Autodetect;
             DefaultHeightUnits = Constant.Units.Feet;
         }

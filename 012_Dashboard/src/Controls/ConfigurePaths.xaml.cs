@@ -27,7 +27,7 @@ namespace Dashboard.Controls
         /// A single scanner is shared by all windows. It is registered into
         /// Context.Current.Scanners only once, in InitializeCallbacks.
         /// </summary>
-        public static DirectoryScanner m_directoryScanner = new DirectoryScanner(1);
+        public static ZalviRa.Elements.Hydrogen.Service.ScanService m_directoryScanner = new ZalviRa.Elements.Hydrogen.Service.ScanService(1);
         /// <summary>
         /// Guards InitializeCallbacks so the handlers are attached once. Repeated AddPathsToWatch
         /// calls would otherwise run every handler once per call.
@@ -273,10 +273,10 @@ namespace Dashboard.Controls
                 m_bCallbacksInitialized = true;
 
 
-                m_directoryScanner.Started += new WinUtil.DirectoryScanner.StartEventHandler(m_directoryScanner_Started);
-                m_directoryScanner.Finished += new WinUtil.DirectoryScanner.FinishedEventHandler(ScanFinished);
-                m_directoryScanner.OnUpdateFolderCountEventHandler += new WinUtil.DirectoryScanner.UpdateFolderCountEventHandler(m_directoryScanner_OnUpdateFolderCountEventHandler);
-                m_directoryScanner.OnUpdateFolderProcessingEventHandler += new WinUtil.DirectoryScanner.UpdateFolderProcessingEventHandler(m_directoryScanner_OnUpdateFolderProcessingEventHandler);
+                m_directoryScanner.Started += new ZalviRa.Elements.Hydrogen.Service.StartEventHandler(m_directoryScanner_Started);
+                m_directoryScanner.Finished += new ZalviRa.Elements.Hydrogen.Service.FinishedEventHandler(ScanFinished);
+                m_directoryScanner.OnUpdateFolderCountEventHandler += new ZalviRa.Elements.Hydrogen.Service.UpdateFolderCountEventHandler(m_directoryScanner_OnUpdateFolderCountEventHandler);
+                m_directoryScanner.OnUpdateFolderProcessingEventHandler += new ZalviRa.Elements.Hydrogen.Service.UpdateFolderProcessingEventHandler(m_directoryScanner_OnUpdateFolderProcessingEventHandler);
 
                 // Matches the "*.rpc" filter given to DirectoryWatcher, so the scan and the watch
                 // pick up the same files.
@@ -296,7 +296,7 @@ namespace Dashboard.Controls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        static void ScanFinished(object sender, DirectoryScanner.FinishedEventArgs e)
+        static void ScanFinished(object sender, ZalviRa.Elements.Hydrogen.Service.FinishedEventArgs e)
         {
             // The shared finish handling runs before listeners are told the scan has ended.
             ContentScanHelper.m_directoryScanner_Finished(sender, e);
@@ -460,6 +460,9 @@ namespace Dashboard.Controls
                             Context.Current.Session.Paths.Values.Add(path);
                         }
                     }
+
+                    // The scan's end is what ends the notice above.
+                    m_directoryScanner.Scan();
                 }
                 catch (Exception ex)
                 {

@@ -6,6 +6,7 @@ using Common.Logging;
 using System.Windows.Threading;
 
 using Dashboard.Helpers;
+using WinUtil.Helpers;
 
 namespace Dashboard.Controls
 {

@@ -43,14 +43,14 @@ namespace Dashboard.Helpers
         /// </summary>
         /// <param name="sender">Object sending the message</param>
         /// <param name="e">Event argument</param>
-        public static void m_directoryScanner_Finished(object sender, WinUtil.DirectoryScanner.FinishedEventArgs e)
+        public static void m_directoryScanner_Finished(object sender, ZalviRa.Elements.Hydrogen.Service.FinishedEventArgs e)
         {
             // Finished events from several scanners can arrive on different threads. The lock
             // keeps one scan's compare-and-insert from interleaving with another's.
             lock (_lock)
             {
                 //get list of already known content from db
-                IList<string> fileList = e.FilesFound.ToList();
+                IList<string> fileList = e.FilesFounds.ToList();
                 var resultContentList = new List<Contents>();
                 // This must run before the insert. It removes already-known paths from fileList,
                 // so InsertDiscoveredFiles only gets paths that are not yet in the database.

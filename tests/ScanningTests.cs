@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using NHibernate;
+using Xunit;
+using Dashboard.Components;
+using Dashboard.Controls;
+using IntermediateServices = ZalviRa.Dashboard.Utility.IntermediateServices;
+using ZalviRa.Elements.Hydrogen.Domain;
+using ZalviRa.Elements.Hydrogen.Service;
+using ZalviRa.Elements.Mercury.Core;
+using Conversion = Dashboard.Helpers.Conversion.Content;
+
+namespace ZalviRa.Dashboard.Tests
+{
+    [Collection("Database")]
+    public class ScanningTests
+    {
+        private static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        // An .rpc file named after its title, moved into folder.
+        private static string WriteRpc(string folder, string title, byte id)
+        {
+            string path = Path.Combine(folder, title + ".rpc");
+            File.Move(RpcFileTests.WriteRpc(new Dictionary<string, byte[]>
+            {
+                { "version", BitConverter.GetBytes(8) },
+                { "metadata/contentname", Encoding.ASCII.GetBytes(title) },
+                { "metadata/categoryname", Encoding.ASCII.GetBytes("auto") },
+                { "metadata/iszalviracontent", BitConverter.GetBytes(true) },
+                { "metadata/id", new byte[] { 8, 0, 0, 0, id, 2, 3, 4, 5, 6, 7, 8 } },
+            }), path);
+            return path;
+        }
+
+        [Fact]
+        public void ScannedRpcFilesBecomeContentsOnce()
+        {
+            // A new database: it sits next to the settings, in the folder holding XDG_DATA_HOME.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(NewFolder(), "data"));
+            Context.InitInstance(false);
+            // Files of category "auto" go to category 1; the conversion knows only categories with a layout.
+            using (ISession session = ((ISessionFactory)Context.ApplicationContext.GetObject("SessionFactory")).OpenSession())
+            {
+                var layout = new Layout { Id = "1" };
+                session.Save(layout);
+                session.Save(new ContentCategory { Name = "Automobiles", Layout = layout });
+                session.Flush();
+            }
+            string folder = NewFolder();
+            string[] files = { WriteRpc(folder, "Sedan", 1), WriteRpc(folder, "Truck", 2) };
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "not content");
+
+            // The scanner's files reach the database the way the folder watcher hands them on.
+            var scanner = new ScanService(1) { SearchPattern = "*.rpc" };
+            scanner.Finished += (sender, e) => Conversion.AddContentToDatabase(sender, new NotifierContentControl.OnFinishedEventArgs { FilesFound = e.FilesFounds });
+            var added = new AutoResetEvent(false);
+            Conversion.OnFinishedProcessingRPCFile done = custom => added.Set();
+            Conversion.OnFinishedProcessingRPCFileHandler += done;
+            try
+            {
+                for (int scan = 0; scan < 2; scan++)
+                {
+                    scanner.Reset();
+                    scanner.AddPath(folder, true);
+                    scanner.Scan();
+                    Assert.True(added.WaitOne(30000));
+                    Assert.Equal(2, IntermediateServices.ContentService.GetAll().Count);
+                }
+            }
+            finally
+            {
+                Conversion.OnFinishedProcessingRPCFileHandler -= done;
+            }
+            foreach (string file in files)
+            {
+                Assert.Equal(Path.GetFileNameWithoutExtension(file), IntermediateServices.ContentService.GetContentByGuid(RPCAccessor.GetGUID(file)).Title);
+                File.Delete(WinUtil.Directory.CommonApplicationDataImgCache + RPCAccessor.GetGUID(file) + ".bmp");
+            }
+        }
+
+        [Fact]
+        public void RemovedFolderIsNoLongerReported()
+        {
+            string folder = NewFolder();
+            var reported = new List<string>();
+            FileSystemEventHandler created = (sender, e) => { lock (reported) reported.Add(e.Name); };
+            WinUtil.DirectoryWatcher.Created += created;
+            try
+            {
+                WinUtil.DirectoryWatcher.Add(folder, "*.rpc", true, NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess);
+                // The watch starts on the watcher's own thread: write until a file is reported.
+                for (int i = 0; i < 50 && reported.Count == 0; i++)
+                {
+                    File.WriteAllText(Path.Combine(folder, i + ".rpc"), "");
+                    Thread.Sleep(200);
+                }
+                Assert.NotEmpty(reported);
+
+                WinUtil.DirectoryWatcher.Remove(folder);
+                File.WriteAllText(Path.Combine(folder, "after.rpc"), "");
+                Thread.Sleep(1000);
+                Assert.DoesNotContain("after.rpc", reported);
+            }
+            finally
+            {
+                WinUtil.DirectoryWatcher.Created -= created;
+            }
+        }
+    }
+}
