@@ -11,7 +11,7 @@ namespace ZalviRa.Dashboard.Tests
     {
         private static void UseNewHome()
         {
-            string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "data");
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
             Directory.CreateDirectory(Path.GetDirectoryName(WinUtil.Directory.LocalApplicationDataConfiguration));
