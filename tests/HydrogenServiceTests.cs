@@ -21,7 +21,7 @@ namespace ZalviRa.Dashboard.Tests
     {
         // Services come from the program's object definitions and run as the program runs them:
         // through TxProcessor, in a session and transaction over dashboard.sq3.
-        private static T Call<T>(string service, Func<object, T> work)
+        internal static T Call<T>(string service, Func<object, T> work)
         {
             if (Utility.TxProcessor.ApplicationContext == null)
                 Utility.TxProcessor.ApplicationContext = new XmlApplicationContext("objects.xml");
@@ -30,7 +30,7 @@ namespace ZalviRa.Dashboard.Tests
             return result;
         }
 
-        private static Accounts NewAccount(string password)
+        internal static Accounts NewAccount(string password)
         {
             var account = new Accounts { Email = Guid.NewGuid() + "@example.com", Name = "local", MothershipId = 7 };
             account.SetPassword(password);
@@ -143,7 +143,7 @@ namespace ZalviRa.Dashboard.Tests
         /// Once System.Web is in use, Mono reads the settings from the entry assembly's .config in
         /// the base folder, so both are written there.
         /// </summary>
-        private static AppDomain ProgramDomain(string appSettings)
+        internal static AppDomain ProgramDomain(string appSettings)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             string config = Path.Combine(dir, "ServicesProgram.exe.config");

@@ -11,6 +11,7 @@ using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Dashboard.Utility;
 using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using System.Threading;
+using File = System.IO.File;
 
 using Common.Logging;
 using Dashboard.Components;
