@@ -60,7 +60,11 @@ namespace ZalviRa.Dashboard.Utility
                         }
                         catch (Exception)
                         {
-                            tx.Rollback();
+                            // A failed commit has already ended the transaction.
+                            if (tx.IsActive)
+                            {
+                                tx.Rollback();
+                            }
                             throw;
                         }
                     }
