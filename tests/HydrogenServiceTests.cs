@@ -141,13 +141,13 @@ namespace ZalviRa.Dashboard.Tests
         /// <summary>
         /// A domain with the given appSettings and an entry assembly, as a started program has.
         /// Once System.Web is in use, Mono reads the settings from the entry assembly's .config in
-        /// the base folder, so both are written there.
+        /// the base folder, so both are written there. sections are further configuration sections.
         /// </summary>
-        internal static AppDomain ProgramDomain(string appSettings)
+        internal static AppDomain ProgramDomain(string appSettings, string sections = "")
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             string config = Path.Combine(dir, "ServicesProgram.exe.config");
-            File.WriteAllText(config, "<configuration><appSettings>" + appSettings + "</appSettings></configuration>");
+            File.WriteAllText(config, "<configuration><appSettings>" + appSettings + "</appSettings>" + sections + "</configuration>");
             var program = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ServicesProgram"), AssemblyBuilderAccess.Save, dir);
             var type = program.DefineDynamicModule("ServicesProgram", "ServicesProgram.exe").DefineType("Program");
             var main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);

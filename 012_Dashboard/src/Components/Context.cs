@@ -87,6 +87,21 @@ namespace Dashboard.Components
         {
             return CurrentUser != null;
         }
+
+        /// <summary>
+        /// The licence checked out for the current user; null while none is (Helpers.License).
+        /// </summary>
+        public Licenses2 CurrentLicense { get; internal set; }
+
+        /// <summary>
+        /// The licence server's last answer.
+        /// </summary>
+        public string LicenseStatusMessage { get; internal set; }
+
+        public bool IsLicense()
+        {
+            return CurrentLicense != null;
+        }
         #endregion Instance
 
         private Context()

@@ -1,10 +1,10 @@
 using ZalviRa.Elements.Hydrogen.Domain;
-using ZalviRa.Elements.Hydrogen.Utility;
 using Dashboard.Components;
 using Dashboard.Helpers;
 using System;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
+using License = ZalviRa.Elements.Hydrogen.Domain.License;
 
 namespace Dashboard.Models
 {

@@ -167,7 +167,7 @@ namespace Dashboard.ViewModels
                         // The id of every license is queued for activity checks, including types
                         // that get no row in Licenses.
                         m_idList.Add(license.Id);
-                        if (license.TypeId == LicenseType.Unlimited)
+                        if ((LicenseType)license.TypeId == LicenseType.Unlimited)
                         {
                             var licenseModel = new LicenseAdminModel(license, CurrentUser);
                             foreach (var user in license.Users.Where(x => x.IsActive))
@@ -184,7 +184,7 @@ namespace Dashboard.ViewModels
                             licenseModel.IsEditable = (CurrentUser == licenseModel.AVLicense.Owner.Id);
                             Licenses.Add(licenseModel);
                         }
-                        else if (license.TypeId == LicenseType.Subscription)
+                        else if ((LicenseType)license.TypeId == LicenseType.Subscription)
                         {
                             // Create a bunch of license models and add them to the Licenses
                             List<LicenseAdminModel> tempList = new List<LicenseAdminModel>();
@@ -363,7 +363,7 @@ namespace Dashboard.ViewModels
                     {
                         // The targeted AVId is valid - make the call to register the user
                         // If it is a transfer, you need to have saved the old user Id previously
-                        if (m_persistedSelectedItem.AVLicense.TypeId == LicenseType.Subscription
+                        if ((LicenseType)m_persistedSelectedItem.AVLicense.TypeId == LicenseType.Subscription
                             && SelectedItem.AVAdminList[0].Email != null)
                         {
                             // Transfer user
@@ -676,7 +676,7 @@ namespace Dashboard.ViewModels
             Dispatcher.CurrentDispatcher.Invoke(
                 (Action<License>)delegate(License p)
                 {
-                    if (license.TypeId == LicenseType.Unlimited)
+                    if ((LicenseType)license.TypeId == LicenseType.Unlimited)
                     {
                         var licenseModel = new LicenseAdminModel(license, CurrentUser);
                         foreach (var user in license.Users.Where(x => x.IsActive))
@@ -697,7 +697,7 @@ namespace Dashboard.ViewModels
                         int index = Licenses.IndexOf(tempModel);
                         Licenses[index] = licenseModel;
                     }
-                    else if (license.TypeId == LicenseType.Subscription)
+                    else if ((LicenseType)license.TypeId == LicenseType.Subscription)
                     {
                         // Create a bunch of license models and add them to the Licenses
                         List<LicenseAdminModel> tempList = new List<LicenseAdminModel>();
