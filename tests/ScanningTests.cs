@@ -18,7 +18,7 @@ namespace ZalviRa.Dashboard.Tests
     [Collection("Database")]
     public class ScanningTests
     {
-        private static string NewFolder()
+        internal static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);

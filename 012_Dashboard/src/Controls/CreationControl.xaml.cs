@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using Common.Logging;
 
 using ZalviRa.Elements.Hydrogen.Domain;
-using ZalviRa.Elements.Hydrogen.Service;
 using ZalviRa.Dashboard.Utility;
 using static ZalviRa.Dashboard.Utility.IntermediateServices;
 using ZalviRa.Elements.Hydrogen.Utility;
@@ -174,7 +173,7 @@ namespace Dashboard.Controls
                         execute = false;
 
                         // The backing field is passed because a property cannot be passed by ref.
-                        Conversion.Content.RPCInstanceToContents(rpc, ref m.m_ContentObject, m.CreationOutput, ref execute);
+                        Helpers.Conversion.Content.RPCInstanceToContents(rpc, ref m.m_ContentObject, m.CreationOutput, ref execute);
                         // Set after conversion so it overrides whatever the conversion set, before
                         // Update saves the content.
                         m.ContentObject.IsHidden = true;

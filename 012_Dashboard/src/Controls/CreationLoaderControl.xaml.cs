@@ -14,7 +14,6 @@ using Common.Logging;
 using Dashboard.Components;
 using Dashboard.Helpers;
 using Dashboard.Models;
-using Dashboard.Utility;
 using ZalviRa.Dashboard.Utility.Models;
 
 namespace Dashboard.Controls

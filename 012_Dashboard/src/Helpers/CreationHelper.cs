@@ -12,6 +12,7 @@ using Dashboard.Components;
 using Dashboard.Controls;
 using Dashboard.Models;
 using WinUtil.Net;
+using ZalviRa.Dashboard.Client.Crawler;
 
 namespace Dashboard.Helpers
 {

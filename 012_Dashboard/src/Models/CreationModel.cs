@@ -8,10 +8,8 @@ using ZalviRa.Dashboard.Utility;
 using System.Xml.Serialization;
 using Common.Logging;
 using Dashboard.Helpers;
-using ZalviRa.Elements.Hydrogen.Utility.CreationService;
+using static ZalviRa.Elements.Hydrogen.Utility.CreationService;
 using Dashboard.Components;
-using ZalviRa.Elements.Hydrogen.Utility.Currency;
-using ZalviRa.Elements.Hydrogen.Utility.MeasurementService;
 
 namespace Dashboard.Models
 {

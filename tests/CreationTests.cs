@@ -1,0 +1,121 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Text;
+using NHibernate;
+using OpenMcdf;
+using Xunit;
+using Dashboard.Components;
+using Dashboard.Helpers;
+using Dashboard.Models;
+using IntermediateServices = ZalviRa.Dashboard.Utility.IntermediateServices;
+using ZalviRa.Elements.Hydrogen.Domain;
+using ZalviRa.Elements.Hydrogen.Utility;
+using ZalviRa.Elements.Mercury.Core;
+using Conversion = Dashboard.Helpers.Conversion.Content;
+
+namespace ZalviRa.Dashboard.Tests
+{
+    [Collection("Database")]
+    public class CreationTests
+    {
+        // A new home (so a new database and creation folder) and an image in a folder of its own.
+        private static string NewHomeAndImage(string name)
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(ScanningTests.NewFolder(), "data"));
+            string image = Path.Combine(ScanningTests.NewFolder(), name);
+            using (var bitmap = new Bitmap(40, 20)) bitmap.Save(image, ImageFormat.Png);
+            CreationService.CreateDirectories();
+            return image;
+        }
+
+        [Fact]
+        public void ImageBecomesRpcContentInTheDatabase()
+        {
+            // A domain of its own: the conversion loads categories, channels and accounts once per domain.
+            AppDomain domain = AppDomain.CreateDomain("Creation", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(CreateFromAnImage);
+                Assert.Equal("Oak Tree", domain.GetData("title"));
+                Assert.Equal(24.0, domain.GetData("height"));
+                Assert.Equal("oak tree", domain.GetData("stored"));
+            }
+            finally { AppDomain.Unload(domain); }
+        }
+
+        private static void CreateFromAnImage()
+        {
+            string image = NewHomeAndImage("Oak Tree.png");
+            Context.InitInstance(false);
+            using (ISession session = ((ISessionFactory)Context.ApplicationContext.GetObject("SessionFactory")).OpenSession())
+            {
+                // The conversion files what it cannot place under category 6, and custom content in channel "Custom RPCs".
+                var layout = new Layout { Id = "1" };
+                session.Save(layout);
+                for (int i = 1; i <= 6; i++) session.Save(new ContentCategory { Name = "Custom RPCs", Layout = layout });
+                session.Save(new Channel { Title = "Custom RPCs" });
+                session.Flush();
+            }
+            HydrogenServiceTests.NewAccount("pw"); // account 1, the built-in author
+            Context.Current.CurrentUser = HydrogenServiceTests.NewAccount("pw");
+
+            // As the loader makes the model and the server check stores its record, then as CreationControl.MakeRPC creates.
+            var model = new CreationModel(new FileInfo(image)) { IsAlive = true };
+            IntermediateServices.ContentService.Create(model.ContentObject = new Contents { Author = Context.Current.CurrentUser });
+            CreationService.CreationView view = model;
+            var creator = new CreationService();
+            creator.BeginCreation(model.ImageFileLocation, ref view, model.PreviewImage);
+            Contents content = model.ContentObject;
+            content.Title = model.Title;
+            content.Height = 24;
+            content.Filename = "Oak_Tree";
+            string path = creator.CreateRpcFromFiles("Custom", ref view, Context.Current.CurrentUser, content);
+            var rpc = new RPC(path);
+            bool execute = false;
+            Conversion.RPCInstanceToContents(rpc, ref content, path, ref execute);
+            IntermediateServices.ContentService.Update(content);
+
+            AppDomain.CurrentDomain.SetData("title", rpc.contentName);
+            AppDomain.CurrentDomain.SetData("height", rpc.height);
+            AppDomain.CurrentDomain.SetData("stored", IntermediateServices.ContentService.GetContentByGuid(rpc.id).Title);
+            File.Delete(WinUtil.Directory.CommonApplicationDataImgCache + rpc.id + ".bmp");
+        }
+
+        [Fact]
+        public void CancelledCreationLeavesNoFile()
+        {
+            string image = NewHomeAndImage("Pine.png");
+            var view = new CreationService.CreationView { IsAlive = true };
+            var creator = new CreationService();
+            creator.BeginCreation(image, ref view, CreationService.CreatePreview(image));
+            // The user closes the item while its file is being written.
+            creator.CreationProgressUpdated += percentage => view.IsAlive = false;
+
+            var content = new Contents { Title = "Pine", Filename = "Pine" };
+            Assert.Equal("Cancelled", creator.CreateRpcFromFiles("Custom", ref view, new Accounts { Email = "ann@example.com" }, content));
+            Assert.False(File.Exists(WinUtil.Directory.LocalApplicationDataRPCCreation + "Pine.rpc"));
+        }
+
+        [Fact]
+        public void RevitFamilyHeaderBecomesContents()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(ScanningTests.NewFolder(), "data"));
+            Context.InitInstance(false);
+            string path = Path.Combine(ScanningTests.NewFolder(), "Desk.rfa");
+            using (RootStorage family = RootStorage.Create(path))
+            using (CfbStream partAtom = family.CreateStream("PartAtom"))
+            {
+                byte[] header = Encoding.UTF8.GetBytes("<entry xmlns=\"http://www.w3.org/2005/Atom\"><title>Writing Desk</title></entry>");
+                partAtom.Write(header, 0, header.Length);
+            }
+
+            Contents content;
+            RevitFileHelper.RFA2Content(path, "Desk.rfa", out content);
+            Assert.Equal("Writing Desk", content.Title);
+            Assert.Equal(path, IntermediateServices.ContentService.GetAll().Single().Locations.Single().LocalUri);
+        }
+    }
+}
