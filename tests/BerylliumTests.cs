@@ -24,6 +24,47 @@ namespace ZalviRa.Dashboard.Tests
 			return content;
 		}
 
+		static readonly byte[] PluginId = { 1, 2, 3, 4, 5, 6, 7, 8 };
+
+		// The CAD plug-in stand-in sends the listener at port a content request carrying its PluginInfo
+		// (id, permissions). Gives each item of the selection table answered: its title and its
+		// licence flags, in the header and in the item.
+		internal static List<object[]> AskForSelectionTable(int port)
+		{
+			var info = new ParamArray();
+			info.add(18, PluginId);
+			info.add(20, new ParamArray());
+			var request = new NetworkMessage { protocol = 51001, message = 10002, payload = info };
+			var frame = BitConverter.GetBytes(request.length() + 4).Concat(BitConverter.GetBytes(NetworkMessage.NET_MSG)).Concat(request.toStream()).ToArray();
+			using (var client = new TcpClient("127.0.0.1", port))
+			{
+				client.GetStream().Write(frame, 0, frame.Length);
+				var reader = new BinaryReader(client.GetStream());
+				byte[] reply = reader.ReadBytes(reader.ReadInt32());
+				Assert.Equal(NetworkMessage.NET_MSG, BitConverter.ToInt32(reply, 0));
+				var response = new NetworkMessage();
+				Assert.Equal(1, response.fromStream(reply.Skip(4).ToArray()));
+				var items = new List<object[]>();
+				foreach (ParamElement item in ((ParamArray)response.payload.elements[2].value).elements)
+				{
+					var tuple = (ParamArray)item.value;
+					var header = (ParamArray)((ParamArray)tuple.elements[4].value).elements[0].value;
+					items.Add(new object[] { Encoding.ASCII.GetString((byte[])header.elements[1].value), header.elements[3].value, tuple.elements[3].value });
+				}
+				return items;
+			}
+		}
+
+		// The item the stand-in should get for content: its title and the flags OldSerializers computes.
+		internal static object[] Expected(Contents content)
+		{
+			var id = new IdString();
+			id.FromStream(BitConverter.GetBytes(PluginId.Length).Concat(PluginId).ToArray());
+			var method = OldSerializers.LicenseMethods.ContentSpecific;
+			return new object[] { content.Title, OldSerializers.IsLicensed(id.ToHumanReadableString(), content, method, default(NetworkListener.Licensed), 1),
+				OldSerializers.IsLicensed(id.ToHumanReadableString(), content, method, default(NetworkListener.Licensed), 5) };
+		}
+
 		[Fact]
 		public void PluginGetsSelectionTableOfVerifiedContentWithLicenceFlags()
 		{
@@ -39,30 +80,7 @@ namespace ZalviRa.Dashboard.Tests
 			listener.Start();
 			try
 			{
-				// The CAD plug-in stand-in: a content request carrying its PluginInfo (id, permissions).
-				byte[] pluginId = { 1, 2, 3, 4, 5, 6, 7, 8 };
-				var info = new ParamArray();
-				info.add(18, pluginId);
-				info.add(20, new ParamArray());
-				var request = new NetworkMessage { protocol = 51001, message = 10002, payload = info };
-				var frame = BitConverter.GetBytes(request.length() + 4).Concat(BitConverter.GetBytes(NetworkMessage.NET_MSG)).Concat(request.toStream()).ToArray();
-				using (var client = new TcpClient("127.0.0.1", port))
-				{
-					client.GetStream().Write(frame, 0, frame.Length);
-					var reader = new BinaryReader(client.GetStream());
-					byte[] reply = reader.ReadBytes(reader.ReadInt32());
-					Assert.Equal(NetworkMessage.NET_MSG, BitConverter.ToInt32(reply, 0));
-					var response = new NetworkMessage();
-					Assert.Equal(1, response.fromStream(reply.Skip(4).ToArray()));
-					var tuple = (ParamArray)Assert.Single(((ParamArray)response.payload.elements[2].value).elements).value;
-					var header = (ParamArray)((ParamArray)tuple.elements[4].value).elements[0].value;
-					Assert.Equal("Oak", Encoding.ASCII.GetString((byte[])header.elements[1].value));
-					var id = new IdString();
-					id.FromStream(BitConverter.GetBytes(pluginId.Length).Concat(pluginId).ToArray());
-					var method = OldSerializers.LicenseMethods.ContentSpecific;
-					Assert.Equal(OldSerializers.IsLicensed(id.ToHumanReadableString(), oak, method, default(NetworkListener.Licensed), 1), (byte[])header.elements[3].value);
-					Assert.Equal(OldSerializers.IsLicensed(id.ToHumanReadableString(), oak, method, default(NetworkListener.Licensed), 5), (byte[])tuple.elements[3].value);
-				}
+				Assert.Equal(new List<object[]> { Expected(oak) }, AskForSelectionTable(port));
 			}
 			finally
 			{

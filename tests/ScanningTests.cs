@@ -40,8 +40,8 @@ namespace ZalviRa.Dashboard.Tests
             return path;
         }
 
-        [Fact]
-        public void ScannedRpcFilesBecomeContentsOnce()
+        // A new database and a folder with two .rpc files and one other file.
+        internal static string NewContentFolder(out string[] files)
         {
             // A new database: it sits next to the settings, in the folder holding XDG_DATA_HOME.
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(NewFolder(), "data"));
@@ -55,10 +55,14 @@ namespace ZalviRa.Dashboard.Tests
                 session.Flush();
             }
             string folder = NewFolder();
-            string[] files = { WriteRpc(folder, "Sedan", 1), WriteRpc(folder, "Truck", 2) };
+            files = new[] { WriteRpc(folder, "Sedan", 1), WriteRpc(folder, "Truck", 2) };
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not content");
+            return folder;
+        }
 
-            // The scanner's files reach the database the way the folder watcher hands them on.
+        // The scanner's files reach the database the way the folder watcher hands them on.
+        internal static void Scan(string folder)
+        {
             var scanner = new ScanService(1) { SearchPattern = "*.rpc" };
             scanner.Finished += (sender, e) => Conversion.AddContentToDatabase(sender, new NotifierContentControl.OnFinishedEventArgs { FilesFound = e.FilesFounds });
             var added = new AutoResetEvent(false);
@@ -66,18 +70,25 @@ namespace ZalviRa.Dashboard.Tests
             Conversion.OnFinishedProcessingRPCFileHandler += done;
             try
             {
-                for (int scan = 0; scan < 2; scan++)
-                {
-                    scanner.Reset();
-                    scanner.AddPath(folder, true);
-                    scanner.Scan();
-                    Assert.True(added.WaitOne(30000));
-                    Assert.Equal(2, IntermediateServices.ContentService.GetAll().Count);
-                }
+                scanner.AddPath(folder, true);
+                scanner.Scan();
+                Assert.True(added.WaitOne(30000));
             }
             finally
             {
                 Conversion.OnFinishedProcessingRPCFileHandler -= done;
+            }
+        }
+
+        [Fact]
+        public void ScannedRpcFilesBecomeContentsOnce()
+        {
+            string[] files;
+            string folder = NewContentFolder(out files);
+            for (int scan = 0; scan < 2; scan++)
+            {
+                Scan(folder);
+                Assert.Equal(2, IntermediateServices.ContentService.GetAll().Count);
             }
             foreach (string file in files)
             {

@@ -16,7 +16,7 @@ namespace ZalviRa.Communications.Models
         /// <summary>
         /// Enum for operation types
         /// </summary>
-        public enum operations { DragDrop, ACK, KILL, SHAKE, CREATE, DOWNLOAD }
+        public enum operations { DragDrop, ACK, KILL, SHAKE, CREATE, DOWNLOAD, GetFamfly }
 
     }
 }

@@ -7,7 +7,10 @@ using Spring.Context;
 using Spring.Context.Support;
 
 using Dashboard.Models.Configuration;
+using ZalviRa.Communications.Models;
+using ZalviRa.Communications.Tools;
 using ZalviRa.Dashboard.Utility;
+using ZalviRa.Elements.Beryllium.AMCPOC;
 using ZalviRa.Elements.Hydrogen.Domain;
 
 namespace Dashboard.Components
@@ -59,6 +62,30 @@ namespace Dashboard.Components
         {
             get { return System.Configuration.ConfigurationManager.AppSettings.Get("URL_Account"); }
         }
+
+        /// <summary>
+        /// The named pipe Revit's add-in connects to; null when it could not be started.
+        /// </summary>
+        public static Server Server { get; private set; }
+
+        /// <summary>
+        /// Set by the add-in's handshake; cleared when it leaves, when a drag to it fails or when
+        /// Revit's window is gone.
+        /// </summary>
+        public static bool IsRevitConnected { get; set; }
+
+        /// <summary>
+        /// The TCP server the CAD plug-ins ask for the selection table; null when it could not be
+        /// started.
+        /// </summary>
+        public static NetworkListener NetworkListener { get; private set; }
+
+        public delegate void OnRevitSelectionTableUpdatedHandler();
+
+        /// <summary>
+        /// Raised when Revit's add-in sends the selection table it holds.
+        /// </summary>
+        public static event OnRevitSelectionTableUpdatedHandler OnRevitSelectionTableUpdated;
         #endregion Static
 
         #region Instance
@@ -107,6 +134,16 @@ namespace Dashboard.Components
         {
             return CurrentLicense != null;
         }
+
+        /// <summary>
+        /// The Details of the add-in's last SetSelectionTable action: the content Revit holds.
+        /// </summary>
+        private string m_revitSelectionTable;
+
+        public bool DoesRevitSelectionTableContain(string guid)
+        {
+            return m_revitSelectionTable != null && m_revitSelectionTable.Contains(guid);
+        }
         #endregion Instance
 
         private Context()
@@ -138,7 +175,59 @@ namespace Dashboard.Components
             ApplicationContext = new XmlApplicationContext(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, OBJECTS_XML));
             TxProcessor.ApplicationContext = ApplicationContext;
 
+            // Without a host link the program goes on: with Revit not connected, BrowseListView
+            // drags content as files.
+            try
+            {
+                Server = new Server(Constants.pipeName, 1, RevitMessageReceived);
+            }
+            catch (Exception e)
+            {
+                log.Error("The pipe to Revit was not started.", e);
+            }
+            try
+            {
+                NetworkListener = new NetworkListener(int.Parse(System.Configuration.ConfigurationManager.AppSettings.Get("PORT_NetworkListener")));
+                NetworkListener.Start();
+            }
+            catch (Exception e)
+            {
+                log.Error("The CAD plug-in listener was not started.", e);
+            }
+
             Current.Session = session;
+        }
+
+        /// <summary>
+        /// Handles what Revit's add-in sends over the pipe: its handshake, the "_closed" handshake
+        /// the Server gives when it leaves, and the selection table it holds.
+        /// </summary>
+        public static void RevitMessageReceived(Message message)
+        {
+            HandshakePayload handshake = message.Payload as HandshakePayload;
+            if (handshake != null)
+            {
+                if (handshake.ApplicationName == Constants.clientName)
+                    IsRevitConnected = true;
+                else if (handshake.ApplicationName == Constants.clientName + "_closed")
+                    IsRevitConnected = false;
+                return;
+            }
+            PluginActionsPayload action = message.Payload as PluginActionsPayload;
+            if (action != null && action.CurrentAction == PluginActionsPayload.Action.SetSelectionTable)
+            {
+                Current.m_revitSelectionTable = action.Details;
+                if (OnRevitSelectionTableUpdated != null)
+                    OnRevitSelectionTableUpdated();
+            }
+        }
+
+        /// <summary>
+        /// Watches and scans the saved content folders; started on a worker at start-up.
+        /// </summary>
+        public static void ConfigurePaths(object state)
+        {
+            Dashboard.Controls.ConfigurePaths.AddPathsToWatch(Current.Session.Paths.Values.ToArray());
         }
 
         /// <summary>

@@ -331,7 +331,7 @@ namespace Dashboard.Helpers
             var payload = new ZalviRa.Communications.Models.PluginActionsPayload();
             payload.CurrentAction = ZalviRa.Communications.Models.PluginActionsPayload.Action.UpdateSelectionTable;
             ZalviRa.Communications.Models.Message m = ZalviRa.Communications.Models.Message.CreatePluginActionMessage(payload);
-            Context.Server.Send(m);
+            if (Context.Server != null) Context.Server.Send(m);
 
             WinUtil.Helpers.MessageHelper.SendRevitWindowMessage();
 
