@@ -1,7 +1,6 @@
 using static ZalviRa.Dashboard.Utility.Constant;
 using ZalviRa.Dashboard.Utility.Models;
 using ZalviRa.Elements.Hydrogen.Domain;
-using ZalviRa.Elements.Hydrogen.Domain.FileCreation;
 using ZalviRa.Elements.Hydrogen.Domain.Sync;
 using Dashboard.Components;
 using Dashboard.Controls;
@@ -236,7 +235,7 @@ namespace Dashboard
                 // content is added to the database.
                 NotifierContentControl.Finished += ConfigurePaths.FinishedScanning;
 
-                NotifierContentControl.Finished += Conversion.Content.AddContentToDatabase;
+                NotifierContentControl.Finished += Helpers.Conversion.Content.AddContentToDatabase;
 
                 Helpers.License.UpdateSystemTrayMenu += this.UpdateSystemTrayMenu;
                 ConfigurePaths.OnBeginNotify += ConfigurePaths_OnBeginNotify;
@@ -628,11 +627,11 @@ namespace Dashboard
 
                 if (selectedTabItem != null)
                 {
-                    if ((selectedTabItem.Content is BrowseControl) == false)
+                    if (IsBrowseTab(selectedTabItem) == false)
                     {
                         foreach (TabItem item in w_tabcontrol_dashboard.Items)
                         {
-                            if (item.Content is BrowseControl)
+                            if (IsBrowseTab(item))
                             {
                                 w_tabcontrol_dashboard.SelectedItem = item;
                                 break;
@@ -658,6 +657,15 @@ namespace Dashboard
             }
 
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// The browse control sits in a placeholder on an inner tab of the outer tab's TabControl.
+        /// </summary>
+        private bool IsBrowseTab(TabItem item)
+        {
+            TabControl innerTabControl = item.Content as TabControl;
+            return innerTabControl != null && innerTabControl.Items.OfType<TabItem>().Any(x => x.Content is BrowseControlPlaceholder);
         }
 
         private void w_frame_top_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -48,7 +48,7 @@ namespace Dashboard.Controls
         private static readonly ILog log = LogManager.GetLogger(typeof(BrowseControl));
         private ObservableCollection<TagModel> TagCollection = new ObservableCollection<TagModel>();
         private LuceneService m_luceneService;
-        private Dashboard.Helpers.Queue<object> m_queueOfSearches = new Dashboard.Helpers.Queue<object>();
+        private WinUtil.Helpers.Queue<object> m_queueOfSearches = new WinUtil.Helpers.Queue<object>();
         /// <summary>
         /// Pages already handed to the worker. This is cleared whenever paging restarts from page
         /// 0.

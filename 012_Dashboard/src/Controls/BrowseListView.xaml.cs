@@ -536,7 +536,7 @@ public partial class BrowseListView
                                     
                                     // The payload is the title and id joined by a space.
                                     string properties = string.Format("{0} {1}", cnt.Title, cnt.Id);
-                                    Message msg = Message.CreateContentMessage(new ContentPayload(Constants.operations.DragDrop, properties, "RPC-" + cnt.Guid));
+                                    Message msg = Message.CreateContentMessage(new ContentPayload(Constants.operations.GetFamfly, properties, "RPC-" + cnt.Guid));
 
                                     result = Context.Server.Send(msg);
                                     // A failed send marks Revit as disconnected. In Autodetect

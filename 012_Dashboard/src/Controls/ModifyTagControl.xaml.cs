@@ -56,11 +56,11 @@ namespace Dashboard.Controls
         }
 
         /// <summary>
-        /// Puts the placeholder back whenever the box is emptied.
+        /// Puts the placeholder back whenever the box is emptied while it is not being typed in.
         /// </summary>
         void w_textbox_addtag_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (w_textbox_addtag.Text == string.Empty)
+            if (w_textbox_addtag.Text == string.Empty && !w_textbox_addtag.IsKeyboardFocusWithin)
             {
                 w_textbox_addtag.Text = "Add Tag";
             }
