@@ -9,13 +9,12 @@ using System.IO;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using System.Web;
 using System.Xml;
 
 namespace AccountsService
 {
-    public class AccountsServer
+    public class AccountsServer : LocalServer.LocalServer
     {
         private class Account
         {
@@ -29,19 +28,15 @@ namespace AccountsService
             public DateTime CreatedAt;
         }
 
-        private readonly HttpListener m_listener = new HttpListener();
         private readonly List<Account> m_accounts = new List<Account>();
 
-        public AccountsServer(int port)
-        {
-            Url = "http://127.0.0.1:" + port + "/";
-            m_listener.Prefixes.Add(Url);
-        }
-
         /// <summary>
-        /// Root address, for the URL_ServiceRoot setting.
+        /// Url is the root address, for the URL_ServiceRoot setting.
         /// </summary>
-        public string Url { get; private set; }
+        public AccountsServer(int port)
+            : base(port)
+        {
+        }
 
         /// <summary>
         /// Holds an account; returns its id.
@@ -57,44 +52,19 @@ namespace AccountsService
             }
         }
 
-        public void Start()
+        protected override void Answer(HttpListenerContext context)
         {
-            m_listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            m_listener.Stop();
-        }
-
-        private void Listen()
-        {
-            while (true)
+            byte[] body = new byte[0];
+            if (context.Request.HttpMethod == "POST" && context.Request.Url.AbsolutePath == "/accounts.aspx")
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                byte[] body = new byte[0];
-                if (context.Request.HttpMethod == "POST" && context.Request.Url.AbsolutePath == "/accounts.aspx")
-                {
-                    body = Encoding.UTF8.GetBytes(Answer(HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())));
-                    context.Response.ContentType = "text/xml; charset=utf-8";
-                }
-                else
-                {
-                    context.Response.StatusCode = 404;
-                }
-                context.Response.ContentLength64 = body.Length;
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
+                body = Encoding.UTF8.GetBytes(Answer(HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())));
+                context.Response.ContentType = "text/xml; charset=utf-8";
             }
+            else
+            {
+                context.Response.StatusCode = 404;
+            }
+            Send(context, body);
         }
 
         /// <summary>

@@ -11,30 +11,24 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using ZalviRa.Elements.Hydrogen.Domain;
 
 namespace ContentServer
 {
-    public class SyncServer
+    public class SyncServer : LocalServer.LocalServer
     {
         private static readonly JsonSerializerSettings m_jsonSettings = new JsonSerializerSettings { PreserveReferencesHandling = PreserveReferencesHandling.Objects };
 
-        private readonly HttpListener m_listener = new HttpListener();
-
+        /// <summary>
+        /// Url is the root address, for the URL_Argon setting.
+        /// </summary>
         public SyncServer(int port)
+            : base(port)
         {
-            Url = "http://127.0.0.1:" + port + "/";
-            m_listener.Prefixes.Add(Url);
             Contents = new Dictionary<string, Contents>();
             Files = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
         }
-
-        /// <summary>
-        /// Root address, for the URL_Argon setting.
-        /// </summary>
-        public string Url { get; private set; }
 
         /// <summary>
         /// The server's records by guid; each got the server's id when first sent.
@@ -46,40 +40,12 @@ namespace ContentServer
         /// </summary>
         public Dictionary<string, byte[]> Files { get; private set; }
 
-        public void Start()
-        {
-            m_listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            m_listener.Stop();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Answer(context);
-            }
-        }
-
         /// <summary>
         /// POST /contents/bulkcreate answers a JSON list of contents with the server's records;
         /// POST /file answers "success" or "checksum mismatch" as a JSON string. Other paths get
         /// 404.
         /// </summary>
-        private void Answer(HttpListenerContext context)
+        protected override void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             object reply = null;
@@ -91,9 +57,7 @@ namespace ContentServer
                 context.Response.StatusCode = 404;
             byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply, m_jsonSettings));
             context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            Send(context, bytes);
         }
 
         /// <summary>

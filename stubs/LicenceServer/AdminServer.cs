@@ -2,64 +2,33 @@
 // WCFIAdminServiceClient calls over SOAP 1.1 (basicHttpBinding): on 127.0.0.1 it refuses every
 // call with the fault the client handles, a FaultException<CustomException> whose
 // ExceptionMessage names the refused operation. It grants nothing.
-using System;
 using System.IO;
 using System.Net;
 using System.Security;
 using System.Text;
-using System.Threading;
 
 namespace LicenceServer
 {
-    public class AdminServer
+    public class AdminServer : LocalServer.LocalServer
     {
-        private readonly HttpListener m_listener = new HttpListener();
-
-        public AdminServer(int port)
-        {
-            m_listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            Url = "http://127.0.0.1:" + port + "/AdminService.svc";
-        }
-
         /// <summary>
-        /// The endpoint address, for the client endpoint in the program's configuration.
+        /// Url is the endpoint address, for the client endpoint in the program's configuration.
         /// </summary>
-        public string Url { get; private set; }
-
-        public void Start()
+        public AdminServer(int port)
+            : base(port)
         {
-            m_listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Url += "AdminService.svc";
         }
 
-        public void Stop()
+        protected override void Answer(HttpListenerContext context)
         {
-            m_listener.Stop();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                new StreamReader(context.Request.InputStream).ReadToEnd();
-                // SOAPAction is "<namespace>/<contract>/<operation>", quoted.
-                string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
-                byte[] body = Encoding.UTF8.GetBytes(Fault("refused: " + action.Substring(action.LastIndexOf('/') + 1)));
-                context.Response.StatusCode = 500;
-                context.Response.ContentType = "text/xml; charset=utf-8";
-                context.Response.ContentLength64 = body.Length;
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
-            }
+            new StreamReader(context.Request.InputStream).ReadToEnd();
+            // SOAPAction is "<namespace>/<contract>/<operation>", quoted.
+            string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
+            byte[] body = Encoding.UTF8.GetBytes(Fault("refused: " + action.Substring(action.LastIndexOf('/') + 1)));
+            context.Response.StatusCode = 500;
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            Send(context, body);
         }
 
         private static string Fault(string message)

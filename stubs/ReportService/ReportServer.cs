@@ -8,30 +8,25 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Web;
 using ZalviRa.Elements.Hydrogen.Helpers;
 
 namespace ReportService
 {
-    public class ReportServer
+    public class ReportServer : LocalServer.LocalServer
     {
-        private readonly HttpListener m_listener = new HttpListener();
         private readonly string m_errorEndPoint;
 
+        /// <summary>
+        /// Url is the root address, for the URL_ServiceRoot setting.
+        /// </summary>
         public ReportServer(int port, string errorEndPoint)
+            : base(port)
         {
-            Url = "http://127.0.0.1:" + port + "/";
             m_errorEndPoint = "/" + errorEndPoint;
-            m_listener.Prefixes.Add(Url);
             Reports = new List<NameValueCollection>();
             Errors = new List<string>();
         }
-
-        /// <summary>
-        /// Root address, for the URL_ServiceRoot setting.
-        /// </summary>
-        public string Url { get; private set; }
 
         /// <summary>
         /// The fields of each report kept, "data" decrypted when "enc" was set.
@@ -43,40 +38,12 @@ namespace ReportService
         /// </summary>
         public List<string> Errors { get; private set; }
 
-        public void Start()
-        {
-            m_listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            m_listener.Stop();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Answer(context);
-            }
-        }
-
         /// <summary>
         /// A report (action=report with data) is kept and answered with Status 1 in the
         /// /zalvira/response envelope; any other call gets Status 0. An error report is kept and
         /// answered 200; other paths get 404.
         /// </summary>
-        private void Answer(HttpListenerContext context)
+        protected override void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             string body = new StreamReader(context.Request.InputStream).ReadToEnd();
@@ -110,9 +77,7 @@ namespace ReportService
                 context.Response.StatusCode = 404;
             }
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            Send(context, bytes);
         }
     }
 }

@@ -6,12 +6,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml;
 
 namespace UpdateService
 {
-    public class UpdateServer
+    public class UpdateServer : LocalServer.LocalServer
     {
         private class Release
         {
@@ -24,19 +23,15 @@ namespace UpdateService
             public byte[] Installer;
         }
 
-        private readonly HttpListener m_listener = new HttpListener();
         private readonly List<Release> m_releases = new List<Release>();
 
-        public UpdateServer(int port)
-        {
-            Url = "http://127.0.0.1:" + port + "/";
-            m_listener.Prefixes.Add(Url);
-        }
-
         /// <summary>
-        /// Root address, for the URL_Beacon setting.
+        /// Url is the root address, for the URL_Beacon setting.
         /// </summary>
-        public string Url { get; private set; }
+        public UpdateServer(int port)
+            : base(port)
+        {
+        }
 
         public void AddRelease(string guid, string architecture, string version, string name, string filename, byte[] installer)
         {
@@ -47,39 +42,11 @@ namespace UpdateService
             }
         }
 
-        public void Start()
-        {
-            m_listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            m_listener.Stop();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Answer(context);
-            }
-        }
-
         /// <summary>
         /// POST /query answers the posted queries; GET /installations/{id}/download sends that
         /// installer. A query line that is not guid,version,architecture gets 400.
         /// </summary>
-        private void Answer(HttpListenerContext context)
+        protected override void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             byte[] body;
@@ -106,8 +73,7 @@ namespace UpdateService
                 body = release == null ? new byte[0] : release.Installer;
                 context.Response.StatusCode = release == null ? 404 : 200;
             }
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            Send(context, body);
         }
 
         private string Query(string text)
