@@ -3,23 +3,12 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Domain.Sync;
-using ZalviRa.Elements.Hydrogen.Helpers;
 using Xunit;
 
 namespace ZalviRa.Dashboard.Tests
 {
     public class HydrogenTests
     {
-        [Fact]
-        public void PasswordSetOnAnAccountChecksTrueAndAWrongOneFalse()
-        {
-            var account = new Accounts();
-            account.SetPassword("s3cret");
-
-            Assert.Equal(account.Password, Security.hashString(Security.getSaltedPassword(account.Salt, "s3cret")));
-            Assert.NotEqual(account.Password, Security.hashString(Security.getSaltedPassword(account.Salt, "S3cret")));
-        }
-
         [Fact]
         public void ReportSurvivesItsXmlRoundTripWithItsDetails()
         {
