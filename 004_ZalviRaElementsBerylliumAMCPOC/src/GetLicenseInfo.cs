@@ -121,7 +121,7 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
             return resp;
         }
 
-        private double unixTime()
+        internal static double unixTime()
         {
             TimeSpan rtn = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0);
             return rtn.TotalSeconds;

@@ -164,7 +164,7 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
             NetworkMessage response = new NetworkMessage();
             response.protocol = request.protocol;
             response.message = request.message;
-            response.timestamp = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+            response.timestamp = (int)GetLicenseInfo.unixTime();
             try
             {
                 PluginInfo plugin = new PluginInfo();
