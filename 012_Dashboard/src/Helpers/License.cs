@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using System.Configuration;
+using System.Linq;
 using System.Windows;
-using System.Windows.Media;
 
 using Common.Logging;
 
@@ -143,19 +143,7 @@ namespace Dashboard.Helpers
         /// </summary>
         public static T FindChild<T>(DependencyObject parent, string childName) where T : FrameworkElement
         {
-            if (parent == null)
-                return null;
-            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
-            {
-                DependencyObject child = VisualTreeHelper.GetChild(parent, i);
-                T found = child as T;
-                if (found != null && found.Name == childName)
-                    return found;
-                found = FindChild<T>(child, childName);
-                if (found != null)
-                    return found;
-            }
-            return null;
+            return UIHelper.FindVisualChildren<T>(parent).FirstOrDefault(child => child.Name == childName);
         }
     }
 }
