@@ -105,8 +105,6 @@ namespace Dashboard.Models.Configuration
 
         public void ReadXml(XmlReader reader)
         {
-            // This hands off to FromXML(XmlReader), which each subclass must implement. Item's
-            // version throws.
             // An empty collection is written as a self-closing element: step past it.
             if (reader.IsEmptyElement)
             {
@@ -114,6 +112,8 @@ namespace Dashboard.Models.Configuration
                 reader.Read();
                 return;
             }
+            // This hands off to FromXML(XmlReader), which each subclass must implement. Item's
+            // version throws.
             FromXML(reader);
         }
 
