@@ -203,361 +203,144 @@ namespace Dashboard.WCFTesting {
         public string ExceptionMessage { get; set; }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    /// <summary>
+    /// What each operation's Completed event hands on: its one result, typed. Reading Result
+    /// throws the call's error (wrapped) when there is one.
+    /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class GetUserRolesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    public class CompletedEventArgs<T> : System.ComponentModel.AsyncCompletedEventArgs {
         
         private object[] results;
+        
+        public CompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public T Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((T)(this.results[0]));
+            }
+        }
+    }
+    
+    public partial class GetUserRolesCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<string>> {
         
         public GetUserRolesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        /// </summary>
-        public System.Collections.ObjectModel.ObservableCollection<string> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<string>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class GetLicenseCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class GetLicenseCompletedEventArgs : CompletedEventArgs<ZalviRa.Elements.Hydrogen.Domain.License> {
         
         public GetLicenseCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public ZalviRa.Elements.Hydrogen.Domain.License Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((ZalviRa.Elements.Hydrogen.Domain.License)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class GetLicensesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class GetLicensesCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>> {
         
         public GetLicensesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class GetOrdersCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class GetOrdersCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.OrdersList>> {
         
         public GetOrdersCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.OrdersList> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.OrdersList>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class GetLicenseForOrderCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class GetLicenseForOrderCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>> {
         
         public GetLicenseForOrderCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class ChangeAdminCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class ChangeAdminCompletedEventArgs : CompletedEventArgs<ZalviRa.Elements.Hydrogen.Domain.License> {
         
         public ChangeAdminCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public ZalviRa.Elements.Hydrogen.Domain.License Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((ZalviRa.Elements.Hydrogen.Domain.License)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class GetLicenseActivityCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class GetLicenseActivityCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.LicenseActivity>> {
         
         public GetLicenseActivityCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.LicenseActivity> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.LicenseActivity>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class CheckValidUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class CheckValidUserCompletedEventArgs : CompletedEventArgs<int> {
         
         public CheckValidUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public int Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((int)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class RegisterLicenseCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class RegisterLicenseCompletedEventArgs : CompletedEventArgs<ZalviRa.Elements.Hydrogen.Domain.License> {
         
         public RegisterLicenseCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public ZalviRa.Elements.Hydrogen.Domain.License Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((ZalviRa.Elements.Hydrogen.Domain.License)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class UnRegisterLicenseCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class UnRegisterLicenseCompletedEventArgs : CompletedEventArgs<ZalviRa.Elements.Hydrogen.Domain.License> {
         
         public UnRegisterLicenseCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public ZalviRa.Elements.Hydrogen.Domain.License Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((ZalviRa.Elements.Hydrogen.Domain.License)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class RelinquishCheckoutCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class RelinquishCheckoutCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.LicenseActivity>> {
         
         public RelinquishCheckoutCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.LicenseActivity> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.LicenseActivity>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class SearchByUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class SearchByUserCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>> {
         
         public SearchByUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class SearchByUserIdCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class SearchByUserIdCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>> {
         
         public SearchByUserIdCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class UserLookupCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class UserLookupCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>> {
         
         public UserLookupCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class AdminGetLicenseeAuditCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class AdminGetLicenseeAuditCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>> {
         
         public AdminGetLicenseeAuditCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<System.Collections.ObjectModel.ObservableCollection<string>>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class AdminGetLicensesForUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class AdminGetLicensesForUserCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>> {
         
         public AdminGetLicensesForUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class AdminGetLicensesForOwnerCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
+    public partial class AdminGetLicensesForOwnerCompletedEventArgs : CompletedEventArgs<System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>> {
         
         public AdminGetLicensesForOwnerCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <summary>
-        /// Throws the call's error (wrapped) when there is one.
-        public System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<ZalviRa.Elements.Hydrogen.Domain.License>)(this.results[0]));
-            }
+                base(results, exception, cancelled, userState) {
         }
     }
 }
