@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using AccountsService;
 using Dashboard.Components;
@@ -7,7 +8,6 @@ using Dashboard.Models;
 using Dashboard.ViewModels;
 using LicenceServer;
 using Xunit;
-using ZalviRa.Elements.Hydrogen.Domain;
 using LicenseHelper = Dashboard.Helpers.License;
 
 namespace ZalviRa.Dashboard.Tests
@@ -17,22 +17,26 @@ namespace ZalviRa.Dashboard.Tests
     public class LicenceTests
     {
         [Fact]
-        public void ACheckoutIsRefusedAndLeavesTheUserUnlicensed()
+        public void ACheckoutAsksAboutTheSignedInAccountAndIsRefused()
         {
-            InProgram(() =>
+            AccountsServer accounts = InProgram(() =>
             {
                 string text = null;
                 int trayUpdates = 0;
                 LicenseHelper.UpdateLicenseText += message => text = message;
                 LicenseHelper.UpdateSystemTrayMenu += () => trayUpdates++;
 
+                // With the sign-in, three requests in a row to the accounts service.
+                LicenseHelper.CheckoutLicense(null);
                 LicenseHelper.CheckoutLicense(null);
 
                 Assert.False(Context.Current.IsLicense());
                 Assert.Equal("refused: hydrogen_isLicensed", Context.Current.LicenseStatusMessage);
                 Assert.Equal(Context.Current.LicenseStatusMessage, text);
-                Assert.Equal(1, trayUpdates);
+                Assert.Equal(2, trayUpdates);
             });
+            Assert.Equal(new[] { "get", "hydrogen_isLicensed", "hydrogen_isLicensed" }, accounts.Requests.Select(r => r["action"]));
+            Assert.All(accounts.Requests.Skip(1), r => Assert.Equal(AnnsId.ToString(), r["id"]));
         }
 
         [Fact]
@@ -65,13 +69,21 @@ namespace ZalviRa.Dashboard.Tests
         }
 
         /// <summary>
-        /// Runs work in a started program signed in as a user, with its licence servers (the
-        /// accounts web service and the admin service) on 127.0.0.1.
+        /// Ann's id at the accounts service, which holds other accounts before hers.
         /// </summary>
-        private static void InProgram(CrossAppDomainDelegate work)
+        private const int AnnsId = 3;
+
+        /// <summary>
+        /// Runs work in a started program where Ann has signed in, with its licence servers (the
+        /// accounts web service and the admin service) on 127.0.0.1; gives the accounts service.
+        /// </summary>
+        private static AccountsServer InProgram(CrossAppDomainDelegate work)
         {
             var accounts = new AccountsServer(DownloaderTests.FreePort());
             var admin = new AdminServer(DownloaderTests.FreePort());
+            accounts.AddAccount("bob@example.com", "pw", "Bob", "Ek", 0);
+            accounts.AddAccount("cy@example.com", "pw", "Cy", "Ek", 0);
+            Assert.Equal(AnnsId, accounts.AddAccount("ann@example.com", "s3cret", "Ann", "Lee", 0));
             accounts.Start();
             admin.Start();
             AppDomain domain = HydrogenServiceTests.ProgramDomain("<add key=\"URL_ServiceRoot\" value=\"" + accounts.Url + "\"/>"
@@ -83,6 +95,7 @@ namespace ZalviRa.Dashboard.Tests
                 domain.DoCallBack(work);
             }
             finally { AppDomain.Unload(domain); accounts.Stop(); admin.Stop(); }
+            return accounts;
         }
 
         private static void SignIn()
@@ -91,7 +104,7 @@ namespace ZalviRa.Dashboard.Tests
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
             Context.InitInstance(false);
-            Context.Current.CurrentUser = new Accounts { Email = "ann@example.com", Name = "Ann", MothershipId = 7 };
+            global::Dashboard.Helpers.Account.Login("ann@example.com", "s3cret");
         }
     }
 }

@@ -31,12 +31,19 @@ namespace AccountsService
         private readonly List<Account> m_accounts = new List<Account>();
 
         /// <summary>
-        /// Url is the root address, for the URL_ServiceRoot setting.
+        /// Url is the root address, for the URL_ServiceRoot setting; the server answers below
+        /// accounts.aspx only, so the report server can share the port.
         /// </summary>
         public AccountsServer(int port)
-            : base(port)
+            : base(port, "accounts.aspx/")
         {
+            Requests = new List<NameValueCollection>();
         }
+
+        /// <summary>
+        /// The fields of each request answered, in the order they came.
+        /// </summary>
+        public List<NameValueCollection> Requests { get; private set; }
 
         /// <summary>
         /// Holds an account; returns its id.
@@ -57,7 +64,12 @@ namespace AccountsService
             byte[] body = new byte[0];
             if (context.Request.HttpMethod == "POST" && context.Request.Url.AbsolutePath == "/accounts.aspx")
             {
-                body = Encoding.UTF8.GetBytes(Answer(HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())));
+                NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
+                lock (Requests)
+                {
+                    Requests.Add(form);
+                }
+                body = Encoding.UTF8.GetBytes(Answer(form));
                 context.Response.ContentType = "text/xml; charset=utf-8";
             }
             else
@@ -108,7 +120,9 @@ namespace AccountsService
                         return Reply(0, "refused: " + form["action"], null, false);
                 }
             }
-            return account == null ? Reply(0, "no such account", null, false) : Reply(1, "ok", account, asUsers);
+            if (account == null)
+                return Reply(0, form["p"] == null ? "no such account" : "Invalid user name or password.", null, false);
+            return Reply(1, "ok", account, asUsers);
         }
 
         private static string Reply(int status, string message, Account account, bool asUsers)

@@ -1,5 +1,5 @@
 // The shared plumbing of the stand-in servers under stubs/: an HttpListener on 127.0.0.1 at the
-// given port, listening on a background thread until stopped, that hands each request to the
+// given port (below the given path, so that servers can share a port), listening on a background thread until stopped, that hands each request to the
 // server's Answer.
 using System;
 using System.Net;
@@ -11,10 +11,10 @@ namespace LocalServer
     {
         private readonly HttpListener m_listener = new HttpListener();
 
-        protected LocalServer(int port)
+        protected LocalServer(int port, string path = "")
         {
             Url = "http://127.0.0.1:" + port + "/";
-            m_listener.Prefixes.Add(Url);
+            m_listener.Prefixes.Add(Url + path);
         }
 
         /// <summary>

@@ -134,6 +134,7 @@ namespace ZalviRa.Elements.Hydrogen.Service.Web
 				HttpWebResponse WebResponse=(HttpWebResponse)WebRequest.GetResponse();
 				StreamReader WebStream	= new StreamReader(WebResponse.GetResponseStream());
 				sb.Append(WebStream.ReadToEnd());
+				WebResponse.Close();
 			}
             catch (Exception e)
             {

@@ -3,38 +3,59 @@ using System;
 using Common.Logging;
 
 using Dashboard.Components;
+using renveLia.WebServices.Components;
 using ZalviRa.Elements.Hydrogen.Domain;
+using ZalviRa.Elements.Hydrogen.Service.Web;
 using static ZalviRa.Dashboard.Utility.IntermediateServices;
 
 namespace Dashboard.Helpers
 {
     /// <summary>
-    /// Signing in, creating an account and reloading the last account, against the accounts kept
-    /// in the local database.
+    /// Signing in and creating an account at the accounts web service (renveLia.WebServices.Accounts),
+    /// and reloading the last account from the local database, which keeps a record of each account
+    /// signed in.
     /// </summary>
     public static class Account
     {
         private static readonly ILog log = LogManager.GetLogger(typeof(Account));
 
         /// <summary>
-        /// Signs in and makes the account current; throws with a message naming the user or password
-        /// when they do not match.
+        /// Signs in at the accounts service, updates the local record of the account from its reply
+        /// (creating the record the first time) and makes it current; throws with the server's
+        /// message when it refuses the user or password.
         /// </summary>
         public static void Login(string email, string password)
         {
-            Accounts account = AccountService.GetAccount(email, password);
-            if (account == null)
-                throw new Exception("Invalid user name or password.");
+            Response response = License.WebServiceAccounts().authenticate(email, password);
+            if (response.Status == 0)
+                throw new Exception(response.Message);
 
+            users user = (users)response.Data;
+            Accounts account = AccountService.GetAccountByEmail(email) ?? new Accounts();
+            account.MothershipId = (int)user.id;
+            account.Email = user.email;
+            account.Name = user.name;
+            account.FirstName = user.first_name;
+            account.LastName = user.last_name;
+            account.Password = user.password;
+            account.Salt = user.salt;
+            account.IsAdmin = user.admin;
+            account.IsReseller = user.reseller;
+            account.Company = user.company;
+            account.CommerceAccountId = (int)user.commerce_account_id;
             account.LastLogin = DateTime.Now;
-            AccountService.Update(account);
+            if (account.Id == 0)
+                AccountService.Create(account);
+            else
+                AccountService.Update(account);
             Context.Current.CurrentUser = account;
             log.Info("Logged in " + email);
         }
 
         /// <summary>
-        /// Returns 1 when the account was created, 0 when the passwords differ, -1 when it could not
-        /// be created.
+        /// Registers the account at the accounts service. Returns 1 when it was created, 0 when the
+        /// passwords differ, -1 when it could not be registered (the email is taken, or the service
+        /// failed).
         /// </summary>
         public static int CreateAccount(string email, string password, string confirmPassword, string firstName, string lastName, bool isAdmin)
         {
@@ -42,15 +63,10 @@ namespace Dashboard.Helpers
                 return 0;
             try
             {
-                Accounts account = new Accounts();
-                account.Email = email;
-                account.FirstName = firstName;
-                account.LastName = lastName;
-                account.Name = firstName + " " + lastName;
-                account.IsAdmin = isAdmin;
-                account.SetPassword(password);
-                AccountService.Create(account);
-                return 1;
+                Response response = License.WebServiceAccounts().createAccount(email, password, firstName, lastName, false);
+                if (response.Status == 0)
+                    log.Error("Could not create the account " + email + " - " + response.Message);
+                return response.Status == 0 ? -1 : 1;
             }
             catch (Exception ex)
             {

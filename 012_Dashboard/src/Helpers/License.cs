@@ -121,7 +121,7 @@ namespace Dashboard.Helpers
             return activated;
         }
 
-        private static renveLia.WebServices.Accounts WebServiceAccounts()
+        internal static renveLia.WebServices.Accounts WebServiceAccounts()
         {
             return new renveLia.WebServices.Accounts(ConfigurationManager.AppSettings.Get("WEBSERVICE_user"), ConfigurationManager.AppSettings.Get("WEBSERVICE_key"));
         }

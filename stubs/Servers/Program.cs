@@ -1,0 +1,40 @@
+// Starts the stand-in servers for the Dashboard (the accounts, report, admin (licence), update and
+// content servers under stubs/) on 127.0.0.1, at the addresses the Dashboard's App.config names
+// (this program's configuration is that file), until Enter is pressed.
+using System;
+using System.Configuration;
+using System.ServiceModel.Configuration;
+
+namespace Servers
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            var settings = ConfigurationManager.AppSettings;
+            var client = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
+            LocalServer.LocalServer[] servers =
+            {
+                new AccountsService.AccountsServer(Port(settings["URL_ServiceRoot"])),
+                new ReportService.ReportServer(Port(settings["URL_ServiceRoot"]), settings["URL_EndPoint_Error"]),
+                new LicenceServer.AdminServer(client.Endpoints[0].Address.Port),
+                new UpdateService.UpdateServer(Port(settings["URL_Beacon"])),
+                new ContentServer.SyncServer(Port(settings["URL_Argon"]))
+            };
+            foreach (LocalServer.LocalServer server in servers)
+            {
+                server.Start();
+                Console.WriteLine(server.GetType().Name + " at " + server.Url);
+            }
+            Console.WriteLine("Press Enter to stop.");
+            Console.ReadLine();
+            foreach (LocalServer.LocalServer server in servers)
+                server.Stop();
+        }
+
+        private static int Port(string url)
+        {
+            return new Uri(url).Port;
+        }
+    }
+}
