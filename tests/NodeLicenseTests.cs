@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using NodeLicenseAPI;
 using Xunit;
 
@@ -32,6 +34,24 @@ namespace ZalviRa.Dashboard.Tests
                 var other = new License();
                 Assert.False(Helpers.ReadLicenseFile(path, "machine-b", ref other));
                 Assert.Equal(0, other.ID);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void SealedLicenseFileThatDoesNotParseIsRefused()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".lic");
+            try
+            {
+                byte[] machineKey = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("machine-a"));
+                File.WriteAllText(path, CryptorEngine.Encrypt(CryptorEngine.Encrypt("Forged&", Helpers.EncryptKey()), machineKey));
+
+                var read = new License();
+                Assert.False(Helpers.ReadLicenseFile(path, "machine-a", ref read));
             }
             finally
             {

@@ -144,9 +144,9 @@ namespace NodeLicenseAPI {
                 String str = reader.ReadLine();
                 str = CryptorEngine.Decrypt(str, hashkey);
                 CryptorEngine.Decrypt(str, Helpers.EncryptKey());
-                Helpers.GetLicenseFromString(str, ref license);
+                Boolean parsed = Helpers.GetLicenseFromString(str, ref license);
                 reader.Close();
-                return true;
+                return parsed;
             }
             catch (Exception) {
             }
