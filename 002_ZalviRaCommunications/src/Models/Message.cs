@@ -39,7 +39,7 @@ namespace ZalviRa.Communications.Models
         /// <returns>IPayload object</returns>
         public IPayload Deconstruct(string json)
         {
-            return JsonConvert.DeserializeObject<T>(json) as IPayload; ;
+            return JsonConvert.DeserializeObject(json, GetType()) as IPayload; ;
         }
 
         public bool Equals(IPayload obj)
@@ -71,7 +71,7 @@ namespace ZalviRa.Communications.Models
         /// <returns></returns>
         public string TypeString()
         {
-            return typeof(T).ToString();
+            return GetType().ToString();
         }
     }
 

@@ -24,6 +24,7 @@ namespace ZalviRa.Communications.Tools
         private string m_clientName; // app name
         private NamedPipeClientStream m_clientStream; // the client stream
         private object m_lock; // lock statement
+        private bool m_quit; // set by Quit, no reconnecting after it
         #endregion
 
         #region Properties
@@ -261,6 +262,7 @@ namespace ZalviRa.Communications.Tools
             int r = 0;
             try
             {
+                m_quit = true;
                 m_clientStream.Close();
             }
             catch (Exception e)
@@ -363,9 +365,13 @@ namespace ZalviRa.Communications.Tools
         /// A lost connection occured. The NamedPipe Client Stream must reconnect.
         /// This is done by instantiating a new stream and seeing how that works.
         /// It will also reinstantiate a new reader. 
+        /// After Quit it does nothing.
         /// </summary>
         private void Reinstantiate()
         {
+            if (m_quit)
+                return;
+
             log.Warn("Connection lost... begin to re-establish");
             log.Debug("Instantiating new client stream");
 
