@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using NHibernate;
 using OpenMcdf;
@@ -11,6 +12,7 @@ using Dashboard.Components;
 using Dashboard.Helpers;
 using Dashboard.Models;
 using IntermediateServices = ZalviRa.Dashboard.Utility.IntermediateServices;
+using ZalviRa.Dashboard.Client.Crawler;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Utility;
 using ZalviRa.Elements.Mercury.Core;
@@ -34,16 +36,19 @@ namespace ZalviRa.Dashboard.Tests
         [Fact]
         public void ImageBecomesRpcContentInTheDatabase()
         {
+            var server = new ContentServer.SyncServer(DownloaderTests.FreePort());
+            server.Start();
             // A domain of its own: the conversion loads categories, channels and accounts once per domain.
-            AppDomain domain = AppDomain.CreateDomain("Creation", null, AppDomain.CurrentDomain.SetupInformation);
+            AppDomain domain = HydrogenServiceTests.ProgramDomain("<add key=\"URL_Argon\" value=\"" + server.Url + "\"/>");
             try
             {
                 domain.DoCallBack(CreateFromAnImage);
+                Assert.Equal(HttpStatusCode.Created, domain.GetData("validated"));
                 Assert.Equal("Oak Tree", domain.GetData("title"));
                 Assert.Equal(24.0, domain.GetData("height"));
                 Assert.Equal("oak tree", domain.GetData("stored"));
             }
-            finally { AppDomain.Unload(domain); }
+            finally { AppDomain.Unload(domain); server.Stop(); }
         }
 
         private static void CreateFromAnImage()
@@ -62,9 +67,16 @@ namespace ZalviRa.Dashboard.Tests
             HydrogenServiceTests.NewAccount("pw"); // account 1, the built-in author
             Context.Current.CurrentUser = HydrogenServiceTests.NewAccount("pw");
 
-            // As the loader makes the model and the server check stores its record, then as CreationControl.MakeRPC creates.
+            // As the loader makes the model and NotifyServer asks the content server about the new image and
+            // stores the record it answers (NotifyServer itself does not run here), then as CreationControl.MakeRPC creates.
             var model = new CreationModel(new FileInfo(image)) { IsAlive = true };
-            IntermediateServices.ContentService.Create(model.ContentObject = new Contents { Author = Context.Current.CurrentUser });
+            Contents request = IntermediateServices.ContentService.ComputeHash(new Contents { Author = Context.Current.CurrentUser }, new FileInfo(image), IdentitySource.SourceType.File, IdentityHashMethod.HashMethodType.MD5);
+            var webClient = new ArgonWebClient();
+            Contents record = webClient.Request<Contents>("contents/validate", RestSharp.Method.POST, request, Context.Current.CurrentUser.MothershipId);
+            AppDomain.CurrentDomain.SetData("validated", webClient.statusCode);
+            record.Id = 0;
+            record.Author = Context.Current.CurrentUser;
+            IntermediateServices.ContentService.Create(model.ContentObject = record);
             CreationService.CreationView view = model;
             var creator = new CreationService();
             creator.BeginCreation(model.ImageFileLocation, ref view, model.PreviewImage);

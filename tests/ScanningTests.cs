@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using NHibernate;
 using Xunit;
 using Dashboard.Components;
 using Dashboard.Controls;
+using Dashboard.Helpers;
 using IntermediateServices = ZalviRa.Dashboard.Utility.IntermediateServices;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Service;
@@ -95,6 +97,26 @@ namespace ZalviRa.Dashboard.Tests
                 Assert.Equal(Path.GetFileNameWithoutExtension(file), IntermediateServices.ContentService.GetContentByGuid(RPCAccessor.GetGUID(file)).Title);
                 File.Delete(WinUtil.Directory.CommonApplicationDataImgCache + RPCAccessor.GetGUID(file) + ".bmp");
             }
+        }
+
+        [Fact]
+        public void RemovedFolderDropsTheLocationsOfItsFiles()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(NewFolder(), "data"));
+            Context.InitInstance(false);
+            string folder = NewFolder();
+            var content = new Contents { Guid = Guid.NewGuid().ToString(), Title = "Sedan" };
+            content.Locations.Add(new ContentLocations { LocalUri = Path.Combine(folder, "Sedan.rpc"), IsLocal = true });
+            IntermediateServices.ContentService.Create(content);
+            // The folder as ConfigurePaths.AddPath keeps it; Apply's removal drops the locations of
+            // the files directly in it and updates the contents (the window does not run here).
+            string removed = DirectoryHelper.GetQualifiedPath(folder);
+            IList<Contents> contents = IntermediateServices.ContentService.GetAllLocalContent();
+            foreach (Contents c in contents)
+                foreach (ContentLocations loc in c.Locations.Where(l => Path.GetDirectoryName(l.LocalUri) == removed).ToList())
+                    c.Locations.Remove(loc);
+            IntermediateServices.ContentService.BatchUpdate(contents, false);
+            Assert.Empty(IntermediateServices.ContentService.GetAllLocalContent());
         }
 
         [Fact]

@@ -1,7 +1,7 @@
 // Stand-in for the content server the Dashboard synchronises with (not here; its client is
 // ZalviRa.Dashboard.Client.Crawler.ArgonWebClient): on 127.0.0.1 it keeps the content records
-// posted to contents/bulkcreate and the files posted to file, in the JSON and multipart forms
-// that client sends.
+// posted to contents/bulkcreate and contents/validate and the files posted to file, in the JSON
+// and multipart forms that client sends.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,8 +42,8 @@ namespace ContentServer
 
         /// <summary>
         /// POST /contents/bulkcreate answers a JSON list of contents with the server's records;
-        /// POST /file answers "success" or "checksum mismatch" as a JSON string. Other paths get
-        /// 404.
+        /// POST /contents/validate answers a content's record as JSON; POST /file answers "success"
+        /// or "checksum mismatch" as a JSON string. Other paths get 404.
         /// </summary>
         protected override void Answer(HttpListenerContext context)
         {
@@ -51,6 +51,8 @@ namespace ContentServer
             object reply = null;
             if (context.Request.HttpMethod == "POST" && path == "/contents/bulkcreate")
                 reply = BulkCreate(JsonConvert.DeserializeObject<List<Contents>>(new StreamReader(context.Request.InputStream).ReadToEnd(), m_jsonSettings));
+            else if (context.Request.HttpMethod == "POST" && path == "/contents/validate")
+                reply = Validate(JsonConvert.DeserializeObject<Contents>(new StreamReader(context.Request.InputStream).ReadToEnd(), m_jsonSettings), context.Response);
             else if (context.Request.HttpMethod == "POST" && path == "/file")
                 reply = Upload(context.Request);
             else
@@ -84,6 +86,27 @@ namespace ContentServer
                 }
             }
             return reply;
+        }
+
+        /// <summary>
+        /// Answers with the record that has one of the sent identities (the file is known: 200 OK);
+        /// otherwise keeps the sent record under a new server id (and a new guid when it has none)
+        /// and answers with it as 201 Created.
+        /// </summary>
+        private Contents Validate(Contents sent, HttpListenerResponse response)
+        {
+            lock (Contents)
+            {
+                Contents record = Contents.Values.FirstOrDefault(x => x.ContentIdentities.Any(i => sent.ContentIdentities.Any(s => s.Value == i.Value)));
+                if (record != null)
+                    return record;
+                record = sent;
+                record.Guid = record.Guid ?? Guid.NewGuid().ToString();
+                record.Id = Contents.Count + 1;
+                Contents.Add(record.Guid, record);
+                response.StatusCode = 201;
+                return record;
+            }
         }
 
         /// <summary>

@@ -223,10 +223,13 @@ namespace Dashboard.Components
         }
 
         /// <summary>
-        /// Watches and scans the saved content folders; started on a worker at start-up.
+        /// Watches and scans the saved content folders, and scans the download folder (not its
+        /// subfolders) as ConfigurePaths.Apply does; started on a worker at start-up.
         /// </summary>
         public static void ConfigurePaths(object state)
         {
+            if (!string.IsNullOrEmpty(Current.Session.DownloadDirectory))
+                Dashboard.Controls.ConfigurePaths.m_directoryScanner.AddPath(Current.Session.DownloadDirectory, false);
             Dashboard.Controls.ConfigurePaths.AddPathsToWatch(Current.Session.Paths.Values.ToArray());
         }
 

@@ -47,15 +47,16 @@ namespace Dashboard.Helpers
         }
 
         /// <summary>
-        /// The full path of a folder, ending with a separator; null or empty stays as it is.
+        /// The full path of a folder, without a trailing separator (a root keeps its own), as
+        /// Path.GetDirectoryName gives a file's folder; null or empty stays as it is.
         /// </summary>
         public static string GetQualifiedPath(string path)
         {
             if (string.IsNullOrEmpty(path))
                 return path;
             path = Path.GetFullPath(path);
-            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
-                path += Path.DirectorySeparatorChar;
+            if (path.Length > Path.GetPathRoot(path).Length)
+                path = path.TrimEnd(Path.DirectorySeparatorChar);
             return path;
         }
     }
