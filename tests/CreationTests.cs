@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using NHibernate;
 using OpenMcdf;
 using Xunit;
 using Dashboard.Components;
@@ -55,16 +54,6 @@ namespace ZalviRa.Dashboard.Tests
         {
             string image = NewHomeAndImage("Oak Tree.png");
             Context.InitInstance(false);
-            using (ISession session = ((ISessionFactory)Context.ApplicationContext.GetObject("SessionFactory")).OpenSession())
-            {
-                // The conversion files what it cannot place under category 6, and custom content in channel "Custom RPCs".
-                var layout = new Layout { Id = "1" };
-                session.Save(layout);
-                for (int i = 1; i <= 6; i++) session.Save(new ContentCategory { Name = "Custom RPCs", Layout = layout });
-                session.Save(new Channel { Title = "Custom RPCs" });
-                session.Flush();
-            }
-            HydrogenServiceTests.NewAccount("pw"); // account 1, the built-in author
             Context.Current.CurrentUser = HydrogenServiceTests.NewAccount("pw");
 
             // As the loader makes the model and NotifyServer asks the content server about the new image and

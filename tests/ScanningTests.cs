@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using NHibernate;
 using Xunit;
 using Dashboard.Components;
 using Dashboard.Controls;
@@ -48,14 +47,6 @@ namespace ZalviRa.Dashboard.Tests
             // A new database: it sits next to the settings, in the folder holding XDG_DATA_HOME.
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(NewFolder(), "data"));
             Context.InitInstance(false);
-            // Files of category "auto" go to category 1; the conversion knows only categories with a layout.
-            using (ISession session = ((ISessionFactory)Context.ApplicationContext.GetObject("SessionFactory")).OpenSession())
-            {
-                var layout = new Layout { Id = "1" };
-                session.Save(layout);
-                session.Save(new ContentCategory { Name = "Automobiles", Layout = layout });
-                session.Flush();
-            }
             string folder = NewFolder();
             files = new[] { WriteRpc(folder, "Sedan", 1), WriteRpc(folder, "Truck", 2) };
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not content");
@@ -94,9 +85,15 @@ namespace ZalviRa.Dashboard.Tests
             }
             foreach (string file in files)
             {
-                Assert.Equal(Path.GetFileNameWithoutExtension(file), IntermediateServices.ContentService.GetContentByGuid(RPCAccessor.GetGUID(file)).Title);
+                // A first start's reference rows: ZalviRa files of category "auto" go to category 1 and its channel.
+                Contents content = IntermediateServices.ContentService.GetContentByGuid(RPCAccessor.GetGUID(file));
+                Assert.Equal(Path.GetFileNameWithoutExtension(file), content.Title);
+                Assert.Equal(1, content.Category.Id);
+                Assert.Equal("Automobiles", Assert.Single(content.Channels).Title);
                 File.Delete(WinUtil.Directory.CommonApplicationDataImgCache + RPCAccessor.GetGUID(file) + ".bmp");
             }
+            Assert.Equal("Custom RPCs", IntermediateServices.ChannelService.GetChannel("Custom RPCs").Title);
+            Assert.Equal("RFA", IntermediateServices.ChannelService.GetChannel("RFA").Title);
         }
 
         [Fact]

@@ -19,15 +19,14 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
                                               "where content_id in ( " +
                                               "select content_id FROM channel_to_content where channel_id='{0}' )";
         /// <summary>
-        /// Matches Title against the lowercased name, so a stored title containing uppercase
-        /// letters will not match. A null name throws before the query runs.
+        /// Matches Title against the name, ignoring case. A null name throws before the query runs.
         /// </summary>
         public Channel Get(string name)
         {
             // SetMaxResults(1) makes UniqueResult return the first match, or null, even when
             // several rows share the value.
             return CurrentSession.CreateCriteria(typeof(Channel))
-            .Add(Restrictions.Eq("Title", name.ToLower()))
+            .Add(Restrictions.Eq("Title", name.ToLower()).IgnoreCase())
             .SetMaxResults(1).UniqueResult<Channel>();
         }
 

@@ -12,6 +12,7 @@ using ZalviRa.Communications.Tools;
 using ZalviRa.Dashboard.Utility;
 using ZalviRa.Elements.Beryllium.AMCPOC;
 using ZalviRa.Elements.Hydrogen.Domain;
+using ZalviRa.Elements.Hydrogen.Service;
 
 namespace Dashboard.Components
 {
@@ -174,6 +175,7 @@ namespace Dashboard.Components
             log.Info("Loading the program's objects from " + OBJECTS_XML);
             ApplicationContext = new XmlApplicationContext(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, OBJECTS_XML));
             TxProcessor.ApplicationContext = ApplicationContext;
+            AddReferenceData();
 
             // Without a host link the program goes on: with Revit not connected, BrowseListView
             // drags content as files.
@@ -196,6 +198,36 @@ namespace Dashboard.Components
             }
 
             Current.Session = session;
+        }
+
+        /// <summary>
+        /// A new database's reference rows, which the program finds by id and name: the built-in
+        /// accounts 1 (the site admin, author of ZalviRa content) and 2 (author of others' custom
+        /// content), content categories 1-6 with their layouts (automobiles, trees, people, objects,
+        /// Revit families, everything else) and the built-in channels, those browsed favourites
+        /// (RFA becomes one when a family is found). Added only to a database without accounts.
+        /// </summary>
+        private static void AddReferenceData()
+        {
+            TxProcessor.Add("AccountService", (service, args) =>
+            {
+                IAccountService accounts = (IAccountService)service;
+                if (accounts.GetAll().Count > 0)
+                    return;
+                Accounts admin = new Accounts { Email = "admin@example.com", Name = "ZalviRa", MothershipId = 1 };
+                accounts.Create(admin);
+                accounts.Create(new Accounts { Email = "dashboard@example.com", Name = "Dashboard", MothershipId = 2 });
+
+                IContentCategoryService categories = (IContentCategoryService)ApplicationContext.GetObject("ContentCategoryService");
+                string[] names = { "Automobiles", "Trees", "People", "Objects", "rfa", "Other" };
+                string[] colors = { "#C0504D", "#9BBB59", "#4F81BD", "#F79646", "#8064A2", "#7F7F7F" };
+                for (int i = 0; i < names.Length; i++)
+                    categories.Create(new ContentCategory { Name = names[i], Layout = new Layout { Id = (i + 1).ToString(), ColorHex = colors[i], Text = names[i] } });
+
+                IChannelService channels = (IChannelService)ApplicationContext.GetObject("ChannelService");
+                foreach (string title in new[] { "Automobiles", "Trees", "People", "Objects", "Revit Samples", "Custom RPCs", "RFA" })
+                    channels.Create(new Channel { Title = title, Author = admin, CreatedAt = DateTime.Now, IsOfficial = true, IsFavorite = title != "RFA", IsSynchronized = true });
+            });
         }
 
         /// <summary>

@@ -436,7 +436,7 @@ namespace Dashboard.Models.Configuration
 
             AutodetectLicenses.Value = true;
             AutoUpdate.Value = true;
-            DownloadDirectory.Value = string.Empty; ;
+            DownloadDirectory.Value = WinUtil.Directory.LocalApplicationData_Downloads;
             FullPathDirectory.Value = string.Empty;
 
             RecentSearches.Values = new System.Collections.ObjectModel.ObservableCollection<RecentSearch>();
