@@ -13,9 +13,14 @@ namespace Servers
         {
             var settings = ConfigurationManager.AppSettings;
             var client = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
+            // Accounts 1 and 2 are the built-in ones (the site admin and the Dashboard's), which
+            // nobody signs in as; registered users get later ids.
+            var accounts = new AccountsService.AccountsServer(Port(settings["URL_ServiceRoot"]));
+            accounts.AddAccount("admin@example.com", Guid.NewGuid().ToString(), "ZalviRa", "", 0);
+            accounts.AddAccount("dashboard@example.com", Guid.NewGuid().ToString(), "Dashboard", "", 0);
             LocalServer.LocalServer[] servers =
             {
-                new AccountsService.AccountsServer(Port(settings["URL_ServiceRoot"])),
+                accounts,
                 new ReportService.ReportServer(Port(settings["URL_ServiceRoot"]), settings["URL_EndPoint_Error"]),
                 new LicenceServer.AdminServer(client.Endpoints[0].Address.Port),
                 new UpdateService.UpdateServer(Port(settings["URL_Beacon"])),
