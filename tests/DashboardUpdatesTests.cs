@@ -1,54 +1,72 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Xml;
 using Dashboard.Components;
 using Dashboard.Helpers;
+using Microsoft.Win32;
 using UpdateService;
 using WinUtil.Net;
 using ZalviRa.Beacon;
 using ZalviRa.Elements.Hydrogen.Domain;
+using ZalviRa.Elements.Hydrogen.Service;
 using Xunit;
+using RegistryService = ZalviRa.Dashboard.Utility.IntermediateServices.RegistryService;
 
 namespace ZalviRa.Dashboard.Tests
 {
     [Collection("Database")]
     public class DashboardUpdatesTests
     {
-        private static ClientApplications Installed(string guid, string name, string version)
+        private static List<Update> CheckForUpdates()
         {
-            return new ClientApplications { Guid = guid, Application = name, Version = version, Architecture = new ClientApplicationArchitecture { Value = "32" } };
-        }
-
-        [Fact]
-        public void TheDashboardsNewerReleaseIsFoundAndDownloadedIntoTheDownloadsFolder()
-        {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
-            var server = new UpdateServer(DownloaderTests.FreePort());
-            server.AddRelease("revit-guid", "32", "1.0.0.0", "RPC for Revit", "RevitSetup.exe", new byte[] { 4 });
-            server.AddRelease("dashboard-guid", "32", "2.0.0.0", "ZalviRa Dashboard", "DashboardSetup.exe", new byte[] { 1, 2, 3 });
-            server.Start();
-            Service.RootUrl = server.Url;
-
             List<Update> found = null;
             var checkedForUpdates = new ManualResetEvent(false);
             var beacon = new global::Dashboard.Components.Beacon();
             beacon.CheckUpdatesComplete += updates => { found = updates; checkedForUpdates.Set(); };
+            beacon.checkUpdatesAvailableAsync(RegistryService.GetAllClientStatuses());
+            Assert.True(checkedForUpdates.WaitOne(20000));
+            return found;
+        }
+
+        [Fact]
+        public void TheInstalledDashboardsNewerReleaseIsFoundAndDownloadedIntoTheDownloadsFolder()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            Context.InitInstance(false);
+            List<ClientApplications> applications = HydrogenServiceTests.Call("RegistryService", s => ((IRegistryService)s).GetAll().ToList());
+            ClientApplications dashboard = applications.Single(a => a.Application == "Dashboard");
+            // The plug-in list the Plugins window reads names the new database's client applications.
+            var softwareItems = new XmlDocument();
+            softwareItems.Load(WinUtil.Directory.LocalApplicationDataSoftwareItems);
+            foreach (XmlNode key in softwareItems.SelectNodes("/data/Product/RPCItem/key"))
+                Assert.Contains(applications, a => a.Guid == key.InnerText);
+
+            // The Dashboard's installer leaves its uninstall entry (Mono keeps the registry in files).
+            string uninstall = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\" + dashboard.UninstallGuid_prefix + "5358-9793-2384" + dashboard.UninstallGuid_suffix;
+            Registry.LocalMachine.CreateSubKey(uninstall).Close();
+            var server = new UpdateServer(DownloaderTests.FreePort());
+            server.AddRelease(dashboard.Guid, "32", "1.0.0.0", "ZalviRa Dashboard", "DashboardSetup.exe", new byte[] { 1 });
+            server.Start();
+            Service.RootUrl = server.Url;
             string downloaded = null;
             var done = new ManualResetEvent(false);
             DownloadFileCompletedEventHandler handler = (sender, file, guid) => { downloaded = file; done.Set(); };
             PluginDownloaderAndInstaller.DownloadDataCompleted_DASHBOARD_ONLY += handler;
             try
             {
-                beacon.checkUpdatesAvailableAsync(new List<ClientApplications> { Installed("revit-guid", "Revit", "1.0.0.0"), Installed("dashboard-guid", "ZalviRa Dashboard", "1.5.0.0") });
-                Assert.True(checkedForUpdates.WaitOne(20000));
-                Update update = Assert.Single(found);
-                Assert.Equal("dashboard-guid", update.Product.GUID);
+                // The release running now is not offered again; a newer one is.
+                Assert.Empty(CheckForUpdates());
+                server.AddRelease(dashboard.Guid, "32", "2.0.0.0", "ZalviRa Dashboard", "DashboardSetup2.exe", new byte[] { 1, 2, 3 });
+                Update update = Assert.Single(CheckForUpdates());
+                Assert.Equal(dashboard.Guid, update.Product.GUID);
                 Assert.Equal("ZalviRa Dashboard", update.Name);
 
                 Assert.False(PluginDownloaderAndInstaller.QueryInstallDashboardUpdate(update));
                 Assert.True(done.WaitOne(20000));
-                string expected = WinUtil.Directory.LocalApplicationData_Downloads + "DashboardSetup.exe.download";
+                string expected = WinUtil.Directory.LocalApplicationData_Downloads + "DashboardSetup2.exe.download";
                 Assert.Equal(expected, downloaded);
                 Assert.Equal(expected, update.TempInstallFilename);
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(expected));
@@ -57,6 +75,7 @@ namespace ZalviRa.Dashboard.Tests
             {
                 PluginDownloaderAndInstaller.DownloadDataCompleted_DASHBOARD_ONLY -= handler;
                 server.Stop();
+                Registry.LocalMachine.DeleteSubKey(uninstall);
             }
         }
     }

@@ -29,6 +29,11 @@ namespace Dashboard.Components
         /// </summary>
         public const string OBJECTS_XML = "objects.xml";
 
+        /// <summary>
+        /// The Dashboard's version.
+        /// </summary>
+        public static readonly string VERSION = typeof(Context).Assembly.GetName().Version.ToString();
+
         #region Static
         public static Context Current { get; private set; }
 
@@ -165,6 +170,7 @@ namespace Dashboard.Components
             Current = new Context();
 
             System.IO.Directory.CreateDirectory(Path.GetDirectoryName(WinUtil.Directory.LocalApplicationDataConfiguration));
+            WinUtil.Directory.InstallResources(VERSION);
             Configuration session = Configuration.Read() ?? Configuration.DefaultConfiguration();
 
             // The objects' database, |DataDirectory|dashboard.sq3, lives in the local application-data folder.
@@ -204,8 +210,10 @@ namespace Dashboard.Components
         /// A new database's reference rows, which the program finds by id and name: the built-in
         /// accounts 1 (the site admin, author of ZalviRa content) and 2 (author of others' custom
         /// content), content categories 1-6 with their layouts (automobiles, trees, people, objects,
-        /// Revit families, everything else) and the built-in channels, those browsed favourites
-        /// (RFA becomes one when a family is found). Added only to a database without accounts.
+        /// Revit families, everything else), the built-in channels, those browsed favourites (RFA
+        /// becomes one when a family is found), and the client applications the update check asks
+        /// about when installed: the Dashboard itself (found by its installer's uninstall entry) and
+        /// the plug-ins of SoftwareItems.xml. Added only to a database without accounts.
         /// </summary>
         private static void AddReferenceData()
         {
@@ -227,6 +235,12 @@ namespace Dashboard.Components
                 IChannelService channels = (IChannelService)ApplicationContext.GetObject("ChannelService");
                 foreach (string title in new[] { "Automobiles", "Trees", "People", "Objects", "Revit Samples", "Custom RPCs", "RFA" })
                     channels.Create(new Channel { Title = title, Author = admin, CreatedAt = DateTime.Now, IsOfficial = true, IsFavorite = title != "RFA", IsSynchronized = true });
+
+                IRegistryService registry = (IRegistryService)ApplicationContext.GetObject("RegistryService");
+                registry.Create(new ClientApplications { Provider = "ZalviRa", Application = "Dashboard", Version = VERSION, Guid = "2b8e4f17-5a63-4c09-b1d8-7e2a9c4f6031",
+                    Architecture = new ClientApplicationArchitecture { Value = "32" }, UninstallGuid_prefix = "{31415926-", UninstallGuid_suffix = "-626433832795}" });
+                registry.Create(new ClientApplications { Provider = "ZalviRa", Application = "RPC for Revit", Version = "2016", Guid = "6d1f3a52-8c4e-4b7a-9e21-3f5b7c9d2e40",
+                    Architecture = new ClientApplicationArchitecture { Value = "64" } });
             });
         }
 
