@@ -38,6 +38,13 @@ namespace ZalviRa.Dashboard.Tests
             Context.InitInstance(false);
             List<ClientApplications> applications = HydrogenServiceTests.Call("RegistryService", s => ((IRegistryService)s).GetAll().ToList());
             ClientApplications dashboard = applications.Single(a => a.Application == "Dashboard");
+            // After the Dashboard updated itself, its row takes the version now running.
+            dashboard.Version = "0.9.0.0";
+            HydrogenServiceTests.Call("RegistryService", s => { ((IRegistryService)s).Update(dashboard); return 0; });
+            Context.Destroy();
+            Context.InitInstance(false);
+            dashboard = HydrogenServiceTests.Call("RegistryService", s => ((IRegistryService)s).Get(dashboard.Id));
+            Assert.Equal(Context.VERSION, dashboard.Version);
             // The plug-in list the Plugins window reads names the new database's client applications.
             var softwareItems = new XmlDocument();
             softwareItems.Load(WinUtil.Directory.LocalApplicationDataSoftwareItems);

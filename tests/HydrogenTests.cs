@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using Newtonsoft.Json;
 using ZalviRa.Elements.Hydrogen.Domain;
 using ZalviRa.Elements.Hydrogen.Domain.Sync;
+using ZalviRa.Elements.Hydrogen.Helpers.LocalLicense;
 using Xunit;
 
 namespace ZalviRa.Dashboard.Tests
@@ -38,7 +42,7 @@ namespace ZalviRa.Dashboard.Tests
         }
 
         [Fact]
-        public void LocalLicenceStringReadsBackAndATamperedOneDoesNot()
+        public void LocalLicenceStringReadsBackAndATamperedOrForgedOneDoesNot()
         {
             var licence = new Licenses2 { Commerce_activation_code = "CODE-1", Owner_email = "a@b.c" };
             string text = "";
@@ -52,6 +56,13 @@ namespace ZalviRa.Dashboard.Tests
             string tampered = text.Substring(0, middle) + (text[middle] == 'A' ? 'B' : 'A') + text.Substring(middle + 1);
             var other = new Licenses2();
             Assert.False(ZalviRa.Elements.Hydrogen.Helpers.LocalLicense.Helpers.ReadLicensString(tampered, "00-11-22", ref other));
+            Assert.Null(other.Commerce_activation_code);
+
+            // Sealed as CreateLicenseString seals one (the program's key, then the machine's), but no licence.
+            var key = (string)typeof(ZalviRa.Elements.Hydrogen.Helpers.LocalLicense.Helpers).GetMethod("EncryptKey", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            byte[] machineKey = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("00-11-22"));
+            string forged = CryptorEngine.Encrypt(CryptorEngine.Encrypt("Forged&", key), machineKey);
+            Assert.False(ZalviRa.Elements.Hydrogen.Helpers.LocalLicense.Helpers.ReadLicensString(forged, "00-11-22", ref other));
             Assert.Null(other.Commerce_activation_code);
         }
     }

@@ -213,12 +213,22 @@ namespace Dashboard.Components
         /// Revit families, everything else), the built-in channels, those browsed favourites (RFA
         /// becomes one when a family is found), and the client applications the update check asks
         /// about when installed: the Dashboard itself (found by its installer's uninstall entry) and
-        /// the plug-ins of SoftwareItems.xml. Added only to a database without accounts.
+        /// the plug-ins of SoftwareItems.xml. Added only to a database without accounts; the
+        /// Dashboard's own row takes the running version at each start.
         /// </summary>
         private static void AddReferenceData()
         {
             TxProcessor.Add("AccountService", (service, args) =>
             {
+                IRegistryService registry = (IRegistryService)ApplicationContext.GetObject("RegistryService");
+                foreach (ClientApplications dashboard in registry.GetAll())
+                {
+                    if (dashboard.Application == "Dashboard" && dashboard.Version != VERSION)
+                    {
+                        dashboard.Version = VERSION;
+                        registry.Update(dashboard);
+                    }
+                }
                 IAccountService accounts = (IAccountService)service;
                 if (accounts.GetAll().Count > 0)
                     return;
@@ -236,7 +246,6 @@ namespace Dashboard.Components
                 foreach (string title in new[] { "Automobiles", "Trees", "People", "Objects", "Revit Samples", "Custom RPCs", "RFA" })
                     channels.Create(new Channel { Title = title, Author = admin, CreatedAt = DateTime.Now, IsOfficial = true, IsFavorite = title != "RFA", IsSynchronized = true });
 
-                IRegistryService registry = (IRegistryService)ApplicationContext.GetObject("RegistryService");
                 registry.Create(new ClientApplications { Provider = "ZalviRa", Application = "Dashboard", Version = VERSION, Guid = "2b8e4f17-5a63-4c09-b1d8-7e2a9c4f6031",
                     Architecture = new ClientApplicationArchitecture { Value = "32" }, UninstallGuid_prefix = "{31415926-", UninstallGuid_suffix = "-626433832795}" });
                 registry.Create(new ClientApplications { Provider = "ZalviRa", Application = "RPC for Revit", Version = "2016", Guid = "6d1f3a52-8c4e-4b7a-9e21-3f5b7c9d2e40",

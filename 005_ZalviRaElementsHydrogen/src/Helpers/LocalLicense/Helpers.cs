@@ -91,12 +91,12 @@ namespace ZalviRa.Elements.Hydrogen.Helpers.LocalLicense
                 var decrypt_With_Acm = CryptorEngine.Decrypt(line1, stringHashKey);
 
                 var decrypt_With_Key = CryptorEngine.Decrypt(decrypt_With_Acm, EncryptKey());
-                GetLicenseFromString(decrypt_With_Acm, ref license);
+                var parsed = GetLicenseFromString(decrypt_With_Acm, ref license);
 
 
                 file.Close();
 
-                return true;
+                return parsed;
 
             }
             catch (Exception)
@@ -115,9 +115,7 @@ namespace ZalviRa.Elements.Hydrogen.Helpers.LocalLicense
                 var decrypt_With_Acm = CryptorEngine.Decrypt(encryptedLicenseCodeStr, stringHashKey);
 
                 var decrypt_With_Key = CryptorEngine.Decrypt(decrypt_With_Acm, EncryptKey());
-                GetLicenseFromString(decrypt_With_Acm, ref license);
-
-                return true;
+                return GetLicenseFromString(decrypt_With_Acm, ref license);
 
             }
             catch (Exception)
@@ -136,9 +134,7 @@ namespace ZalviRa.Elements.Hydrogen.Helpers.LocalLicense
                 var decrypt_With_Acm = CryptorEngine.Decrypt(encryptedLicenseCodeStr, stringHashKey);
 
                 var decrypt_With_Key = CryptorEngine.Decrypt(decrypt_With_Acm, EncryptKey());
-                GetLicenseFromString(decrypt_With_Acm, ref license);
-
-                return true;
+                return GetLicenseFromString(decrypt_With_Acm, ref license);
 
             }
             catch (Exception)
