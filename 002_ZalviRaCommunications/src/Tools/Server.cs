@@ -140,6 +140,11 @@ namespace ZalviRa.Communications.Tools
 
         private List<PipeState> m_pipes = new List<PipeState>();
 
+        /// <summary>
+        /// Pipe instances waiting for a client to connect
+        /// </summary>
+        private List<NamedPipeServerStream> m_waiting = new List<NamedPipeServerStream>();
+
         private ManualResetEvent m_manualEvent = new ManualResetEvent(false);
 
         /// <summary>
@@ -206,7 +211,16 @@ namespace ZalviRa.Communications.Tools
                 Server.SERVER_OUT_BUFFER_SIZE,
                 this.m_pSecurity);
 
-            server.BeginWaitForConnection(OnClientConnected, server);
+            lock (this.m_pipes)
+            {
+                if (!this.m_running)
+                {
+                    server.Close();
+                    return;
+                }
+                this.m_waiting.Add(server);
+                server.BeginWaitForConnection(OnClientConnected, server);
+            }
         }
 
         /// <summary>
@@ -218,13 +232,27 @@ namespace ZalviRa.Communications.Tools
             log.Debug("Client has connected");
             var server = (NamedPipeServerStream)result.AsyncState;
             // get the current client and stop listening fo more clients
-            server.EndWaitForConnection(result);
+            try
+            {
+                server.EndWaitForConnection(result);
+            }
+            catch (Exception ex)
+            {
+                log.Debug("Pipe instance stopped waiting - " + ex.Message);
+                lock (this.m_pipes)
+                {
+                    this.m_waiting.Remove(server);
+                }
+                server.Close();
+                return;
+            }
 
             // handle any current data
             bool newState = false;
             PipeState state = null;
             lock (this.m_pipes)
             {
+                this.m_waiting.Remove(server);
                 newState = this.m_running;
                 if (newState)
                 {
@@ -262,9 +290,7 @@ namespace ZalviRa.Communications.Tools
             }
 
 
-            this.m_manualEvent.WaitOne(10000); // wait for 10 seconds
-
-            return true;
+            return this.m_manualEvent.WaitOne(10000); // wait for 10 seconds
         }
 
         /// <summary>
@@ -297,7 +323,7 @@ namespace ZalviRa.Communications.Tools
                     log.Debug(String.Format("Attempt {0} of {1}", i + 1, this.m_pipes.Count));
                     this.m_unAckedMessages.Add(message.Id);
                     log.Debug("Writing to stream: " + msg);
-                    var msgBuffer = Encoding.ASCII.GetBytes(msg);
+                    var msgBuffer = StreamEncoding.GetBytes(msg);
                     this.m_pipes[i].PipeStream.BeginWrite(msgBuffer, 0, msgBuffer.Length, AsyncCallback_WriteCompleted, this.m_pipes[i].PipeStream);
                     log.Debug("Waiting for reply");
                     sentMessages++;
@@ -335,7 +361,14 @@ namespace ZalviRa.Communications.Tools
         private void AsyncCallback_WriteCompleted(IAsyncResult ar)
         {
             log.Info("Wrote to pipe - " + ar.IsCompleted);
-            (ar.AsyncState as NamedPipeServerStream).EndWrite(ar);
+            try
+            {
+                (ar.AsyncState as NamedPipeServerStream).EndWrite(ar);
+            }
+            catch (Exception ex)
+            {
+                log.Error("Error completing write to pipe - " + ex.Message);
+            }
             return;
         }
 
@@ -346,6 +379,22 @@ namespace ZalviRa.Communications.Tools
         {
             log.Debug("Server Quit called");
             int returnVal = 0;
+            lock (this.m_pipes)
+            {
+                this.m_running = false;
+                foreach (var waiting in this.m_waiting)
+                {
+                    try
+                    {
+                        waiting.Close();
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error("Error closing waiting pipe - " + ex.Message);
+                    }
+                }
+                this.m_waiting.Clear();
+            }
             try
             {
                 for (var i = 0; i < this.m_pipes.Count; i--, i++)
@@ -383,7 +432,10 @@ namespace ZalviRa.Communications.Tools
             }
             catch (ObjectDisposedException ex)
             {
-                Quit();
+                lock (this.m_pipes)
+                {
+                    this.m_pipes.Remove(state);
+                }
                 log.Error("Pipe closed or disposed without warning! - " + ex.Message);
             }
         }
@@ -426,11 +478,11 @@ namespace ZalviRa.Communications.Tools
                 else
                 {
                     // The connection was closed: notify the handler, drop the pipe and
-                    // create a new instance to wait for another client.
+                    // close it; a waiting instance was already created on connect.
                     Message dcMessage = Message.CreateHandshake(state.ApplicationName + "_closed");
                     if (state.MessageHandler != null) state.MessageHandler(dcMessage);
                     m_pipes.Remove(state);
-                    CreateInstances();
+                    state.PipeStream.Close();
                 }
             }
             
