@@ -179,14 +179,14 @@ namespace ZalviRa.Dashboard.Utility
                 return cTag;
             }
             /// <summary>
-            /// Returns id, which this method never changes, so the caller always gets 0 whatever
-            /// Create does.
+            /// Returns the id that the service's Create gives back, or 0 if the delegate does not
+            /// assign it.
             /// </summary>
             public static int Create(ContentTag tag)
             {
                 int id = 0;
                 TxProcessor.Add("ContentTagService",
-                    (service, args) => { ((IContentTagService)service).Create(tag); });
+                    (service, args) => { id = ((IContentTagService)service).Create(tag); });
                 return id;
             }
 
@@ -218,8 +218,8 @@ namespace ZalviRa.Dashboard.Utility
             /// </summary>
             public static void Update(Contents content)
             {
-                // Exceptions that Add propagates are logged at Debug and swallowed, so a failed
-                // update looks like success to the caller.
+                // Exceptions that Add propagates are logged at Debug and then rethrown to the
+                // caller.
                 try
                 {
                     TxProcessor.Add("ContentService", (service, args) => {
@@ -232,6 +232,7 @@ namespace ZalviRa.Dashboard.Utility
                 catch(Exception e)
                 {
                     log.Debug(string.Format("Single item update error {0}", e.ToString()));
+                    throw;
                 }
             }
             /// <summary>
@@ -351,8 +352,7 @@ namespace ZalviRa.Dashboard.Utility
                 return returnList;
             }
             /// <summary>
-            /// Errors are logged at Debug and swallowed, so callers cannot see which items, if any,
-            /// were created.
+            /// Errors are logged at Debug and then rethrown to the caller.
             /// </summary>
             public static void BatchCreate(IList<Contents> listOfContentsToCreate)
             {
@@ -370,6 +370,7 @@ namespace ZalviRa.Dashboard.Utility
                 catch (Exception e)
                 {
                     log.Debug(string.Format("Batch create error {0}", e.ToString()));
+                    throw;
                 }
             }
             public static void BatchCreate(IList<Contents> listOfContentsToCreate,Accounts currentUser)
