@@ -287,7 +287,7 @@ namespace ZalviRa.Dashboard.Utility.Models
 		Dictionary<string, string> errorList = new Dictionary<string, string>();
 
 		/// <summary>
-		/// Copies every public property of the given account onto this one through the setters
+		/// Copies every settable public property of the given account onto this one through the setters
 		/// above. The argument must not be null. If it is a plain Accounts, ConfirmPassword is not
 		/// copied and stays null.
 		/// </summary>
@@ -295,6 +295,11 @@ namespace ZalviRa.Dashboard.Utility.Models
 		{
 			foreach (var prop in account.GetType().GetProperties())
 			{
+				if (prop.GetIndexParameters().Length > 0 || !prop.CanWrite)
+				{
+					continue;
+				}
+
 				PropertyInfo info = account.GetType().GetProperty(prop.Name);
 				info.SetValue(this, prop.GetValue(account, null), null);
 			}
