@@ -27,7 +27,7 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
 
         public void getContent()
         {
-            var connectionString = "Data Source = dbserver.example; DataBase = Dashboard2_DB; user id=sa; password=<password>";
+            var connectionString = Environment.GetEnvironmentVariable("DASHBOARD2_DB_CONNECTION");
             var connection = new SqlConnection(connectionString);
             connection.Open();
             const string query = "SELECT * FROM dbo.content where guid is not NULL";
