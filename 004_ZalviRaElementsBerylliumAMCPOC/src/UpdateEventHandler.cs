@@ -79,12 +79,15 @@ namespace ZalviRa.Elements.Beryllium.AMCPOC
 
 		public virtual new void Clear()
 		{
-			base.Clear();
-			QueueChangeArgs qce = new QueueChangeArgs();
-			qce.Operation = QueueChangeArgs.OperationEnum.Clear;
-			// Clear events carry no item.
-			qce.Item = default(T);
-			OnChanged(qce);
+			lock (m_locker) 
+			{
+				base.Clear();
+				QueueChangeArgs qce = new QueueChangeArgs();
+				qce.Operation = QueueChangeArgs.OperationEnum.Clear;
+				// Clear events carry no item.
+				qce.Item = default(T);
+				OnChanged(qce);
+			}
 		}
 	}
 }
