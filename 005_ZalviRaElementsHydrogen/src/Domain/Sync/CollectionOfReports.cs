@@ -26,6 +26,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         public void CopyFrom(CollectionOfReports from)
         {
             CollectionOfReportableObjects = from.CollectionOfReportableObjects;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
         public override string TypeString
