@@ -23,6 +23,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         public void CopyFrom(DownloadedContentReport from)
         {
             guid = from.guid;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
 
