@@ -26,6 +26,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         {
             ApplicationGuid = from.ApplicationGuid;
             ContentGuid = from.ContentGuid;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
         public override string TypeString
