@@ -37,6 +37,8 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
 
         public void CopyFrom(InstallReport from)
         {
+            ApplicationVersion = from.ApplicationVersion;
+            Time = from.Time;
             Timestamp = from.Timestamp;
             MachineName = from.MachineName;
             UserName = from.UserName;
