@@ -30,6 +30,8 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         {
             ConnectionType = from.ConnectionType;
             PluginGuid = from.PluginGuid;
+            ApplicationVersion = from.ApplicationVersion;
+            SessionId = from.SessionId;
         }
 
         public override string TypeString
