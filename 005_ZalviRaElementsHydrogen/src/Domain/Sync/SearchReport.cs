@@ -31,6 +31,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
             SearchTerm = from.SearchTerm;
             ResultCount = from.ResultCount;
             Results = from.Results;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
         public override string TypeString
