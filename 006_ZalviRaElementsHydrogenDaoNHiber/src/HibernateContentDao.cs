@@ -169,8 +169,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
         /// <returns></returns>
         public DateTime GetLastUpdated()
         {
-            // UniqueResult<DateTime> on an empty table can't produce a DateTime from null, so this
-            // assumes at least one record exists.
+            // On an empty table UniqueResult<DateTime> gives default(DateTime), DateTime.MinValue.
             DateTime mostRecentDate = CurrentSession.CreateCriteria<Contents>()
                 .AddOrder(Order.Desc(Projections.Property("PublishDate")))
                 .SetMaxResults(1)
