@@ -61,7 +61,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
         {
             return (string)CurrentSession.CreateSQLQuery(
                 string.Format(getCategoryNameFromId, categoryId))
-                .AddEntity(typeof(string))
+                .AddScalar("value", NHibernateUtil.String)
                 .SetMaxResults(1).UniqueResult();
         }
 
