@@ -38,13 +38,13 @@ namespace ZalviRa.Elements.Hydrogen.Service
 			return ContentTagDao.Get(id);
 		}
 		
-		[Spring.Transaction.Interceptor.Transaction(ReadOnly = true)]
+		[Spring.Transaction.Interceptor.Transaction]
 		public void Refresh(ContentTag tag)
 		{
 			ContentTagDao.Update(tag);
 		}
 		
-		[Spring.Transaction.Interceptor.Transaction(ReadOnly = true)]
+		[Spring.Transaction.Interceptor.Transaction]
 		public ICollection<ContentToTag> MergeTagsAtServer(ICollection<ContentToTag> master,
 			ICollection<ContentToTag> toBeMerged,Contents content, int userId)
 		{
@@ -189,7 +189,7 @@ namespace ZalviRa.Elements.Hydrogen.Service
 			return master;
 		}
 		
-		[Spring.Transaction.Interceptor.Transaction(ReadOnly = true)]
+		[Spring.Transaction.Interceptor.Transaction]
 		public ICollection<ContentToTag> MergeTagsAtClient(ICollection<ContentToTag> master, 	ICollection<ContentToTag> toBeMerged,Contents content)
 		{
 			foreach (var incomingTag in toBeMerged)
@@ -237,7 +237,14 @@ namespace ZalviRa.Elements.Hydrogen.Service
 						
 						if (incomingTag.Author.MothershipId == SiteAdminId)
 						{
-							contentTags[0].Author = AccountDao.GetByMothershipId(incomingTag.Author.MothershipId);
+							var adminAuthor = AccountDao.GetByMothershipId(incomingTag.Author.MothershipId);
+							if (adminAuthor == null)
+							{
+								adminAuthor = incomingTag.Author;
+								adminAuthor.Id = 0;
+								AccountDao.Save(adminAuthor);
+							}
+							contentTags[0].Author = adminAuthor;
 						}
 						break;
 				}
