@@ -58,12 +58,15 @@ namespace ZalviRa.Elements.Hydrogen.Service
 
         public virtual new void Clear()
         {
-            base.Clear();
+            lock (m_locker)
+            {
+                base.Clear();
 
-            QueueChangeArgs e = new QueueChangeArgs();
-            e.Operation = QueueChangeArgs.OperationEnum.Clear;
-            e.Item = default(T);
-            this.OnChanged(e);
+                QueueChangeArgs e = new QueueChangeArgs();
+                e.Operation = QueueChangeArgs.OperationEnum.Clear;
+                e.Item = default(T);
+                this.OnChanged(e);
+            }
         }
     }
 }
