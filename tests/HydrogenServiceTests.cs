@@ -103,13 +103,19 @@ namespace ZalviRa.Dashboard.Tests
             listener.Start();
             var received = Task.Run(() =>
             {
-                var context = listener.GetContext();
-                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                byte[] reply = System.Text.Encoding.ASCII.GetBytes("<zalvira><response><status>1</status><message>ok</message><data/></response></zalvira>");
-                context.Response.ContentLength64 = reply.Length;
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
-                return context.Request.Url.AbsolutePath + "?" + body;
+                // The first upload is refused (status 0), the second accepted.
+                string request = null;
+                foreach (string status in new[] { "0", "1" })
+                {
+                    var context = listener.GetContext();
+                    string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    byte[] reply = System.Text.Encoding.ASCII.GetBytes("<zalvira><response><status>" + status + "</status><message>ok</message><data/></response></zalvira>");
+                    context.Response.ContentLength64 = reply.Length;
+                    context.Response.OutputStream.Write(reply, 0, reply.Length);
+                    context.Response.Close();
+                    request = context.Request.Url.AbsolutePath + "?" + body;
+                }
+                return request;
             });
 
             // The upload reads URL_ServiceRoot from the configuration and the application's name
@@ -119,6 +125,7 @@ namespace ZalviRa.Dashboard.Tests
             try
             {
                 domain.DoCallBack(LogAndPostASearch);
+                Assert.False((bool)domain.GetData("reportedWhenRefused"));
                 Assert.True((bool)domain.GetData("reported"));
             }
             finally { AppDomain.Unload(domain); listener.Stop(); }
@@ -134,6 +141,8 @@ namespace ZalviRa.Dashboard.Tests
         {
             var user = NewAccount("pw");
             int id = Call("ReportService", s => ((IReportService)s).LogAction(new SearchReport { SearchTerm = "walnut", User = user }));
+            Call("ReportService", s => { ((IReportService)s).PostPerformances(user); return 0; });
+            AppDomain.CurrentDomain.SetData("reportedWhenRefused", Call("ReportService", s => ((IReportService)s).GetReport(id).IsReported));
             Call("ReportService", s => { ((IReportService)s).PostPerformances(user); return 0; });
             AppDomain.CurrentDomain.SetData("reported", Call("ReportService", s => ((IReportService)s).GetReport(id).IsReported));
         }

@@ -200,18 +200,26 @@ namespace ZalviRa.Elements.Hydrogen.Service.Sync
             {
                 unreported = reportDao.GetNextUnreportedPerformances();
                 // Loops until the DAO returns an empty batch; each batch is marked reported before
-                // the next fetch, which is how the loop advances.
+                // the next fetch, which is how the loop advances. A failed send or update ends the run.
                 while (unreported.Count != 0)
                 {
                     List<string> xmlList = GenerateXMLReports(unreported, currentUser);
+                    bool allSent = true;
                     foreach (string xml in xmlList)
                     {
-                        // A failed send is only logged; the batch is still marked reported below.
+                        // A failed send leaves the batch unreported so it is retried on a later run.
                         if (!SendData(currentUser.MothershipId, xml))
                         {
                             log.Error("Failed to send report to server.");
+                            allSent = false;
+                            break;
                         }
                     }
+                    if (!allSent)
+                    {
+                        break;
+                    }
+                    bool updateFailed = false;
                     // Now mark them as reported.
                     log.Info("Reported successfully!");
                     foreach (Report r in unreported)
@@ -227,7 +235,12 @@ namespace ZalviRa.Elements.Hydrogen.Service.Sync
                         catch (Exception e)
                         {
                             log.Error("Error updating reports as REPORTED - " + e.Message);
+                            updateFailed = true;
                         }
+                    }
+                    if (updateFailed)
+                    {
+                        break;
                     }
                     //get the next set
                     unreported = reportDao.GetNextUnreportedPerformances();
