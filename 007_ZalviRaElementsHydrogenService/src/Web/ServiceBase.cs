@@ -131,10 +131,11 @@ namespace ZalviRa.Elements.Hydrogen.Service.Web
 			//
 			try
 			{
-				HttpWebResponse WebResponse=(HttpWebResponse)WebRequest.GetResponse();
-				StreamReader WebStream	= new StreamReader(WebResponse.GetResponseStream());
-				sb.Append(WebStream.ReadToEnd());
-				WebResponse.Close();
+				using (HttpWebResponse WebResponse=(HttpWebResponse)WebRequest.GetResponse())
+				using (StreamReader WebStream	= new StreamReader(WebResponse.GetResponseStream()))
+				{
+					sb.Append(WebStream.ReadToEnd());
+				}
 			}
             catch (Exception e)
             {
