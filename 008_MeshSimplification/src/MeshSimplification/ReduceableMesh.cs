@@ -68,9 +68,14 @@ namespace MeshSimplification
 
             edges = new Edge[m.verts.Count];
             sizeX = sizeY = sizeZ = 0;
-            // The minimum starts at 99999 and the maximum at 0, so coordinates above 99999 or
-            // below 0 skew the box.
-            transX = transY = transZ = 99999;
+            // The minimum and maximum start at the first vertex, or at 0 for an empty mesh.
+            transX = transY = transZ = 0;
+            if (m.verts.Count > 0)
+            {
+                sizeX = transX = m.verts[0].x;
+                sizeY = transY = m.verts[0].y;
+                sizeZ = transZ = m.verts[0].z;
+            }
             int i = 0;
             for (i = 0; i < m.verts.Count; i++)
             {
