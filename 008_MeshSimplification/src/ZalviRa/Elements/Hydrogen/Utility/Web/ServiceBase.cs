@@ -93,11 +93,13 @@ namespace ZalviRa.Elements.Hydrogen.Utility.Web
             try
             {
                 // Get response
-                HttpWebResponse resp = (HttpWebResponse)(req.GetResponse());
-                // The reader and response are not disposed here, so the connection is held until
-                // garbage collection.
-                StreamReader respStrm = new StreamReader(resp.GetResponseStream());
-                sb.Append(respStrm.ReadToEnd());
+                // The reader and response are disposed once the body is read, releasing the
+                // connection.
+                using (HttpWebResponse resp = (HttpWebResponse)(req.GetResponse()))
+                using (StreamReader respStrm = new StreamReader(resp.GetResponseStream()))
+                {
+                    sb.Append(respStrm.ReadToEnd());
+                }
             }
             catch (Exception e)
             {
