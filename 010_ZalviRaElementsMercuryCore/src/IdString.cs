@@ -56,9 +56,8 @@ public class IdString : ISerializable
 		int key2 = BitConverter.ToInt32( stream2, 0 );
 
 		m_data = new byte[8]; m_iDataSize = 8;
-		// The loop count comes from stream1.Length, so the writes stay inside the 8-byte m_data
-		// only when stream1 has at most 4 bytes.
-		for( int i=0; i<stream1.Length; i++ )
+		// The loop covers the 4 bytes of each key, so the writes stay inside the 8-byte m_data.
+		for( int i=0; i<4; i++ )
 		{
 			// Bytes 0 to 3 of m_data come from key1 and bytes 4 to 7 from key2.
 			m_data[i  ] = (byte)((key1 >> (8 * i)) & 0xFF);
