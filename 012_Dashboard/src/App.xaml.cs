@@ -260,6 +260,7 @@ namespace Dashboard
                 (e.Exception.InnerException != null && e.Exception.InnerException.GetType() == typeof(System.Net.WebException)))
             {
                 log.Error("Web exception (beacon?) - " + e.Exception.ToString());
+                e.Handled = true;
                 return;
             }
 
