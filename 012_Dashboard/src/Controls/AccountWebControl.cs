@@ -52,9 +52,9 @@ namespace Dashboard.Controls
 
                 uri_address = url_base
                                 + "?utm_campaign=Dashboard&email="
-                                + Context.Current.CurrentUser.Email
+                                + Uri.EscapeDataString(Context.Current.CurrentUser.Email ?? string.Empty)
                                 + "&token="
-                                + Context.Current.CurrentUser.Token
+                                + Uri.EscapeDataString(Context.Current.CurrentUser.Token ?? string.Empty)
                                 + "&amcid=16-0000-0000-0000-0000-0000-0000-00";
             }
             catch (Exception ex) 
