@@ -811,8 +811,8 @@ namespace Dashboard.Controls
             var list = TagCollection.Where(x => x.IsChecked).ToList();
 
             // In Lucene query syntax, + requires a clause and - excludes it. With checked tags "a"
-            // and "b" and the filter inverted, this appends " -Tags.ActiveTagValue:a
-            // -Tags.ActiveTagValue:b".
+            // and "b" and the filter inverted, this appends ' -Tags.ActiveTagValue:"a"
+            // -Tags.ActiveTagValue:"b"'.
             var operatorModifier = FilterInverted ? "-" : "+";
 
             if (list.Count > 0)
@@ -821,7 +821,7 @@ namespace Dashboard.Controls
                 foreach (var tag in list)
                 {
                     query += " " + operatorModifier + "Tags.ActiveTagValue:";
-                    query += tag.Value;
+                    query += QuoteTagValue(tag.Value);
                 }
             }
             else
@@ -874,6 +874,15 @@ namespace Dashboard.Controls
             // at enqueue time, recent-search record or null, continuation flag, first page, page
             // count. If the order changes here, both readers must change with it.
             m_queueOfSearches.Enqueue(new Object[] { query, w_tabcontrol_channels.SelectedIndex, newSearch, continuingSearch, pageStart, (pageEnd - pageStart) });
+        }
+
+        private static string QuoteTagValue(string value)
+        {
+            if (value == null)
+            {
+                return "\"\"";
+            }
+            return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         private void WaitForSearch(Object obj)
