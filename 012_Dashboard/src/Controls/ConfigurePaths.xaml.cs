@@ -140,7 +140,7 @@ namespace Dashboard.Controls
 
                 NotifierContentControl.OnFinishedEventArgs toDelete = new NotifierContentControl.OnFinishedEventArgs();
                 toDelete.FilesFound = new string[1];
-                toDelete.FilesFound[0] = e.OldName;
+                toDelete.FilesFound[0] = e.OldFullPath;
                 Helpers.Conversion.Content.RemoveContentFromDatabase(null, toDelete);
 
                 log.Debug(string.Format("File: {0} renamed to {1}", e.OldFullPath, e.FullPath));
@@ -346,8 +346,8 @@ namespace Dashboard.Controls
                 && !Models.Configuration.Configuration.IsOverride(previousPath, "Permission denied.\r\nPlease contact your administrator to modify this path.", "Denied"))
             {
                 // The new folder is added first so that cancelling the dialog leaves the old path
-                // in place. AddPath returns true whenever a folder was picked, even one already
-                // watched, and the old path is then removed.
+                // in place. AddPath returns true only when a new path was added, and the old path
+                // is then removed.
                 if (AddPath())
                 {
                     DeletePath(previousPath);
@@ -366,7 +366,7 @@ namespace Dashboard.Controls
         }
 
         /// <summary>
-        /// Allows the user to add a path and returns true if a folder was selected
+        /// Allows the user to add a path and returns true if a new path was added
         /// </summary>
         /// <returns></returns>
         private bool AddPath()
@@ -386,7 +386,6 @@ namespace Dashboard.Controls
                     // The watch starts as soon as a folder is picked, before the duplicate check
                     // below and before Save. It is recursive to match newPath.Recursive.
                     WinUtil.DirectoryWatcher.Add(filepath, "*.rpc", true, NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess);
-                    removePath = true;
 
 
                     Models.Configuration.Configuration.Path newPath = new Models.Configuration.Configuration.Path();
@@ -394,17 +393,20 @@ namespace Dashboard.Controls
                     newPath.PathString = filepath;
                     newPath.Recursive = true;
 
-                    if (!Context.Current.Session.PathIsBeingWatched(newPath.PathString))
+                    Models.Configuration.Configuration.Path queuedPath = m_listOFPathsToRemove.FirstOrDefault(p => string.Equals(p.PathString, newPath.PathString, StringComparison.OrdinalIgnoreCase));
+
+                    if (!Context.Current.Session.PathIsBeingWatched(newPath.PathString) || queuedPath != null)
                     {
                         m_listOfPaths.Add(newPath);
                         m_PathAdded = true;
+                        removePath = true;
 
                         // Picking a path that is queued for removal takes it back out of the
-                        // queue, so Apply does not drop its content. This relies on Path's
-                        // equality.
-                        if (m_listOFPathsToRemove.Contains(newPath))
+                        // queue, so Apply does not drop its content. The match is made on the
+                        // path string.
+                        if (queuedPath != null)
                         {
-                            m_listOFPathsToRemove.Remove(newPath);
+                            m_listOFPathsToRemove.Remove(queuedPath);
                         }
                     }
                     else
@@ -477,6 +479,8 @@ namespace Dashboard.Controls
                 // Removal runs on its own thread so the database read and batch update do not
                 // block the UI. Apply returns and Save closes the window before this work
                 // finishes. _lock keeps overlapping Apply calls from interleaving.
+                List<Models.Configuration.Configuration.Path> pathsToRemove = new List<Models.Configuration.Configuration.Path>(m_listOFPathsToRemove);
+                m_listOFPathsToRemove.Clear();
                 Thread deleteItem = new Thread(new ThreadStart(() =>
                 {
                     lock (_lock)
@@ -490,17 +494,21 @@ namespace Dashboard.Controls
                         catch (Exception ex)
                         {
                             log.Error(string.Format("Error retrieving all local content - {0}", ex.Message));
-                            // Returning here leaves m_listOFPathsToRemove untouched, so the same
-                            // removals are tried again on the next Apply.
+                            // Returning here puts the paths back on m_listOFPathsToRemove, so the
+                            // same removals are tried again on the next Apply.
+                            m_dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => m_listOFPathsToRemove.InsertRange(0, pathsToRemove)));
                             return;
                         }
 
-                        foreach (Models.Configuration.Configuration.Path path in m_listOFPathsToRemove)
+                        foreach (Models.Configuration.Configuration.Path path in pathsToRemove)
                         {
-                            if (Context.Current.Session.PathIsBeingWatched(path.PathString))
+                            m_dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
                             {
-                                Context.Current.Session.Paths.Values.Remove(path);
-                            }
+                                if (Context.Current.Session.PathIsBeingWatched(path.PathString))
+                                {
+                                    Context.Current.Session.Paths.Values.Remove(path);
+                                }
+                            }));
 
                             List<string> paths = new List<string>();
                             paths.Add(path.PathString);
@@ -560,9 +568,8 @@ namespace Dashboard.Controls
                             }
                         }
 
-                        // The queue is cleared before the batch update, so a failed update below
-                        // is not retried.
-                        m_listOFPathsToRemove.Clear();
+                        // The queue was cleared before this thread started, so a failed update
+                        // below is not retried.
 
                         try
                         {
@@ -599,6 +606,7 @@ namespace Dashboard.Controls
 
         protected void Cancel_Clicked(object sender, RoutedEventArgs args)
         {
+            m_listOFPathsToRemove.Clear();
             Close();
         }
 
