@@ -161,7 +161,7 @@ namespace Dashboard.Controls
             }
 
             // Every item starts as Loading; the worker sets its final status off the UI thread.
-            Synchronization.QueueWorkerAsync(ThreadWorker, ConversionList);
+            Synchronization.QueueWorkerAsync(ThreadWorker, new ObservableCollection<ConversionItemModel>(ConversionList));
         }
         #region Methods
 
