@@ -104,7 +104,7 @@ namespace Dashboard.Controls
                 m_expandableHeader.w_button_expander.Open();
                 m_expandableHeader.w_button_expander.Visibility = Visibility.Visible;
             }
-            log.Info("SELECTED ITEM IS: " + this.Content.GetType());
+            log.Info("SELECTED ITEM IS: " + (this.Content == null ? null : this.Content.GetType()));
         }
 
         protected override void OnUnselected(RoutedEventArgs e)
@@ -115,7 +115,7 @@ namespace Dashboard.Controls
                 m_expandableHeader.w_button_expander.Close();
                 m_expandableHeader.w_button_expander.Visibility = Visibility.Hidden;
             }
-            log.Info("UNSELECTED ITEM IS: " + this.Content.GetType());
+            log.Info("UNSELECTED ITEM IS: " + (this.Content == null ? null : this.Content.GetType()));
         }
 
 
