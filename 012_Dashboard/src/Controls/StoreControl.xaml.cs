@@ -61,9 +61,9 @@ namespace Dashboard.Controls
                 {
                     uri_address = url_base
                                     + "?utm_campaign=Dashboard&email="
-                                    + Context.Current.CurrentUser.Email
+                                    + Uri.EscapeDataString(Context.Current.CurrentUser.Email ?? string.Empty)
                                     + "&token="
-                                    + Context.Current.CurrentUser.Token
+                                    + Uri.EscapeDataString(Context.Current.CurrentUser.Token ?? string.Empty)
                                     + "&amcid=16-0000-0000-0000-0000-0000-0000-00";
                 }            
             }
@@ -77,14 +77,14 @@ namespace Dashboard.Controls
 
         public void LoadFrameSource()
         {
-            Uri storeUri = StoreUri();
-
-            // GetLeftPart(UriPartial.Path) keeps scheme, host and path only, so the email and
-            // token in the query never reach the log.
-            log.Debug("Loading Frame Source for Store - " + storeUri.GetLeftPart(UriPartial.Path));
-
             try
             {
+                Uri storeUri = StoreUri();
+
+                // GetLeftPart(UriPartial.Path) keeps scheme, host and path only, so the email and
+                // token in the query never reach the log.
+                log.Debug("Loading Frame Source for Store - " + storeUri.GetLeftPart(UriPartial.Path));
+
                 w_frame_page.Source = storeUri;
 
                 // Cleared as soon as Source is assigned. A load that fails later is reported
