@@ -110,12 +110,21 @@ namespace Dashboard.Controls {
             m_beaconService = window.BeaconService;
             window.UpdatesAreAvailable += mainWindow_UpdatesAreAvailable;
 
-            m_beaconService.Processor.OnDownloadProgressChanged += (Update update, int progressPercentage) => plugins_DownloadProgressChanged(update, progressPercentage);
-            m_beaconService.Processor.OnDownloadCompleted += (Update update) => plugins_DownloadCompleted(update);
+            m_beaconService.Processor.OnDownloadProgressChanged += plugins_DownloadProgressChanged;
+            m_beaconService.Processor.OnDownloadCompleted += plugins_DownloadCompleted;
 
             PluginDownloaderAndInstaller.DownloadDataStarted += new PluginDownloaderAndInstaller.DownloadFileStartedEventHandler(PluginDownloaderAndInstaller_DownloadDataStarted);
             PluginDownloaderAndInstaller.DownloadDataCompleted += new DownloadFileCompletedEventHandler(PluginDownloaderAndInstaller_DownloadDataCompleted);
             PluginDownloaderAndInstaller.DownloadProgressChanged += new DownloadProgressChangedEventHandler(PluginDownloaderAndInstaller_DownloadProgressChanged);
+
+            Closed += (s, e) => {
+                window.UpdatesAreAvailable -= mainWindow_UpdatesAreAvailable;
+                m_beaconService.Processor.OnDownloadProgressChanged -= plugins_DownloadProgressChanged;
+                m_beaconService.Processor.OnDownloadCompleted -= plugins_DownloadCompleted;
+                PluginDownloaderAndInstaller.DownloadDataStarted -= new PluginDownloaderAndInstaller.DownloadFileStartedEventHandler(PluginDownloaderAndInstaller_DownloadDataStarted);
+                PluginDownloaderAndInstaller.DownloadDataCompleted -= new DownloadFileCompletedEventHandler(PluginDownloaderAndInstaller_DownloadDataCompleted);
+                PluginDownloaderAndInstaller.DownloadProgressChanged -= new DownloadProgressChangedEventHandler(PluginDownloaderAndInstaller_DownloadProgressChanged);
+            };
 
             XmlDocument xml = new XmlDocument();
 
@@ -553,7 +562,7 @@ namespace Dashboard.Controls {
             // The flag chooses which list drives the chain. Reset clears it at the end of a
             // single-product run.
             if (m_bSingleProductInstallClicked) {
-                downloadworker_doworkSingleItem(m_currentSoftwareItem);
+                downloadworker_doworkSingleItem(m_currentSoftwareItem ?? m_listOfCurrentInstall.FirstOrDefault(x => x.Guid == update.Product.GUID && x.Architecture == update.Product.Architecture));
             } else {
                 downloadworker_dowork(update);
             }
