@@ -73,6 +73,7 @@ namespace Dashboard.Helpers
 
                 bool syncFail = false;
                 bool dataFail = false;
+                HashSet<string> pushedGuids = new HashSet<string>();
 
                 while ( syncQueue.Count > 0 )
                 {
@@ -122,10 +123,20 @@ namespace Dashboard.Helpers
 
                             // Each server record must have a matching Guid in this chunk,
                             // otherwise MergeContentItem has no local item to read an Id from.
-                            downloadList = MergeContentFromArgon( toSync.ToList(), downloadList );
+                            List<Contents> listToPush;
+                            try
+                            {
+                                downloadList = MergeContentFromArgon( toSync.ToList(), downloadList );
 
-                            List<Contents> listToPush = IntermediateServices.ContentService.BatchMerge( downloadList ).ToList();
-                            IntermediateServices.ContentService.BatchUpdate( listToPush, true );
+                                listToPush = IntermediateServices.ContentService.BatchMerge( downloadList ).ToList();
+                                IntermediateServices.ContentService.BatchUpdate( listToPush, true );
+                            }
+                            catch ( Exception ex )
+                            {
+                                log.Error( String.Format( "DATA UPDATE FAILURE IN CONTENT SYNCHRONIZATION, ERROR: {0}", ex.ToString() ) );
+                                dataFail = true;
+                                break;
+                            }
 
                             Contents originalContent = null;
 
@@ -148,7 +159,7 @@ namespace Dashboard.Helpers
                                     uploadList[ x ].IsSynchronized = false;
                                     log.Error( String.Format( "SYNC FAILURE IN UPLOAD CONTENT for {0}, ERROR: {1}", uploadList[ x ].Title, ex.ToString()  ) );
                                     syncFail = true;
-									break;
+									continue;
                                 }
                             }
 
@@ -176,6 +187,7 @@ namespace Dashboard.Helpers
 
                         ++i;
                         syncQueue.Dequeue();
+                        pushedGuids.UnionWith( toSync.Select( c => c.Guid ) );
                     }
 
                     if ( syncFail == true || dataFail == true )
@@ -184,7 +196,7 @@ namespace Dashboard.Helpers
                     // if there's still stuff to sync, make sure we havent't added more stuff while we were syncing
                     if ( syncQueue.Count == 0 && Context.Current.INITIAL_SCAN_COMPLETE)
                     {
-                        syncQueue = GetQueueOfUnsynchronizedContent();
+                        syncQueue = QueueContentList( IntermediateServices.ContentService.GetAllContent_NonSynchronized().Where( c => !pushedGuids.Contains( c.Guid ) ).ToList() );
                     }
                 }
 
