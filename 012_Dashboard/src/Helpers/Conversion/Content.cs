@@ -223,9 +223,9 @@ namespace Dashboard.Helpers.Conversion
 								newContent.Locations = new List<ContentLocations>();
 							}
 
-							// The first non-local location is reused and turned into the local
-							// one; a new location is added only if none exists.
-							ContentLocations loc = newContent.Locations.FirstOrDefault(p => !p.IsLocal);
+							// An existing local location for this path is reused; a new location
+							// is added only if none exists.
+							ContentLocations loc = newContent.Locations.FirstOrDefault(p => p.IsLocal && p.LocalUri == e.ElementAt(i));
 							if (loc == null)
 							{
 								loc = new ContentLocations();
@@ -559,15 +559,18 @@ namespace Dashboard.Helpers.Conversion
 
 				// Content not flagged ZalviRa whose author and contact differ from account 1's
 				// email counts as custom and goes into the custom channel.
-				if (!(contents.IsZalviRa) && (tempAccount.Email != rpcInstance.author && tempAccount.Email != rpcInstance.contactInfo))
+				if (!(contents.IsZalviRa) && (tempAccount == null || (tempAccount.Email != rpcInstance.author && tempAccount.Email != rpcInstance.contactInfo)))
 				{
 					if (categoryChannel == null || categoryChannel.Title != "Custom RPCs")
 					{
 						m_nameToChannel.TryGetValue("custom rpcs", out categoryChannel);
-						contents.Channels.Add(categoryChannel);
+						if (categoryChannel != null)
+						{
+							contents.Channels.Add(categoryChannel);
+						}
 					}
 
-					if (categoryChannel.Title.ToLower() == "custom rpcs")
+					if (categoryChannel != null && categoryChannel.Title.ToLower() == "custom rpcs")
 					{
 						customContentFound = true;
 
@@ -631,9 +634,17 @@ namespace Dashboard.Helpers.Conversion
 
 		private static void CreatePreview(RPC rpcInstance)
 		{
-			// Invalid base64 throws here, before the try below, so the caller receives the
-			// FormatException.
-			byte[] data = Convert.FromBase64String(rpcInstance.preview_base64);
+			// A missing or invalid base64 preview is logged and no preview file is written.
+			byte[] data;
+			try
+			{
+				data = Convert.FromBase64String(rpcInstance.preview_base64);
+			}
+			catch (Exception ex)
+			{
+				log.Error("Error reading preview data - " + ex.Message);
+				return;
+			}
 			// Ids with characters not allowed in file names are rejected before the cache path is
 			// built.
 			if (rpcInstance.id != null && rpcInstance.id.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
