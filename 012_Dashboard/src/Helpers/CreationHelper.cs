@@ -78,6 +78,11 @@ namespace Dashboard.Helpers
                         UpdateUIElements(value, value.View.ContentObject);
                         CreationLoaderControl.Fire_AddToCreatableList(value.View);
                     }
+                    else
+                    {
+                        value.Item.ItemStatus = ConversionItemModel.ConversionStatus.ServerError;
+                        log.Debug("Argon call to Validate failed for an unknown reason");
+                    }
                 }
                 else
                 {
@@ -214,6 +219,7 @@ namespace Dashboard.Helpers
                     throw new ArgumentException("The filename supplied for Guid: " + contentFromArgon.Guid +
                         " does not resolve to a location inside the download directory. Cannot download file.");
                 }
+                Downloader.DownloadDataCompleted -= new DownloadFileCompletedEventHandler(Downloader_DownloadDataCompleted);
                 Downloader.DownloadDataCompleted += new DownloadFileCompletedEventHandler(Downloader_DownloadDataCompleted);
                 // The completion handler reads View.ContentObject to refresh the UI.
                 pairing.View.ContentObject = contentFromArgon;
