@@ -41,7 +41,7 @@ namespace Dashboard.Helpers
                 {
                     // The image is loaded through GDI+ only as a check. A corrupt or non-image
                     // file throws OutOfMemoryException, which swaps in no_image.bmp below.
-                    System.Drawing.Image.FromFile(imgFilePath);
+                    using (System.Drawing.Image.FromFile(imgFilePath)) { }
                     image.UriSource = new Uri(imgFilePath);
                 }
                 else if (contentCategory != null)
