@@ -51,6 +51,9 @@ namespace ZalviRa.Dashboard.Tests
             Assert.Equal(guid, Assert.Single(search("pine")).Guid);
             Assert.Equal(guid, Assert.Single(search("evergreen")).Guid);
             Assert.Empty(search("birch"));
+            // Query syntax in a word is searched for as text; the wildcards stay usable.
+            Assert.Equal(guid, Assert.Single(search("pine!")).Guid);
+            Assert.Equal(guid, Assert.Single(search("pin*")).Guid);
         }
 
         [Fact]

@@ -57,6 +57,21 @@ namespace Dashboard.Helpers
 
 
 
+        private static string EscapeTerm(string term)
+        {
+            StringBuilder escaped = new StringBuilder();
+            // The wildcards * and ? are left as they are, so a user can still search by prefix.
+            foreach (char c in term)
+            {
+                if ("\\+-!():^[]\"{}~|&/".IndexOf(c) >= 0)
+                {
+                    escaped.Append('\\');
+                }
+                escaped.Append(c);
+            }
+            return escaped.ToString();
+        }
+
         private static StringBuilder ParseSearch(ref StringBuilder query, string searchTerms)
         {
             try
@@ -109,7 +124,7 @@ namespace Dashboard.Helpers
                         {
                             query.Append(defaultField);
                             query.Append(string.Format(":{0} ",
-                                parsedSearchTerms[x]));
+                                EscapeTerm(parsedSearchTerms[x])));
                         }
                         //removes the last whitespace
                         query.Remove(query.Length - 1, 1);
