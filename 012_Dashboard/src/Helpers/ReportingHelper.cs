@@ -27,10 +27,11 @@ namespace Dashboard.Helpers
         public static void ReportLoadTime(double loadTime_seconds)
         {
             // Each Report method builds and sends its report on a new thread. Threads are
-            // foreground by default, so a report still waiting for the account keeps the process
-            // alive until it finishes.
+            // foreground by default; this one marks itself background, so a load-time report
+            // still waiting for the account does not keep the process alive.
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 LoadTimeReport report = new LoadTimeReport();
                 
