@@ -77,6 +77,12 @@ namespace Dashboard.Helpers
             // here.
             var currentParent = FindParent<FrameworkElement>(child);
 
+            // An element already held by the new parent stays where it is.
+            if (currentParent == newParent as FrameworkElement)
+            {
+                return;
+            }
+
             // A WPF element can have only one logical parent, so it must be removed from the old
             // one before ReattachControl adds it.
             if (currentParent != newParent as FrameworkElement)
