@@ -156,7 +156,7 @@ namespace Dashboard.Models {
         public static void AddToList(RecentSearch item, ObservableCollection<RecentSearch> list)
         {
             if (list.Contains(item)) {
-                if (list.IndexOf(item) > 1) {
+                if (list.IndexOf(item) > 0) {
                     list.Remove(item);
                     list.Insert(0, item);
                 }
@@ -172,7 +172,8 @@ namespace Dashboard.Models {
         public static void UpdateIndexes(IList<int> indexes, ObservableCollection<RecentSearch> list)
         {
             foreach (var search in list) {
-                search.TabIndex = indexes.FirstOrDefault(x => x == search.ChannelID);                
+                // A channel that has no tab any more falls back to the first tab.
+                search.TabIndex = Math.Max(0, indexes.IndexOf(search.ChannelID));                
             }
         }
 
