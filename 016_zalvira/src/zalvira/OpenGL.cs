@@ -56,7 +56,7 @@ namespace zalvira
 
 		public static uint GL_ACTIVE_ATTRIBUTES = 35721u;
 
-		public static uint GL_ACTIVE_STENCIL_FACE_EXT = 34877u;
+		public static uint GL_ACTIVE_STENCIL_FACE_EXT = 35089u;
 
 		public static uint GL_ACTIVE_TEXTURE = 34016u;
 
@@ -2441,7 +2441,7 @@ namespace zalvira
 
 		public static uint GL_STENCIL_TEST = 2960u;
 
-		public static uint GL_STENCIL_TEST_TWO_SIDE_EXT = 32777u;
+		public static uint GL_STENCIL_TEST_TWO_SIDE_EXT = 35088u;
 
 		public static uint GL_STENCIL_VALUE_MASK = 2963u;
 
