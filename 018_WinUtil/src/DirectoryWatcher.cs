@@ -153,6 +153,7 @@ namespace WinUtil
 
                     // If the directory is already watched, later filters and flags are ignored;
                     // the first Add wins.
+                    lock (m_dictionaryLocker)
                     if (directoryArgs != null && !m_dictionaryOfWatcherThreads.ContainsKey(directoryArgs.Directory))
                     {
                         log.Debug("Dequeuing thread: " + directoryArgs.Directory);
