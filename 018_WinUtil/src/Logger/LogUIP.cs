@@ -14,24 +14,27 @@ namespace WinUtil.Logger
         internal ILog m_logger = null;
         internal LoggingEvent m_loggingEvent = null;
         private string m_sLog = string.Empty;
+        private System.Type m_type = null;
 
         public LogUIP(System.Type type)
         {
             m_logger = LogManager.GetLogger("UserInvolvementProgram");
-            m_loggingEvent = new LoggingEvent(type, m_logger.Logger.Repository, m_logger.Logger.Name, Level.All, string.Empty, null);
+            m_type = type;
+            m_loggingEvent = new LoggingEvent(type, m_logger.Logger.Repository, m_logger.Logger.Name, Level.Info, string.Empty, null);
         }
 
         /// <summary>
-        /// Every call overwrites the properties of one shared LoggingEvent, then logs it.
+        /// Every call fills the properties of a new LoggingEvent, then logs it.
         /// </summary>
         public void Log(int userid, Action action, string description)
         {
-            m_loggingEvent.Properties["user_id"] = userid;
-            m_loggingEvent.Properties["action_id"] = action;
-            m_loggingEvent.Properties["date"] = DateTime.Now.Minute;
-            m_loggingEvent.Properties["description"] = description;
+            LoggingEvent loggingEvent = new LoggingEvent(m_type, m_logger.Logger.Repository, m_logger.Logger.Name, Level.Info, string.Empty, null);
+            loggingEvent.Properties["user_id"] = userid;
+            loggingEvent.Properties["action_id"] = action;
+            loggingEvent.Properties["date"] = DateTime.Now;
+            loggingEvent.Properties["description"] = description;
 
-            this.m_logger.Logger.Log(m_loggingEvent);
+            this.m_logger.Logger.Log(loggingEvent);
         }
     }
 }
