@@ -68,6 +68,9 @@ namespace ZalviRa.Dashboard.Tests
                 Assert.True(failed.WaitOne(20000));
                 Assert.True(Downloader.Download("no address", destination));
                 Assert.True(failed.WaitOne(20000));
+                // A transfer that fails (nothing listens there) completes as a failure too.
+                Assert.True(Downloader.Download("http://127.0.0.1:" + FreePort() + "/setup.bin", destination));
+                Assert.True(failed.WaitOne(20000));
             }
             finally
             {

@@ -224,14 +224,14 @@ namespace WinUtil.Net
                 }
 
                 mDownloadComplete.Invoke(sender, file, additionalArgs);
+            }
 
-                // The lock is needed because Listen adds to this list on the worker thread while
-                // completions arrive on other threads.
-                lock (m_listOfCurrentDownloads)
-                {
-                    log.Debug("Removing from  listOfCurrentDownloads" + sender);
-                    m_listOfCurrentDownloads.Remove(sender);
-                }
+            // The lock is needed because Listen adds to this list on the worker thread while
+            // completions arrive on other threads.
+            lock (m_listOfCurrentDownloads)
+            {
+                log.Debug("Removing from  listOfCurrentDownloads" + sender);
+                m_listOfCurrentDownloads.Remove(sender);
             }
 
 
@@ -442,7 +442,16 @@ namespace WinUtil.Net
                 // already raised it with a null sender.
                 if (mDownloadComplete != null && !m_isCancelled)
                 {
-                    mDownloadComplete.Invoke(this, Destination, "");
+                    if (e.Error != null)
+                    {
+                        // A failed transfer completes like the other failures, without a sender.
+                        log.Error("Error downloading file" + e.Error.Message);
+                        mDownloadComplete.Invoke(null, string.Empty, "");
+                    }
+                    else
+                    {
+                        mDownloadComplete.Invoke(this, Destination, "");
+                    }
                 }
             }
         }
