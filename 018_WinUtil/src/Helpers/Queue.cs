@@ -74,12 +74,15 @@ namespace WinUtil.Helpers
 
         public new virtual void Clear()
         {
-            base.Clear();
-            QueueChangeArgs queueChange = new QueueChangeArgs();
-            queueChange.Operation = QueueChangeArgs.OperationEnum.Clear;
-            // Clear carries no item, so Item is default(T).
-            queueChange.Item = default(T);
-            OnChanged(queueChange);
+            lock (m_locker)
+            {
+                base.Clear();
+                QueueChangeArgs queueChange = new QueueChangeArgs();
+                queueChange.Operation = QueueChangeArgs.OperationEnum.Clear;
+                // Clear carries no item, so Item is default(T).
+                queueChange.Item = default(T);
+                OnChanged(queueChange);
+            }
         }
     }
 }
