@@ -67,11 +67,10 @@ namespace Dashboard.Controls
 
         public void LoadFrameSource()
         {
-            // Built outside the try, so an exception from creating the Uri is not caught here.
-            Uri accountUri = AccountUri();
-
             try
             {
+                Uri accountUri = AccountUri();
+
                 w_frame_page.Source = accountUri;
 
                 // Cleared as soon as Source is assigned. A failure during the actual load sets it
