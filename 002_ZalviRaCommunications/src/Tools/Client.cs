@@ -297,8 +297,7 @@ namespace ZalviRa.Communications.Tools
             {
                 log.Debug("Writing to stream: " + messageString);
                 // encode the string
-                ASCIIEncoding encoding = new ASCIIEncoding();
-                byte[] bytes = encoding.GetBytes(messageString);
+                byte[] bytes = StreamEncoding.GetBytes(messageString);
                 // call async write
                 m_clientStream.BeginWrite(bytes, 0, bytes.Length, new AsyncCallback(AsyncCallback_WriteCompleted), m_clientStream);
 
@@ -323,7 +322,11 @@ namespace ZalviRa.Communications.Tools
         private void AsyncCallback_WriteCompleted(IAsyncResult ar)
         {
             log.Info("Wrote to pipe - " + ar.IsCompleted.ToString());
-            (ar.AsyncState as NamedPipeClientStream).EndWrite(ar);
+            try
+            {
+                (ar.AsyncState as NamedPipeClientStream).EndWrite(ar);
+            }
+            catch (Exception e) { log.Error("Error completing write to pipe - " + e.Message); }
         }
 
         /// <summary>
