@@ -24,6 +24,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         public void CopyFrom(ErrorReport from)
         {
             Errors = from.Errors;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
         public override string TypeString

@@ -28,6 +28,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         public void CopyFrom(ImageReport from)
         {
             imageNames = from.imageNames;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
         public override string TypeString

@@ -22,6 +22,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         public void CopyFrom(LoadTimeReport from)
         {
             LoadTime = from.LoadTime;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
 

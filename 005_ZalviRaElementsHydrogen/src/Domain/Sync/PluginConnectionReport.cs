@@ -74,6 +74,8 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         public void CopyFrom(ContentReport from)
         {
             guids = from.guids;
+            deprecatedGuids = from.deprecatedGuids;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
 

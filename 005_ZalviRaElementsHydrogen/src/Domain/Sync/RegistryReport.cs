@@ -28,6 +28,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         public void CopyFrom(RegistryReport from)
         {
             Apps = from.Apps;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
         public override string TypeString
