@@ -27,8 +27,8 @@ namespace Dashboard.Helpers
         public static void ReportLoadTime(double loadTime_seconds)
         {
             // Each Report method builds and sends its report on a new thread. Threads are
-            // foreground by default; this one marks itself background, so a load-time report
-            // still waiting for the account does not keep the process alive.
+            // foreground by default; those that wait for the account mark themselves background,
+            // so a report still waiting for the account does not keep the process alive.
             ThreadStart doReport = delegate
             {
                 System.Threading.Thread.CurrentThread.IsBackground = true;
@@ -71,6 +71,7 @@ namespace Dashboard.Helpers
         {
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 SearchReport report = new SearchReport();
                 // count is stored as given and need not equal the number of guids in contents.
@@ -119,6 +120,7 @@ namespace Dashboard.Helpers
         {
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 DownloadedContentReport report = new DownloadedContentReport();
                 report.guid = guid;
@@ -156,6 +158,7 @@ namespace Dashboard.Helpers
         {
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 DragAndDropReport report = new DragAndDropReport();
                 // No application is known at this point, so a fixed "N/A" is sent.
@@ -195,6 +198,7 @@ namespace Dashboard.Helpers
         {
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 ContentReport report = new ContentReport();
 
@@ -233,6 +237,7 @@ namespace Dashboard.Helpers
         {
                     ThreadStart doReport = delegate
                     {
+                        System.Threading.Thread.CurrentThread.IsBackground = true;
                         // create report
 
                         RegistryReport report = new RegistryReport();
@@ -360,6 +365,7 @@ namespace Dashboard.Helpers
         {
             ThreadStart doReport = delegate
            {
+               System.Threading.Thread.CurrentThread.IsBackground = true;
                List<InstalledProduct> prods = installProducts;
 
                PluginsInstalledReport report = new PluginsInstalledReport();   
@@ -412,6 +418,7 @@ namespace Dashboard.Helpers
             
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 ViewportReport report = new ViewportReport();
                 report.ContentGuid = guid;
@@ -451,6 +458,7 @@ namespace Dashboard.Helpers
             _log.Info(string.Format("CREATION ACTION TO REPORT: {0} ", action.ToString()));
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 CreationUIReport report = new CreationUIReport();
                 report.CreationAction = action;
@@ -489,6 +497,7 @@ namespace Dashboard.Helpers
             _log.Info(string.Format("ENTOURAGE WORKSHOP ACTION TO REPORT: {0} {1}", action.ToString(), count));
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // make sure that we have a valid user account
                 while (!Context.Current.AccountReady()) System.Threading.Thread.Sleep(1000);
                 // Here the report is built only after the account is ready, so User is set in the
@@ -530,6 +539,7 @@ namespace Dashboard.Helpers
             _log.Info(string.Format("TAG EDITOR ACTION TO REPORT: {0} ", action.ToString()));
             ThreadStart doReport = delegate
             {
+                System.Threading.Thread.CurrentThread.IsBackground = true;
                 // create report
                 TagUIReport report = new TagUIReport();
                 report.TagAction = action;
