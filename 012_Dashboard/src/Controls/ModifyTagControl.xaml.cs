@@ -559,7 +559,7 @@ namespace Dashboard.Controls
 
                     // Image.FromFile throws OutOfMemoryException for a file that is not a valid
                     // image; the handler below then falls back to the default image.
-                    System.Drawing.Image.FromFile(currentImagePath);
+                    using (System.Drawing.Image.FromFile(currentImagePath)) { }
 
                     img.UriSource = new Uri(currentImagePath);
 
