@@ -144,6 +144,12 @@ namespace Dashboard.Helpers
                             {
 								List<Contents> tempToSync = toSync;
                                 originalContent = ( from y in tempToSync where y.Guid == uploadList[ x ].Guid select y ).FirstOrDefault();
+                                if ( originalContent == null )
+                                {
+                                    log.Error( String.Format( "DATA UPDATE FAILURE IN CONTENT SYNCHRONIZATION, no local item for {0}", uploadList[ x ].Guid ) );
+                                    dataFail = true;
+                                    break;
+                                }
                                 try
                                 {
                                     log.Debug( "ThreadID " + Thread.CurrentThread.ManagedThreadId + " is Uploading File for " + uploadList[ x ].Title + " in chunk " + i );
@@ -162,6 +168,9 @@ namespace Dashboard.Helpers
 									continue;
                                 }
                             }
+
+                            if ( dataFail == true )
+                                break;
 
                             // merge all the content back into the database, the locations and all, thenupdate it
                             try
