@@ -87,6 +87,53 @@ namespace ZalviRa.Dashboard.Tests
             finally { AppDomain.Unload(domain); }
         }
 
+        [Fact]
+        public void AnItemTheServerLeavesUnsynchronizedIsPushedOnceAfterTheInitialScan()
+        {
+            var server = new ContentServer.SyncServer(DownloaderTests.FreePort());
+            server.Start();
+            AppDomain domain = HydrogenServiceTests.ProgramDomain("<add key=\"URL_Argon\" value=\"" + server.Url + "\"/>");
+            try
+            {
+                domain.DoCallBack(PushAnItemWithANewLocalTag);
+                Assert.True((bool)domain.GetData("finished"));
+                Assert.False((bool)domain.GetData("synchronized"));
+            }
+            finally { AppDomain.Unload(domain); server.Stop(); }
+        }
+
+        // After its first push the item gets a tag the server lacks, so each merge leaves it
+        // unsynchronized; with the initial scan complete the push looks for more work once done.
+        private static void PushAnItemWithANewLocalTag()
+        {
+            // A database of its own, so every unsynchronized record is a file's.
+            string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "data");
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+            Context.InitInstance(false);
+            Context.Current.CurrentUser = HydrogenServiceTests.NewAccount("pw");
+            string file = Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, Guid.NewGuid().ToString());
+            var content = new Contents { Guid = Guid.NewGuid().ToString(), Title = "Oak", Filename = "oak.rpc", Author = Context.Current.CurrentUser };
+            content.Locations.Add(new ContentLocations { LocalUri = file, IsLocal = true });
+            IntermediateServices.ContentService.ComputeHash(content, new FileInfo(file), IdentitySource.SourceType.File, IdentityHashMethod.HashMethodType.MD5);
+            IntermediateServices.ContentService.Create(content);
+            ArgonSync.PushAllUnsynchronizedContent(new List<Contents> { content });
+
+            content = IntermediateServices.ContentService.GetContentByGuid(content.Guid);
+            var tag = new ContentTag { Value = "shade" };
+            IntermediateServices.ContentService.Create(tag);
+            content.Tags.Add(new ContentToTag { Content = content, ContentTag = tag, DateAdded = DateTime.UtcNow });
+            content.IsSynchronized = false;
+            IntermediateServices.ContentService.BatchUpdate(IntermediateServices.ContentService.BatchMerge(new List<Contents> { content }), true);
+            Context.Current.INITIAL_SCAN_COMPLETE = true;
+
+            var push = new Thread(() => ArgonSync.PushAllUnsynchronizedContent((object)null)) { IsBackground = true };
+            push.Start();
+            AppDomain.CurrentDomain.SetData("finished", push.Join(20000));
+            AppDomain.CurrentDomain.SetData("synchronized", IntermediateServices.ContentService.GetContentByGuid(content.Guid).IsSynchronized);
+        }
+
         // A new local item with its file's MD5 identity, pushed as the scan pushes what it finds.
         private static void PushANewItem()
         {
