@@ -18,17 +18,17 @@ internal unsafe partial class Module1
 
     internal static SizedBlock12* GetPositionPtr(zalvira.Controls* A_0)
     {
-        return ((SizedBlock12*)((nint)((byte*)A_0)+(int)4));
+        return ((SizedBlock12*)((byte*)A_0+4));
     }
 
     internal static SizedBlock12* GetTargetPtr(zalvira.Controls* A_0)
     {
-        return ((SizedBlock12*)((nint)((byte*)A_0)+(int)16));
+        return ((SizedBlock12*)((byte*)A_0+16));
     }
 
     internal static SizedBlock12* GetUpPtr(zalvira.Controls* A_0)
     {
-        return ((SizedBlock12*)((nint)((byte*)A_0)+(int)28));
+        return ((SizedBlock12*)((byte*)A_0+28));
     }
 
     /// <summary>
@@ -37,150 +37,150 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void SetPosition(zalvira.Controls* A_0, float x, float y, float z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(double)x);
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(double)y);
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)(double)z);
+        *((float*)((byte*)A_0+4)) = (float)((float)(double)x);
+        *((float*)((byte*)A_0+8)) = (float)((float)(double)y);
+        *((float*)((byte*)A_0+12)) = (float)((float)(double)z);
     }
 
     internal static void SetTarget(zalvira.Controls* A_0, float x, float y, float z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)16)) = (float)((float)(double)x);
-        *((float*)((nint)((byte*)A_0)+(int)20)) = (float)((float)(double)y);
-        *((float*)((nint)((byte*)A_0)+(int)24)) = (float)((float)(double)z);
+        *((float*)((byte*)A_0+16)) = (float)((float)(double)x);
+        *((float*)((byte*)A_0+20)) = (float)((float)(double)y);
+        *((float*)((byte*)A_0+24)) = (float)((float)(double)z);
     }
 
     internal static void SetUp(zalvira.Controls* A_0, float x, float y, float z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)28)) = (float)((float)(double)x);
-        *((float*)((nint)((byte*)A_0)+(int)32)) = (float)((float)(double)y);
-        *((float*)((nint)((byte*)A_0)+(int)36)) = (float)((float)(double)z);
+        *((float*)((byte*)A_0+28)) = (float)((float)(double)x);
+        *((float*)((byte*)A_0+32)) = (float)((float)(double)y);
+        *((float*)((byte*)A_0+36)) = (float)((float)(double)z);
     }
 
     internal static float GetAspectRatio(zalvira.Controls* A_0)
     {
         // Width divided by height. A height of 0 gives infinity or NaN, not an exception.
-        return (float)((float)(double)((float)(*((float*)((nint)((byte*)A_0)+(int)52))/(double)(*((float*)((nint)((byte*)A_0)+(int)56))))));
+        return (float)((float)(double)((float)(*((float*)((byte*)A_0+52))/(double)(*((float*)((byte*)A_0+56))))));
     }
 
     internal static float GetNear(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)40))));
+        return (float)((float)(*((float*)((byte*)A_0+40))));
     }
 
     internal static float GetFar(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)44))));
+        return (float)((float)(*((float*)((byte*)A_0+44))));
     }
 
     internal static float GetFov(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)48))));
+        return (float)((float)(*((float*)((byte*)A_0+48))));
     }
 
     internal static float GetScaledWidth(zalvira.Controls* A_0)
     {
         // The stored width scaled by the ratio at offset 60. Example: width 800 and ratio 2 give
         // 1600.
-        return (float)((float)(double)((float)(*((float*)((nint)((byte*)A_0)+(int)52))*(double)(*((float*)((nint)((byte*)A_0)+(int)60))))));
+        return (float)((float)(double)((float)(*((float*)((byte*)A_0+52))*(double)(*((float*)((byte*)A_0+60))))));
     }
 
     internal static float GetScaledHeight(zalvira.Controls* A_0)
     {
-        return (float)((float)(double)((float)(*((float*)((nint)((byte*)A_0)+(int)56))*(double)(*((float*)((nint)((byte*)A_0)+(int)60))))));
+        return (float)((float)(double)((float)(*((float*)((byte*)A_0+56))*(double)(*((float*)((byte*)A_0+60))))));
     }
 
     internal static float GetRatio(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)60))));
+        return (float)((float)(*((float*)((byte*)A_0+60))));
     }
 
     internal static void SetNear(zalvira.Controls* A_0, float near)
     {
-        *((float*)((nint)((byte*)A_0)+(int)40)) = (float)((float)(double)near);
+        *((float*)((byte*)A_0+40)) = (float)((float)(double)near);
     }
 
     internal static void SetFar(zalvira.Controls* A_0, float far)
     {
-        *((float*)((nint)((byte*)A_0)+(int)44)) = (float)((float)(double)far);
+        *((float*)((byte*)A_0+44)) = (float)((float)(double)far);
     }
 
     internal static void SetFov(zalvira.Controls* A_0, float fov)
     {
-        *((float*)((nint)((byte*)A_0)+(int)48)) = (float)((float)(double)fov);
+        *((float*)((byte*)A_0+48)) = (float)((float)(double)fov);
     }
 
     internal static void SetWidth(zalvira.Controls* A_0, float width)
     {
-        *((float*)((nint)((byte*)A_0)+(int)52)) = (float)((float)(double)width);
+        *((float*)((byte*)A_0+52)) = (float)((float)(double)width);
     }
 
     internal static void SetHeight(zalvira.Controls* A_0, float height)
     {
-        *((float*)((nint)((byte*)A_0)+(int)56)) = (float)((float)(double)height);
+        *((float*)((byte*)A_0+56)) = (float)((float)(double)height);
     }
 
     internal static void SetRatio(zalvira.Controls* A_0, float ratio)
     {
-        *((float*)((nint)((byte*)A_0)+(int)60)) = (float)((float)(double)ratio);
+        *((float*)((byte*)A_0+60)) = (float)((float)(double)ratio);
     }
 
     internal static void SetX(zalvira.Controls* A_0, float x)
     {
-        *((float*)((nint)((byte*)A_0)+(int)64)) = (float)((float)(double)x);
+        *((float*)((byte*)A_0+64)) = (float)((float)(double)x);
     }
 
     internal static void SetY(zalvira.Controls* A_0, float y)
     {
-        *((float*)((nint)((byte*)A_0)+(int)68)) = (float)((float)(double)y);
+        *((float*)((byte*)A_0+68)) = (float)((float)(double)y);
     }
 
     internal static float GetX(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)64))));
+        return (float)((float)(*((float*)((byte*)A_0+64))));
     }
 
     internal static float GetY(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)68))));
+        return (float)((float)(*((float*)((byte*)A_0+68))));
     }
 
     internal static void SetMode(zalvira.Controls* A_0, [MarshalAs(UnmanagedType.U1)] bool mode)
     {
-        *((bool*)((nint)((byte*)A_0)+(int)72)) = mode;
+        *((bool*)((byte*)A_0+72)) = mode;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GetMode(zalvira.Controls* A_0)
     {
         // Any nonzero byte reads as true.
-        return *((byte*)((nint)((byte*)A_0)+(int)72)) != 0;
+        return *((byte*)((byte*)A_0+72)) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GetSecondaryFlag(zalvira.Controls* A_0)
     {
-        return *((byte*)((nint)((byte*)A_0)+(int)73)) != 0;
+        return *((byte*)((byte*)A_0+73)) != 0;
     }
 
     internal static void SetSecondaryFlag(zalvira.Controls* A_0, [MarshalAs(UnmanagedType.U1)] bool @in)
     {
-        *((bool*)((nint)((byte*)A_0)+(int)73)) = @in;
+        *((bool*)((byte*)A_0+73)) = @in;
     }
 
     [SpecialName]
     internal static SizedBlock12* AssignVector3(SizedBlock12* A_0, SizedBlock12* v)
     {
         *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
+        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
+        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
         return A_0;
     }
 
     internal static SizedBlock12* ZeroVector3(SizedBlock12* A_0)
     {
         *((float*)A_0) = (float)((float)(double)0.0);
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(double)0.0);
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(double)0.0);
+        *((float*)((byte*)A_0+4)) = (float)((float)(double)0.0);
+        *((float*)((byte*)A_0+8)) = (float)((float)(double)0.0);
         return A_0;
     }
 
@@ -206,11 +206,11 @@ internal unsafe partial class Module1
         left = bottom*(double)aspect;
         right = top*(double)aspect;
         *frustumValues = left;
-        *((double*)((nint)((byte*)frustumValues)+(int)8)) = (double)right;
-        *((double*)((nint)((byte*)frustumValues)+(int)16)) = (double)bottom;
-        *((double*)((nint)((byte*)frustumValues)+(int)24)) = (double)top;
-        *((double*)((nint)((byte*)frustumValues)+(int)32)) = (double)zNear;
-        *((double*)((nint)((byte*)frustumValues)+(int)40)) = (double)zFar;
+        *((double*)((byte*)frustumValues+8)) = (double)right;
+        *((double*)((byte*)frustumValues+16)) = (double)bottom;
+        *((double*)((byte*)frustumValues+24)) = (double)top;
+        *((double*)((byte*)frustumValues+32)) = (double)zNear;
+        *((double*)((byte*)frustumValues+40)) = (double)zFar;
     }
 
     /// <summary>
@@ -220,9 +220,9 @@ internal unsafe partial class Module1
     internal static void ScaleFrustumValues(double* frustumValues, double scale)
     {
         *frustumValues = *frustumValues/scale;
-        *((double*)((nint)((byte*)frustumValues)+(int)8)) = *((double*)((nint)((byte*)frustumValues)+(int)8))/scale;
-        *((double*)((nint)((byte*)frustumValues)+(int)16)) = *((double*)((nint)((byte*)frustumValues)+(int)16))/scale;
-        *((double*)((nint)((byte*)frustumValues)+(int)24)) = *((double*)((nint)((byte*)frustumValues)+(int)24))/scale;
+        *((double*)((byte*)frustumValues+8)) = *((double*)((byte*)frustumValues+8))/scale;
+        *((double*)((byte*)frustumValues+16)) = *((double*)((byte*)frustumValues+16))/scale;
+        *((double*)((byte*)frustumValues+24)) = *((double*)((byte*)frustumValues+24))/scale;
     }
 
     internal static OwnedBuffer* InitOwnedBuffer(OwnedBuffer* A_0, sbyte* _Ptr)
@@ -262,16 +262,16 @@ internal unsafe partial class Module1
     internal static SizedBlock12* CreateVector3FromComponents(SizedBlock12* A_0, float* s1, float* s2, float* s3)
     {
         *((float*)A_0) = (float)((float)((float)(*s1)));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*s2)));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*s3)));
+        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*s2)));
+        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*s3)));
         return A_0;
     }
 
     internal static SizedBlock12* CopyVector3Return(SizedBlock12* A_0, SizedBlock12* v)
     {
         *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
+        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
+        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
         return A_0;
     }
 
@@ -340,7 +340,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static byte SumBytes(byte* _First, byte* _Last, byte _Val)
     {
-        for (; _First != _Last; _First = ((byte*)((nint)_First+(int)1)))
+        for (; _First != _Last; _First = _First+1)
         {
             _Val = (byte)((byte)(((uint)(_Val+(uint)*_First)) & 255));
         }
@@ -386,27 +386,27 @@ internal unsafe partial class Module1
         left = bottom*(double)aspect;
         right = top*(double)aspect;
         *frustumValues = left;
-        *((double*)((nint)((byte*)frustumValues)+(int)8)) = (double)right;
-        *((double*)((nint)((byte*)frustumValues)+(int)16)) = (double)bottom;
-        *((double*)((nint)((byte*)frustumValues)+(int)24)) = (double)top;
-        *((double*)((nint)((byte*)frustumValues)+(int)32)) = (double)zNear;
-        *((double*)((nint)((byte*)frustumValues)+(int)40)) = (double)zFar;
+        *((double*)((byte*)frustumValues+8)) = (double)right;
+        *((double*)((byte*)frustumValues+16)) = (double)bottom;
+        *((double*)((byte*)frustumValues+24)) = (double)top;
+        *((double*)((byte*)frustumValues+32)) = (double)zNear;
+        *((double*)((byte*)frustumValues+40)) = (double)zFar;
     }
 
     internal static zalvira.Controls* GetControls(zalvira.OpenGLWindow* A_0)
     {
         // Controls pointer at offset 44 and camera pointer at offset 48 of the window data.
-        return (zalvira.Controls*)((nint)(*((int*)((nint)((byte*)A_0)+(int)44))));
+        return (zalvira.Controls*)((nint)(*((int*)((byte*)A_0+44))));
     }
 
     internal static zalvira.Camera* GetCamera(zalvira.OpenGLWindow* A_0)
     {
-        return (zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))));
+        return (zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))));
     }
 
     internal static void SetCamera(zalvira.OpenGLWindow* A_0, zalvira.Camera* cam)
     {
-        *((int*)((nint)((byte*)A_0)+(int)48)) = (int)cam;
+        *((int*)((byte*)A_0+48)) = (int)cam;
     }
 
     internal static void RenderFrame(zalvira.OpenGLWindow* A_0)
@@ -416,7 +416,7 @@ internal unsafe partial class Module1
         glLoadIdentity();
         // The grid is drawn only while the auto-rotate flag is set; otherwise the frame is just
         // cleared.
-        if (IsAutoRotate((zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))))))
+        if (IsAutoRotate((zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))))))
         {
             DrawGrid(A_0);
         }
@@ -517,7 +517,7 @@ internal unsafe partial class Module1
     {
         // The axis gizmo is overlaid only while orbiting. It is drawn before the flush and swap so
         // that it appears in the same frame.
-        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))))))
+        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))))))
         {
             DrawAxisGizmo(A_0);
         }
@@ -525,12 +525,12 @@ internal unsafe partial class Module1
         adb(A_0);
         glFlush();
         // The device context handle sits at offset 16 of the window data.
-        SwapBuffers((HDC__*)((nint)(*((int*)((nint)((byte*)A_0)+(int)16)))));
+        SwapBuffers((HDC__*)((nint)(*((int*)((byte*)A_0+16)))));
     }
 
     internal static void SwapBuffersOnly(zalvira.OpenGLWindow* A_0)
     {
-        SwapBuffers((HDC__*)((nint)(*((int*)((nint)((byte*)A_0)+(int)16)))));
+        SwapBuffers((HDC__*)((nint)(*((int*)((byte*)A_0+16)))));
     }
 
     /// <summary>
@@ -539,7 +539,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void RenderWithOffsets(zalvira.OpenGLWindow* A_0, double b, double e, [MarshalAs(UnmanagedType.U1)] bool g)
     {
-        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((nint)((byte*)A_0)+(int)48))))))
+        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))))))
         {
             DrawAxisGizmo(A_0);
         }
@@ -557,7 +557,7 @@ internal unsafe partial class Module1
     internal static HWND__* GetWindowHandle(zalvira.OpenGLWindow* A_0)
     {
         // Window handle at offset 12; SetParentHandle writes offset 8.
-        return (HWND__*)((nint)(*((int*)((nint)((byte*)A_0)+(int)12))));
+        return (HWND__*)((nint)(*((int*)((byte*)A_0+12))));
     }
 
     /// <summary>
@@ -565,12 +565,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void SetRenderWidth(zalvira.OpenGLWindow* A_0, int w)
     {
-        *((int*)((nint)((byte*)A_0)+(int)32)) = (int)w;
+        *((int*)((byte*)A_0+32)) = (int)w;
     }
 
     internal static void SetRenderHeight(zalvira.OpenGLWindow* A_0, int h)
     {
-        *((int*)((nint)((byte*)A_0)+(int)36)) = (int)h;
+        *((int*)((byte*)A_0+36)) = (int)h;
     }
 
     internal static void NoOpSetPosition(zalvira.OpenGLWindow* A_0, float x, float y, float z)
@@ -587,12 +587,12 @@ internal unsafe partial class Module1
 
     internal static void SetParentHandle(zalvira.OpenGLWindow* A_0, HWND__* parent)
     {
-        *((int*)((nint)((byte*)A_0)+(int)8)) = (int)parent;
+        *((int*)((byte*)A_0+8)) = (int)parent;
     }
 
     internal static void SetWindowHandle(zalvira.OpenGLWindow* A_0, HWND__* parent)
     {
-        *((int*)((nint)((byte*)A_0)+(int)12)) = (int)parent;
+        *((int*)((byte*)A_0+12)) = (int)parent;
     }
 
     internal static int InitOpenGLState(zalvira.OpenGLWindow* A_0)
@@ -646,7 +646,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static float* GetVector3Element(SizedBlock12* A_0, uint i)
     {
-        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+        return ((float*)((byte*)A_0+(int)(i*4)));
     }
 
     internal static float fabsf(float _X)
@@ -696,32 +696,32 @@ internal unsafe partial class Module1
     /// </summary>
     internal static float GetDistance(zalvira.Camera* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)48))));
+        return (float)((float)(*((float*)((byte*)A_0+48))));
     }
 
     internal static void SetDistance(zalvira.Camera* A_0, float distance)
     {
-        *((float*)((nint)((byte*)A_0)+(int)48)) = (float)((float)(double)distance);
+        *((float*)((byte*)A_0+48)) = (float)((float)(double)distance);
     }
 
     internal static float GetRotX(zalvira.Camera* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)40))));
+        return (float)((float)(*((float*)((byte*)A_0+40))));
     }
 
     internal static void SetRotX(zalvira.Camera* A_0, float rotX)
     {
-        *((float*)((nint)((byte*)A_0)+(int)40)) = (float)((float)(double)rotX);
+        *((float*)((byte*)A_0+40)) = (float)((float)(double)rotX);
     }
 
     internal static float GetRotY(zalvira.Camera* A_0)
     {
-        return (float)((float)(*((float*)((nint)((byte*)A_0)+(int)44))));
+        return (float)((float)(*((float*)((byte*)A_0+44))));
     }
 
     internal static void SetRotY(zalvira.Camera* A_0, float rotY)
     {
-        *((float*)((nint)((byte*)A_0)+(int)44)) = (float)((float)(double)rotY);
+        *((float*)((byte*)A_0+44)) = (float)((float)(double)rotY);
     }
 
     /// <summary>
@@ -729,103 +729,103 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void SetPosition(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((double)x));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((double)y));
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+4)) = (float)((float)((double)x));
+        *((float*)((byte*)A_0+8)) = (float)((float)((double)y));
+        *((float*)((byte*)A_0+12)) = (float)((float)((double)z));
     }
 
     internal static void SetPositionVector(zalvira.Camera* A_0, SizedBlock12* lookat)
     {
-        CopyVector3Return((SizedBlock12*)((nint)((byte*)A_0)+(int)4),lookat);
+        CopyVector3Return((SizedBlock12*)((byte*)A_0+4),lookat);
     }
 
     internal static SizedBlock12* GetPositionVector(zalvira.Camera* A_0, SizedBlock12* v)
     {
-        AssignVector3(v,(SizedBlock12*)((nint)((byte*)A_0)+(int)4));
+        AssignVector3(v,(SizedBlock12*)((byte*)A_0+4));
         return v;
     }
 
     internal static void SetTargetPosition(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)16)) = (float)((float)((double)x));
-        *((float*)((nint)((byte*)A_0)+(int)20)) = (float)((float)((double)y));
-        *((float*)((nint)((byte*)A_0)+(int)24)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+16)) = (float)((float)((double)x));
+        *((float*)((byte*)A_0+20)) = (float)((float)((double)y));
+        *((float*)((byte*)A_0+24)) = (float)((float)((double)z));
     }
 
     internal static void SetTargetVector(zalvira.Camera* A_0, SizedBlock12* lookat)
     {
-        CopyVector3Return((SizedBlock12*)((nint)((byte*)A_0)+(int)16),lookat);
+        CopyVector3Return((SizedBlock12*)((byte*)A_0+16),lookat);
     }
 
     internal static SizedBlock12* GetTargetVector(zalvira.Camera* A_0, SizedBlock12* v)
     {
-        AssignVector3(v,(SizedBlock12*)((nint)((byte*)A_0)+(int)16));
+        AssignVector3(v,(SizedBlock12*)((byte*)A_0+16));
         return v;
     }
 
     internal static void SetUpPosition(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)28)) = (float)((float)((double)x));
-        *((float*)((nint)((byte*)A_0)+(int)32)) = (float)((float)((double)y));
-        *((float*)((nint)((byte*)A_0)+(int)36)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+28)) = (float)((float)((double)x));
+        *((float*)((byte*)A_0+32)) = (float)((float)((double)y));
+        *((float*)((byte*)A_0+36)) = (float)((float)((double)z));
     }
 
     internal static void SetUpVector(zalvira.Camera* A_0, SizedBlock12* lookat)
     {
-        CopyVector3Return((SizedBlock12*)((nint)((byte*)A_0)+(int)28),lookat);
+        CopyVector3Return((SizedBlock12*)((byte*)A_0+28),lookat);
     }
 
     internal static SizedBlock12* GetUpVector(zalvira.Camera* A_0, SizedBlock12* v)
     {
-        AssignVector3(v,(SizedBlock12*)((nint)((byte*)A_0)+(int)28));
+        AssignVector3(v,(SizedBlock12*)((byte*)A_0+28));
         return v;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAutoRotate(zalvira.Camera* A_0)
     {
-        return *((byte*)((nint)((byte*)A_0)+(int)52)) != 0;
+        return *((byte*)((byte*)A_0+52)) != 0;
     }
 
     internal static void SetAutoRotate(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
     {
-        *((bool*)((nint)((byte*)A_0)+(int)52)) = onoff;
+        *((bool*)((byte*)A_0+52)) = onoff;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsOrbiting(zalvira.Camera* A_0)
     {
-        return *((byte*)((nint)((byte*)A_0)+(int)53)) != 0;
+        return *((byte*)((byte*)A_0+53)) != 0;
     }
 
     internal static void SetOrbiting(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
     {
-        *((bool*)((nint)((byte*)A_0)+(int)53)) = onoff;
+        *((bool*)((byte*)A_0+53)) = onoff;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsZoomEnabled(zalvira.Camera* A_0)
     {
-        return *((byte*)((nint)((byte*)A_0)+(int)54)) != 0;
+        return *((byte*)((byte*)A_0+54)) != 0;
     }
 
     internal static void SetZoomEnabled(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
     {
-        *((bool*)((nint)((byte*)A_0)+(int)54)) = onoff;
+        *((bool*)((byte*)A_0+54)) = onoff;
     }
 
     internal static void SetPositionComponents(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((double)x));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((double)y));
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+4)) = (float)((float)((double)x));
+        *((float*)((byte*)A_0+8)) = (float)((float)((double)y));
+        *((float*)((byte*)A_0+12)) = (float)((float)((double)z));
     }
 
     internal static void SetPositionCopy(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((double)x));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((double)y));
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+4)) = (float)((float)((double)x));
+        *((float*)((byte*)A_0+8)) = (float)((float)((double)y));
+        *((float*)((byte*)A_0+12)) = (float)((float)((double)z));
     }
 
     /// <summary>
@@ -833,23 +833,23 @@ internal unsafe partial class Module1
     /// </summary>
     internal static float* GetVector4Element(Vector4f* A_0, uint i)
     {
-        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+        return ((float*)((byte*)A_0+(int)(i*4)));
     }
 
     internal static Vector4f* CreateVector4FromComponents(Vector4f* A_0, float* s0, float* s1, float* s2, float* s3)
     {
         *((float*)A_0) = (float)((float)((float)(*s0)));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*s1)));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*s2)));
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((float)(*s3)));
+        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*s1)));
+        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*s2)));
+        *((float*)((byte*)A_0+12)) = (float)((float)((float)(*s3)));
         return A_0;
     }
 
     internal static SizedBlock12* CreateVector3FromInts(SizedBlock12* A_0, int* x, int* y, int* z)
     {
         *((float*)A_0) = (float)((float)((*x)));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((*y)));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((*z)));
+        *((float*)((byte*)A_0+4)) = (float)((float)((*y)));
+        *((float*)((byte*)A_0+8)) = (float)((float)((*z)));
         return A_0;
     }
 
@@ -859,8 +859,8 @@ internal unsafe partial class Module1
     internal static SizedBlock12* AddVector3(SizedBlock12* A_0, SizedBlock12* v)
     {
         *((float*)A_0) = (float)((float)((*((float*)A_0))+(double)(*((float*)v))));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((*((float*)((nint)((byte*)A_0)+(int)4))))+(double)(*((float*)((nint)((byte*)v)+(int)4))));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((*((float*)((nint)((byte*)A_0)+(int)8))))+(double)(*((float*)((nint)((byte*)v)+(int)8))));
+        *((float*)((byte*)A_0+4)) = (float)((float)((*((float*)((byte*)A_0+4))))+(double)(*((float*)((byte*)v+4))));
+        *((float*)((byte*)A_0+8)) = (float)((float)((*((float*)((byte*)A_0+8))))+(double)(*((float*)((byte*)v+8))));
         return A_0;
     }
 
@@ -870,8 +870,8 @@ internal unsafe partial class Module1
     internal static SizedBlock12* SetVector3FromScalar(SizedBlock12* A_0, double* s)
     {
         *((float*)A_0) = (float)((float)(*s));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(*s));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(*s));
+        *((float*)((byte*)A_0+4)) = (float)((float)(*s));
+        *((float*)((byte*)A_0+8)) = (float)((float)(*s));
         return A_0;
     }
 
@@ -889,16 +889,16 @@ internal unsafe partial class Module1
     internal static SizedBlock12* SetVector3FromInt(SizedBlock12* A_0, int* s)
     {
         *((float*)A_0) = (float)((float)((*s)));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((*s)));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((*s)));
+        *((float*)((byte*)A_0+4)) = (float)((float)((*s)));
+        *((float*)((byte*)A_0+8)) = (float)((float)((*s)));
         return A_0;
     }
 
     internal static SizedBlock12* SetVector3FromDoubles(SizedBlock12* A_0, double* x, double* y, double* z)
     {
         *((float*)A_0) = (float)((float)(*x));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(*y));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(*z));
+        *((float*)((byte*)A_0+4)) = (float)((float)(*y));
+        *((float*)((byte*)A_0+8)) = (float)((float)(*z));
         return A_0;
     }
 
@@ -907,7 +907,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static Vector4f* GetMatrixColumnPtr(Matrix4f* A_0, uint i)
     {
-        return ((Vector4f*)((nint)((byte*)A_0)+(int)((int)(i*(uint)16))));
+        return ((Vector4f*)((byte*)A_0+(int)(i*16)));
     }
 
     /// <summary>
@@ -916,9 +916,9 @@ internal unsafe partial class Module1
     internal static Matrix4f* CopyMatrix4(Matrix4f* A_0, Matrix4f* m)
     {
         CopyVector4((Vector4f*)A_0,GetMatrixColumn(m,0));
-        CopyVector4((Vector4f*)((nint)((byte*)A_0)+(int)16),GetMatrixColumn(m,1));
-        CopyVector4((Vector4f*)((nint)((byte*)A_0)+(int)32),GetMatrixColumn(m,2));
-        CopyVector4((Vector4f*)((nint)((byte*)A_0)+(int)48),GetMatrixColumn(m,3));
+        CopyVector4((Vector4f*)((byte*)A_0+16),GetMatrixColumn(m,1));
+        CopyVector4((Vector4f*)((byte*)A_0+32),GetMatrixColumn(m,2));
+        CopyVector4((Vector4f*)((byte*)A_0+48),GetMatrixColumn(m,3));
         return A_0;
     }
 
@@ -944,45 +944,45 @@ internal unsafe partial class Module1
 
     internal static float* GetVector3ElementPtr(SizedBlock12* A_0, uint i)
     {
-        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+        return ((float*)((byte*)A_0+(int)(i*4)));
     }
 
     internal static float* GetVector4ElementPtr(Vector4f* A_0, uint i)
     {
-        return ((float*)((nint)((byte*)A_0)+(int)((int)(i*(uint)4))));
+        return ((float*)((byte*)A_0+(int)(i*4)));
     }
 
     [SpecialName]
     internal static Vector4f* AssignVector4(Vector4f* A_0, Vector4f* v)
     {
         *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)12)))));
+        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
+        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
+        *((float*)((byte*)A_0+12)) = (float)((float)((float)(*((float*)((byte*)v+12)))));
         return A_0;
     }
 
     internal static Vector4f* ZeroVector4(Vector4f* A_0)
     {
         *((float*)A_0) = (float)((float)(double)0.0);
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)(double)0.0);
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)(double)0.0);
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)(double)0.0);
+        *((float*)((byte*)A_0+4)) = (float)((float)(double)0.0);
+        *((float*)((byte*)A_0+8)) = (float)((float)(double)0.0);
+        *((float*)((byte*)A_0+12)) = (float)((float)(double)0.0);
         return A_0;
     }
 
     internal static Vector4f* CopyVector4(Vector4f* A_0, Vector4f* v)
     {
         *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((nint)((byte*)A_0)+(int)4)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)4)))));
-        *((float*)((nint)((byte*)A_0)+(int)8)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)8)))));
-        *((float*)((nint)((byte*)A_0)+(int)12)) = (float)((float)((float)(*((float*)((nint)((byte*)v)+(int)12)))));
+        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
+        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
+        *((float*)((byte*)A_0+12)) = (float)((float)((float)(*((float*)((byte*)v+12)))));
         return A_0;
     }
 
     internal static Vector4f* GetMatrixColumn(Matrix4f* A_0, uint i)
     {
-        return ((Vector4f*)((nint)((byte*)A_0)+(int)((int)(i*(uint)16))));
+        return ((Vector4f*)((byte*)A_0+(int)(i*16)));
     }
 
     /// <summary>
@@ -995,15 +995,15 @@ internal unsafe partial class Module1
         double pixelWidth;
         int height;
         int width = (int)((int)(*((double*)vals)));
-        height = (int)((int)(*((double*)((nint)((byte*)vals)+(int)8))));
+        height = (int)((int)(*((double*)((byte*)vals+8))));
         // Size of one pixel in frustum units. Example: right - left = 2 across 200 pixels gives
         // 0.01, so dx 0.5 shifts both sides by 0.005. A width or height of 0 divides by zero.
-        pixelWidth = (double)((*((double*)((nint)((byte*)vals)+(int)24))-*((double*)((nint)((byte*)vals)+(int)16)))/(double)width);
-        pixelHeight = (double)((*((double*)((nint)((byte*)vals)+(int)40))-*((double*)((nint)((byte*)vals)+(int)32)))/(double)height);
-        *((double*)((nint)((byte*)vals)+(int)16)) = (double)(*((double*)((nint)((byte*)vals)+(int)16))-dx*pixelWidth);
-        *((double*)((nint)((byte*)vals)+(int)24)) = (double)(*((double*)((nint)((byte*)vals)+(int)24))-dx*pixelWidth);
-        *((double*)((nint)((byte*)vals)+(int)32)) = (double)(*((double*)((nint)((byte*)vals)+(int)32))-dy*pixelHeight);
-        *((double*)((nint)((byte*)vals)+(int)40)) = (double)(*((double*)((nint)((byte*)vals)+(int)40))-dy*pixelHeight);
+        pixelWidth = (double)((*((double*)((byte*)vals+24))-*((double*)((byte*)vals+16)))/(double)width);
+        pixelHeight = (double)((*((double*)((byte*)vals+40))-*((double*)((byte*)vals+32)))/(double)height);
+        *((double*)((byte*)vals+16)) = (double)(*((double*)((byte*)vals+16))-dx*pixelWidth);
+        *((double*)((byte*)vals+24)) = (double)(*((double*)((byte*)vals+24))-dx*pixelWidth);
+        *((double*)((byte*)vals+32)) = (double)(*((double*)((byte*)vals+32))-dy*pixelHeight);
+        *((double*)((byte*)vals+40)) = (double)(*((double*)((byte*)vals+40))-dy*pixelHeight);
     }
 
     /// <summary>
@@ -1060,9 +1060,9 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((int*)((nint)((byte*)tr)+(int)112)) = (*((int*)tr)+*((int*)((nint)((byte*)tr)+(int)28))-1)/(*((int*)((nint)((byte*)tr)+(int)28)));
-        *((int*)((nint)((byte*)tr)+(int)108)) = (*((int*)((nint)((byte*)tr)+(int)4))+*((int*)((nint)((byte*)tr)+(int)32))-1)/(*((int*)((nint)((byte*)tr)+(int)32)));
-        *((int*)((nint)((byte*)tr)+(int)116)) = 0;
+        *((int*)((byte*)tr+112)) = (*((int*)tr)+*((int*)((byte*)tr+28))-1)/(*((int*)((byte*)tr+28)));
+        *((int*)((byte*)tr+108)) = (*((int*)((byte*)tr+4))+*((int*)((byte*)tr+32))-1)/(*((int*)((byte*)tr+32)));
+        *((int*)((byte*)tr+116)) = 0;
     }
 
     internal static TileContext* trNew()
@@ -1073,11 +1073,11 @@ internal unsafe partial class Module1
         tr = (TileContext*)calloc(1,152);
         if (tr != null)
         {
-            *((int*)((nint)((byte*)tr)+(int)20)) = 256;
-            *((int*)((nint)((byte*)tr)+(int)24)) = 256;
-            *((int*)((nint)((byte*)tr)+(int)36)) = 0;
-            *((int*)((nint)((byte*)tr)+(int)104)) = 113;
-            *((int*)((nint)((byte*)tr)+(int)116)) = -1;
+            *((int*)((byte*)tr+20)) = 256;
+            *((int*)((byte*)tr+24)) = 256;
+            *((int*)((byte*)tr+36)) = 0;
+            *((int*)((byte*)tr+104)) = 113;
+            *((int*)((byte*)tr+116)) = -1;
         }
 
         return tr;
@@ -1099,11 +1099,11 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((int*)((nint)((byte*)tr)+(int)36)) = (int)border;
-        *((int*)((nint)((byte*)tr)+(int)20)) = (int)width;
-        *((int*)((nint)((byte*)tr)+(int)24)) = (int)height;
-        *((int*)((nint)((byte*)tr)+(int)28)) = (int)(width-border*2);
-        *((int*)((nint)((byte*)tr)+(int)32)) = (int)(height-border*2);
+        *((int*)((byte*)tr+36)) = (int)border;
+        *((int*)((byte*)tr+20)) = (int)width;
+        *((int*)((byte*)tr+24)) = (int)height;
+        *((int*)((byte*)tr+28)) = (int)(width-border*2);
+        *((int*)((byte*)tr+32)) = (int)(height-border*2);
         UpdateTileCounts(tr);
     }
 
@@ -1114,9 +1114,9 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((int*)((nint)((byte*)tr)+(int)40)) = (int)format;
-        *((int*)((nint)((byte*)tr)+(int)44)) = (int)type;
-        *((int*)((nint)((byte*)tr)+(int)48)) = (int)image;
+        *((int*)((byte*)tr+40)) = (int)format;
+        *((int*)((byte*)tr+44)) = (int)type;
+        *((int*)((byte*)tr+48)) = (int)image;
     }
 
     internal static void trImageSize(TileContext* tr, int width, int height)
@@ -1127,7 +1127,7 @@ internal unsafe partial class Module1
         }
 
         *((int*)tr) = (int)width;
-        *((int*)((nint)((byte*)tr)+(int)4)) = (int)height;
+        *((int*)((byte*)tr+4)) = (int)height;
         UpdateTileCounts(tr);
     }
 
@@ -1138,9 +1138,9 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((int*)((nint)((byte*)tr)+(int)8)) = (int)format;
-        *((int*)((nint)((byte*)tr)+(int)12)) = (int)type;
-        *((int*)((nint)((byte*)tr)+(int)16)) = (int)image;
+        *((int*)((byte*)tr+8)) = (int)format;
+        *((int*)((byte*)tr+12)) = (int)type;
+        *((int*)((byte*)tr+16)) = (int)image;
     }
 
     internal static int trGet(TileContext* tr, TRenum param)
@@ -1153,39 +1153,39 @@ internal unsafe partial class Module1
         switch (param)
         {
             case TRenum.TR_TILE_WIDTH:
-                return *((int*)((nint)((byte*)tr)+(int)20));
+                return *((int*)((byte*)tr+20));
             case TRenum.TR_TILE_HEIGHT:
-                return *((int*)((nint)((byte*)tr)+(int)24));
+                return *((int*)((byte*)tr+24));
             case TRenum.TR_TILE_BORDER:
-                return *((int*)((nint)((byte*)tr)+(int)36));
+                return *((int*)((byte*)tr+36));
             case TRenum.TR_IMAGE_WIDTH:
                 return *((int*)tr);
             case TRenum.TR_IMAGE_HEIGHT:
-                return *((int*)((nint)((byte*)tr)+(int)4));
+                return *((int*)((byte*)tr+4));
             case TRenum.TR_ROWS:
-                return *((int*)((nint)((byte*)tr)+(int)108));
+                return *((int*)((byte*)tr+108));
             case TRenum.TR_COLUMNS:
-                return *((int*)((nint)((byte*)tr)+(int)112));
+                return *((int*)((byte*)tr+112));
             case TRenum.TR_CURRENT_ROW:
-                if (*((int*)((nint)((byte*)tr)+(int)116)) < 0)
+                if (*((int*)((byte*)tr+116)) < 0)
                 {
                     return -1;
                 }
 
-                return *((int*)((nint)((byte*)tr)+(int)128));
+                return *((int*)((byte*)tr+128));
             case TRenum.TR_CURRENT_COLUMN:
-                if (*((int*)((nint)((byte*)tr)+(int)116)) < 0)
+                if (*((int*)((byte*)tr+116)) < 0)
                 {
                     return -1;
                 }
 
-                return *((int*)((nint)((byte*)tr)+(int)132));
+                return *((int*)((byte*)tr+132));
             case TRenum.TR_CURRENT_TILE_WIDTH:
-                return *((int*)((nint)((byte*)tr)+(int)120));
+                return *((int*)((byte*)tr+120));
             case TRenum.TR_CURRENT_TILE_HEIGHT:
-                return *((int*)((nint)((byte*)tr)+(int)124));
+                return *((int*)((byte*)tr+124));
             case TRenum.TR_ROW_ORDER:
-                return *((int*)((nint)((byte*)tr)+(int)104));
+                return *((int*)((byte*)tr+104));
         }
 
         // A null context and any parameter not listed both read as 0.
@@ -1202,7 +1202,7 @@ internal unsafe partial class Module1
         // Any value other than the two row orders is ignored, and the previous order is kept.
         if (order == TRenum.TR_TOP_TO_BOTTOM || order == TRenum.TR_BOTTOM_TO_TOP)
         {
-            *((int*)((nint)((byte*)tr)+(int)104)) = (int)order;
+            *((int*)((byte*)tr+104)) = (int)order;
         }
 
     }
@@ -1214,13 +1214,13 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((byte*)((nint)((byte*)tr)+(int)52)) = 0;
-        *((double*)((nint)((byte*)tr)+(int)56)) = (double)left;
-        *((double*)((nint)((byte*)tr)+(int)64)) = (double)right;
-        *((double*)((nint)((byte*)tr)+(int)72)) = (double)bottom;
-        *((double*)((nint)((byte*)tr)+(int)80)) = (double)top;
-        *((double*)((nint)((byte*)tr)+(int)88)) = (double)zNear;
-        *((double*)((nint)((byte*)tr)+(int)96)) = (double)zFar;
+        *((byte*)((byte*)tr+52)) = 0;
+        *((double*)((byte*)tr+56)) = (double)left;
+        *((double*)((byte*)tr+64)) = (double)right;
+        *((double*)((byte*)tr+72)) = (double)bottom;
+        *((double*)((byte*)tr+80)) = (double)top;
+        *((double*)((byte*)tr+88)) = (double)zNear;
+        *((double*)((byte*)tr+96)) = (double)zFar;
     }
 
     internal static void trFrustum(TileContext* tr, double left, double right, double bottom, double top, double zNear, double zFar)
@@ -1230,13 +1230,13 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((byte*)((nint)((byte*)tr)+(int)52)) = 1;
-        *((double*)((nint)((byte*)tr)+(int)56)) = (double)left;
-        *((double*)((nint)((byte*)tr)+(int)64)) = (double)right;
-        *((double*)((nint)((byte*)tr)+(int)72)) = (double)bottom;
-        *((double*)((nint)((byte*)tr)+(int)80)) = (double)top;
-        *((double*)((nint)((byte*)tr)+(int)88)) = (double)zNear;
-        *((double*)((nint)((byte*)tr)+(int)96)) = (double)zFar;
+        *((byte*)((byte*)tr+52)) = 1;
+        *((double*)((byte*)tr+56)) = (double)left;
+        *((double*)((byte*)tr+64)) = (double)right;
+        *((double*)((byte*)tr+72)) = (double)bottom;
+        *((double*)((byte*)tr+80)) = (double)top;
+        *((double*)((byte*)tr+88)) = (double)zNear;
+        *((double*)((byte*)tr+96)) = (double)zFar;
     }
 
     internal static void trPerspective(TileContext* tr, double fovy, double aspect, double zNear, double zFar)
@@ -1263,23 +1263,23 @@ internal unsafe partial class Module1
         // current GL_VIEWPORT is saved at offset 136. UpdateTileCounts sets the tile index to 0,
         // so from the -1 left by trNew this runs once per pass. This method never advances the
         // index.
-        if (*((int*)((nint)((byte*)tr)+(int)116)) <= 0)
+        if (*((int*)((byte*)tr+116)) <= 0)
         {
             UpdateTileCounts(tr);
-            glGetIntegerv(2978,(int*)((nint)((byte*)tr)+(int)136));
+            glGetIntegerv(2978,(int*)((byte*)tr+136));
         }
 
         // Row order 113 numbers rows from the bottom, so tile index 0 is the bottom-left tile.
         // Example: 4 columns and tile index 6 give row 1, column 2.
-        if (*((int*)((nint)((byte*)tr)+(int)104)) == 113)
+        if (*((int*)((byte*)tr+104)) == 113)
         {
-            *((int*)((nint)((byte*)tr)+(int)128)) = *((int*)((nint)((byte*)tr)+(int)116))/(*((int*)((nint)((byte*)tr)+(int)112)));
-            *((int*)((nint)((byte*)tr)+(int)132)) = *((int*)((nint)((byte*)tr)+(int)116))%(*((int*)((nint)((byte*)tr)+(int)112)));
+            *((int*)((byte*)tr+128)) = *((int*)((byte*)tr+116))/(*((int*)((byte*)tr+112)));
+            *((int*)((byte*)tr+132)) = *((int*)((byte*)tr+116))%(*((int*)((byte*)tr+112)));
         }
-        else if (*((int*)((nint)((byte*)tr)+(int)104)) == 112)
+        else if (*((int*)((byte*)tr+104)) == 112)
         {
-            *((int*)((nint)((byte*)tr)+(int)128)) = *((int*)((nint)((byte*)tr)+(int)108))-*((int*)((nint)((byte*)tr)+(int)116))/(*((int*)((nint)((byte*)tr)+(int)112)))-1;
-            *((int*)((nint)((byte*)tr)+(int)132)) = *((int*)((nint)((byte*)tr)+(int)116))%(*((int*)((nint)((byte*)tr)+(int)112)));
+            *((int*)((byte*)tr+128)) = *((int*)((byte*)tr+108))-*((int*)((byte*)tr+116))/(*((int*)((byte*)tr+112)))-1;
+            *((int*)((byte*)tr+132)) = *((int*)((byte*)tr+116))%(*((int*)((byte*)tr+112)));
         }
         else
         {
@@ -1287,50 +1287,50 @@ internal unsafe partial class Module1
         }
 
         int tileHeight;
-        int border = (int)(*((int*)((nint)((byte*)tr)+(int)36)));
+        int border = (int)(*((int*)((byte*)tr+36)));
         // Every row except the last is a full tile. The last row takes whatever height is left,
         // plus both borders.
-        if (*((int*)((nint)((byte*)tr)+(int)128)) < *((int*)((nint)((byte*)tr)+(int)108))-1)
+        if (*((int*)((byte*)tr+128)) < *((int*)((byte*)tr+108))-1)
         {
-            tileHeight = *((int*)((nint)((byte*)tr)+(int)24));
+            tileHeight = *((int*)((byte*)tr+24));
         }
         else
         {
             // Example: image height 1000, tile height 256 with border 0, so 4 rows. The last row
             // is 1000 - 3*256 = 232 pixels high.
-            tileHeight = *((int*)((nint)((byte*)tr)+(int)4))-(*((int*)((nint)((byte*)tr)+(int)108))-1)*(*((int*)((nint)((byte*)tr)+(int)32)))+border*2;
+            tileHeight = *((int*)((byte*)tr+4))-(*((int*)((byte*)tr+108))-1)*(*((int*)((byte*)tr+32)))+border*2;
         }
 
         int tileWidth;
-        if (*((int*)((nint)((byte*)tr)+(int)132)) < *((int*)((nint)((byte*)tr)+(int)112))-1)
+        if (*((int*)((byte*)tr+132)) < *((int*)((byte*)tr+112))-1)
         {
-            tileWidth = *((int*)((nint)((byte*)tr)+(int)20));
+            tileWidth = *((int*)((byte*)tr+20));
         }
         else
         {
             // Same rule for the last column. Example: image width 600 and tile width 256 give 3
             // columns, and the last is 600 - 2*256 = 88 wide.
-            tileWidth = *((int*)tr)-(*((int*)((nint)((byte*)tr)+(int)112))-1)*(*((int*)((nint)((byte*)tr)+(int)28)))+border*2;
+            tileWidth = *((int*)tr)-(*((int*)((byte*)tr+112))-1)*(*((int*)((byte*)tr+28)))+border*2;
         }
 
-        *((int*)((nint)((byte*)tr)+(int)120)) = (int)tileWidth;
-        *((int*)((nint)((byte*)tr)+(int)124)) = (int)tileHeight;
+        *((int*)((byte*)tr+120)) = (int)tileWidth;
+        *((int*)((byte*)tr+124)) = (int)tileHeight;
         *((double*)vals) = (double)((double)tileWidth);
-        *((double*)((nint)((byte*)vals)+(int)8)) = (double)((double)tileHeight);
+        *((double*)((byte*)vals+8)) = (double)((double)tileHeight);
         // The tile's slice of the whole frustum, in proportion to its pixel offset, pulled back by
         // the border so that neighbouring tiles overlap. Example: left -1, right 1, image width
         // 600, column 1, inner width 256, border 0 give left = -1 + 2*256/600, about -0.147. The
         // multiply comes before the divide, so the maths is done in double and there is no integer
         // truncation.
-        double left = *((double*)((nint)((byte*)tr)+(int)56))+(*((double*)((nint)((byte*)tr)+(int)64))-*((double*)((nint)((byte*)tr)+(int)56)))*(*((int*)((nint)((byte*)tr)+(int)132))*(*((int*)((nint)((byte*)tr)+(int)28)))-border)/(*((int*)tr));
+        double left = *((double*)((byte*)tr+56))+(*((double*)((byte*)tr+64))-*((double*)((byte*)tr+56)))*(*((int*)((byte*)tr+132))*(*((int*)((byte*)tr+28)))-border)/(*((int*)tr));
         // The width uses the full tileWidth, border included, so the slice matches the pixels
         // actually drawn.
-        double right = left+(*((double*)((nint)((byte*)tr)+(int)64))-*((double*)((nint)((byte*)tr)+(int)56)))*tileWidth/(*((int*)tr));
-        double bottom = *((double*)((nint)((byte*)tr)+(int)72))+(*((double*)((nint)((byte*)tr)+(int)80))-*((double*)((nint)((byte*)tr)+(int)72)))*(*((int*)((nint)((byte*)tr)+(int)128))*(*((int*)((nint)((byte*)tr)+(int)32)))-border)/(*((int*)((nint)((byte*)tr)+(int)4)));
-        double top = bottom+(*((double*)((nint)((byte*)tr)+(int)80))-*((double*)((nint)((byte*)tr)+(int)72)))*tileHeight/(*((int*)((nint)((byte*)tr)+(int)4)));
-        *((double*)((nint)((byte*)vals)+(int)16)) = (double)left;
-        *((double*)((nint)((byte*)vals)+(int)24)) = (double)right;
-        *((double*)((nint)((byte*)vals)+(int)32)) = (double)bottom;
-        *((double*)((nint)((byte*)vals)+(int)40)) = (double)top;
+        double right = left+(*((double*)((byte*)tr+64))-*((double*)((byte*)tr+56)))*tileWidth/(*((int*)tr));
+        double bottom = *((double*)((byte*)tr+72))+(*((double*)((byte*)tr+80))-*((double*)((byte*)tr+72)))*(*((int*)((byte*)tr+128))*(*((int*)((byte*)tr+32)))-border)/(*((int*)((byte*)tr+4)));
+        double top = bottom+(*((double*)((byte*)tr+80))-*((double*)((byte*)tr+72)))*tileHeight/(*((int*)((byte*)tr+4)));
+        *((double*)((byte*)vals+16)) = (double)left;
+        *((double*)((byte*)vals+24)) = (double)right;
+        *((double*)((byte*)vals+32)) = (double)bottom;
+        *((double*)((byte*)vals+40)) = (double)top;
     }
 }
