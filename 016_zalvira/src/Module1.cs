@@ -37,111 +37,111 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void SetPosition(zalvira.Controls* A_0, float x, float y, float z)
     {
-        *((float*)((byte*)A_0+4)) = (float)((float)(double)x);
-        *((float*)((byte*)A_0+8)) = (float)((float)(double)y);
-        *((float*)((byte*)A_0+12)) = (float)((float)(double)z);
+        *((float*)((byte*)A_0+4)) = x;
+        *((float*)((byte*)A_0+8)) = y;
+        *((float*)((byte*)A_0+12)) = z;
     }
 
     internal static void SetTarget(zalvira.Controls* A_0, float x, float y, float z)
     {
-        *((float*)((byte*)A_0+16)) = (float)((float)(double)x);
-        *((float*)((byte*)A_0+20)) = (float)((float)(double)y);
-        *((float*)((byte*)A_0+24)) = (float)((float)(double)z);
+        *((float*)((byte*)A_0+16)) = x;
+        *((float*)((byte*)A_0+20)) = y;
+        *((float*)((byte*)A_0+24)) = z;
     }
 
     internal static void SetUp(zalvira.Controls* A_0, float x, float y, float z)
     {
-        *((float*)((byte*)A_0+28)) = (float)((float)(double)x);
-        *((float*)((byte*)A_0+32)) = (float)((float)(double)y);
-        *((float*)((byte*)A_0+36)) = (float)((float)(double)z);
+        *((float*)((byte*)A_0+28)) = x;
+        *((float*)((byte*)A_0+32)) = y;
+        *((float*)((byte*)A_0+36)) = z;
     }
 
     internal static float GetAspectRatio(zalvira.Controls* A_0)
     {
         // Width divided by height. A height of 0 gives infinity or NaN, not an exception.
-        return (float)((float)(double)((float)(*((float*)((byte*)A_0+52))/(double)(*((float*)((byte*)A_0+56))))));
+        return (float)(*((float*)((byte*)A_0+52))/(double)(*((float*)((byte*)A_0+56))));
     }
 
     internal static float GetNear(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+40))));
+        return *((float*)((byte*)A_0+40));
     }
 
     internal static float GetFar(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+44))));
+        return *((float*)((byte*)A_0+44));
     }
 
     internal static float GetFov(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+48))));
+        return *((float*)((byte*)A_0+48));
     }
 
     internal static float GetScaledWidth(zalvira.Controls* A_0)
     {
         // The stored width scaled by the ratio at offset 60. Example: width 800 and ratio 2 give
         // 1600.
-        return (float)((float)(double)((float)(*((float*)((byte*)A_0+52))*(double)(*((float*)((byte*)A_0+60))))));
+        return (float)(*((float*)((byte*)A_0+52))*(double)(*((float*)((byte*)A_0+60))));
     }
 
     internal static float GetScaledHeight(zalvira.Controls* A_0)
     {
-        return (float)((float)(double)((float)(*((float*)((byte*)A_0+56))*(double)(*((float*)((byte*)A_0+60))))));
+        return (float)(*((float*)((byte*)A_0+56))*(double)(*((float*)((byte*)A_0+60))));
     }
 
     internal static float GetRatio(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+60))));
+        return *((float*)((byte*)A_0+60));
     }
 
     internal static void SetNear(zalvira.Controls* A_0, float near)
     {
-        *((float*)((byte*)A_0+40)) = (float)((float)(double)near);
+        *((float*)((byte*)A_0+40)) = near;
     }
 
     internal static void SetFar(zalvira.Controls* A_0, float far)
     {
-        *((float*)((byte*)A_0+44)) = (float)((float)(double)far);
+        *((float*)((byte*)A_0+44)) = far;
     }
 
     internal static void SetFov(zalvira.Controls* A_0, float fov)
     {
-        *((float*)((byte*)A_0+48)) = (float)((float)(double)fov);
+        *((float*)((byte*)A_0+48)) = fov;
     }
 
     internal static void SetWidth(zalvira.Controls* A_0, float width)
     {
-        *((float*)((byte*)A_0+52)) = (float)((float)(double)width);
+        *((float*)((byte*)A_0+52)) = width;
     }
 
     internal static void SetHeight(zalvira.Controls* A_0, float height)
     {
-        *((float*)((byte*)A_0+56)) = (float)((float)(double)height);
+        *((float*)((byte*)A_0+56)) = height;
     }
 
     internal static void SetRatio(zalvira.Controls* A_0, float ratio)
     {
-        *((float*)((byte*)A_0+60)) = (float)((float)(double)ratio);
+        *((float*)((byte*)A_0+60)) = ratio;
     }
 
     internal static void SetX(zalvira.Controls* A_0, float x)
     {
-        *((float*)((byte*)A_0+64)) = (float)((float)(double)x);
+        *((float*)((byte*)A_0+64)) = x;
     }
 
     internal static void SetY(zalvira.Controls* A_0, float y)
     {
-        *((float*)((byte*)A_0+68)) = (float)((float)(double)y);
+        *((float*)((byte*)A_0+68)) = y;
     }
 
     internal static float GetX(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+64))));
+        return *((float*)((byte*)A_0+64));
     }
 
     internal static float GetY(zalvira.Controls* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+68))));
+        return *((float*)((byte*)A_0+68));
     }
 
     internal static void SetMode(zalvira.Controls* A_0, [MarshalAs(UnmanagedType.U1)] bool mode)
@@ -170,28 +170,28 @@ internal unsafe partial class Module1
     [SpecialName]
     internal static SizedBlock12* AssignVector3(SizedBlock12* A_0, SizedBlock12* v)
     {
-        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
-        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
+        *((float*)A_0) = *((float*)v);
+        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
         return A_0;
     }
 
     internal static SizedBlock12* ZeroVector3(SizedBlock12* A_0)
     {
-        *((float*)A_0) = (float)((float)(double)0.0);
-        *((float*)((byte*)A_0+4)) = (float)((float)(double)0.0);
-        *((float*)((byte*)A_0+8)) = (float)((float)(double)0.0);
+        *((float*)A_0) = 0.0f;
+        *((float*)((byte*)A_0+4)) = 0.0f;
+        *((float*)((byte*)A_0+8)) = 0.0f;
         return A_0;
     }
 
     internal static float SqrtSingle(float _X)
     {
-        return (float)((float)(double)global::System.Math.Sqrt((double)_X));
+        return (float)global::System.Math.Sqrt((double)_X);
     }
 
     internal static float sqrt(float _X)
     {
-        return (float)((float)(double)SqrtSingle(_X));
+        return SqrtSingle(_X);
     }
 
     internal static void ComputeFrustumValues(double fovy, double aspect, double zNear, double zFar, double* frustumValues)
@@ -200,17 +200,17 @@ internal unsafe partial class Module1
         double left;
         // fovy is in degrees; fovy * pi / 360 is half the angle in radians. Example: fovy 60 and
         // zNear 1 give top ≈ 0.577.
-        double top = zNear*(double)tan(fovy*(double)3.14159265/(double)360.0);
+        double top = zNear*tan(fovy*3.14159265/360.0);
         double bottom = -top;
         // Aspect widens only the horizontal bounds; the vertical bounds stay symmetric around 0.
-        left = bottom*(double)aspect;
-        right = top*(double)aspect;
+        left = bottom*aspect;
+        right = top*aspect;
         *frustumValues = left;
-        *((double*)((byte*)frustumValues+8)) = (double)right;
-        *((double*)((byte*)frustumValues+16)) = (double)bottom;
-        *((double*)((byte*)frustumValues+24)) = (double)top;
-        *((double*)((byte*)frustumValues+32)) = (double)zNear;
-        *((double*)((byte*)frustumValues+40)) = (double)zFar;
+        *((double*)((byte*)frustumValues+8)) = right;
+        *((double*)((byte*)frustumValues+16)) = bottom;
+        *((double*)((byte*)frustumValues+24)) = top;
+        *((double*)((byte*)frustumValues+32)) = zNear;
+        *((double*)((byte*)frustumValues+40)) = zFar;
     }
 
     /// <summary>
@@ -254,24 +254,24 @@ internal unsafe partial class Module1
         sbyte* result;
         sbyte* buffer;
         buffer = (sbyte*)((nint)(*((int*)A_0)));
-        *((int*)A_0) = (int)(nint)((sbyte*)((nint)0));
+        *((int*)A_0) = 0;
         result = buffer;
         return result;
     }
 
     internal static SizedBlock12* CreateVector3FromComponents(SizedBlock12* A_0, float* s1, float* s2, float* s3)
     {
-        *((float*)A_0) = (float)((float)((float)(*s1)));
-        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*s2)));
-        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*s3)));
+        *((float*)A_0) = *s1;
+        *((float*)((byte*)A_0+4)) = *s2;
+        *((float*)((byte*)A_0+8)) = *s3;
         return A_0;
     }
 
     internal static SizedBlock12* CopyVector3Return(SizedBlock12* A_0, SizedBlock12* v)
     {
-        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
-        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
+        *((float*)A_0) = *((float*)v);
+        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
         return A_0;
     }
 
@@ -326,7 +326,7 @@ internal unsafe partial class Module1
     internal static float InverseSqrt(float* x)
     {
         // An input of 0 gives infinity, and a negative input gives NaN.
-        return (float)((float)(double)(1.0/(double)sqrt(*x)));
+        return (float)(1.0/(double)sqrt(*x));
     }
 
     internal static byte* GetUncheckedIteratorBase(byte** _It)
@@ -342,7 +342,7 @@ internal unsafe partial class Module1
     {
         for (; _First != _Last; _First = _First+1)
         {
-            _Val = (byte)((byte)(((uint)(_Val+(uint)*_First)) & 255));
+            _Val = (byte)((_Val+(uint)*_First) & 255);
         }
 
         return _Val;
@@ -355,22 +355,22 @@ internal unsafe partial class Module1
 
     internal static float cosf(float _X)
     {
-        return (float)((float)(double)global::System.Math.Cos((double)_X));
+        return (float)global::System.Math.Cos((double)_X);
     }
 
     internal static float sinf(float _X)
     {
-        return (float)((float)(double)global::System.Math.Sin((double)_X));
+        return (float)global::System.Math.Sin((double)_X);
     }
 
     internal static float cos(float _X)
     {
-        return (float)((float)(double)cosf(_X));
+        return cosf(_X);
     }
 
     internal static float sin(float _X)
     {
-        return (float)((float)(double)sinf(_X));
+        return sinf(_X);
     }
 
     /// <summary>
@@ -381,16 +381,16 @@ internal unsafe partial class Module1
     {
         double right;
         double left;
-        double top = zNear*(double)tan(fovy*(double)3.14159265/(double)360.0);
+        double top = zNear*tan(fovy*3.14159265/360.0);
         double bottom = -top;
-        left = bottom*(double)aspect;
-        right = top*(double)aspect;
+        left = bottom*aspect;
+        right = top*aspect;
         *frustumValues = left;
-        *((double*)((byte*)frustumValues+8)) = (double)right;
-        *((double*)((byte*)frustumValues+16)) = (double)bottom;
-        *((double*)((byte*)frustumValues+24)) = (double)top;
-        *((double*)((byte*)frustumValues+32)) = (double)zNear;
-        *((double*)((byte*)frustumValues+40)) = (double)zFar;
+        *((double*)((byte*)frustumValues+8)) = right;
+        *((double*)((byte*)frustumValues+16)) = bottom;
+        *((double*)((byte*)frustumValues+24)) = top;
+        *((double*)((byte*)frustumValues+32)) = zNear;
+        *((double*)((byte*)frustumValues+40)) = zFar;
     }
 
     internal static zalvira.Controls* GetControls(zalvira.OpenGLWindow* A_0)
@@ -457,13 +457,13 @@ internal unsafe partial class Module1
         gridSize = 10;
         // With gridSize 10 this draws 6 lines in each direction, at -10, -6, -2, 2, 6, 10 in steps
         // of 2, and each line spans -10 to 10 on the z = 0 plane.
-        for (int i = -(int)(gridSize/2); i <= gridSize/2; ++i)
+        for (int i = -(gridSize/2); i <= gridSize/2; ++i)
         {
             glVertex3f(i*2,-(float)gridSize,0.0f);
             glVertex3f(i*2,(float)gridSize,0.0f);
         }
 
-        for (int j = -(int)(gridSize/2); j <= gridSize/2; ++j)
+        for (int j = -(gridSize/2); j <= gridSize/2; ++j)
         {
             glVertex3f(-(float)gridSize,j*2,0.0f);
             glVertex3f((float)gridSize,j*2,0.0f);
@@ -565,12 +565,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void SetRenderWidth(zalvira.OpenGLWindow* A_0, int w)
     {
-        *((int*)((byte*)A_0+32)) = (int)w;
+        *((int*)((byte*)A_0+32)) = w;
     }
 
     internal static void SetRenderHeight(zalvira.OpenGLWindow* A_0, int h)
     {
-        *((int*)((byte*)A_0+36)) = (int)h;
+        *((int*)((byte*)A_0+36)) = h;
     }
 
     internal static void NoOpSetPosition(zalvira.OpenGLWindow* A_0, float x, float y, float z)
@@ -651,43 +651,43 @@ internal unsafe partial class Module1
 
     internal static float fabsf(float _X)
     {
-        return (float)((float)(double)global::System.Math.Abs((double)_X));
+        return (float)global::System.Math.Abs((double)_X);
     }
 
     internal static float acosf(float _X)
     {
-        return (float)((float)(double)global::System.Math.Acos((double)_X));
+        return (float)global::System.Math.Acos((double)_X);
     }
 
     internal static float atan2f(float _Y, float _X)
     {
-        return (float)((float)(double)global::System.Math.Atan2((double)_Y,(double)_X));
+        return (float)global::System.Math.Atan2((double)_Y,(double)_X);
     }
 
     internal static float fmodf(float _X, float _Y)
     {
         // The result takes the sign of _X. Example: -7 % 3 gives -1.
-        return (float)((float)(double)((double)_X % (double)_Y));
+        return (float)((double)_X % (double)_Y);
     }
 
     internal static float abs(float _X)
     {
-        return (float)((float)(double)fabsf(_X));
+        return fabsf(_X);
     }
 
     internal static float acos(float _X)
     {
-        return (float)((float)(double)acosf(_X));
+        return acosf(_X);
     }
 
     internal static float atan2(float _Y, float _X)
     {
-        return (float)((float)(double)atan2f(_Y,_X));
+        return atan2f(_Y,_X);
     }
 
     internal static float fmod(float _X, float _Y)
     {
-        return (float)((float)(double)fmodf(_X,_Y));
+        return fmodf(_X,_Y);
     }
 
     /// <summary>
@@ -696,32 +696,32 @@ internal unsafe partial class Module1
     /// </summary>
     internal static float GetDistance(zalvira.Camera* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+48))));
+        return *((float*)((byte*)A_0+48));
     }
 
     internal static void SetDistance(zalvira.Camera* A_0, float distance)
     {
-        *((float*)((byte*)A_0+48)) = (float)((float)(double)distance);
+        *((float*)((byte*)A_0+48)) = distance;
     }
 
     internal static float GetRotX(zalvira.Camera* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+40))));
+        return *((float*)((byte*)A_0+40));
     }
 
     internal static void SetRotX(zalvira.Camera* A_0, float rotX)
     {
-        *((float*)((byte*)A_0+40)) = (float)((float)(double)rotX);
+        *((float*)((byte*)A_0+40)) = rotX;
     }
 
     internal static float GetRotY(zalvira.Camera* A_0)
     {
-        return (float)((float)(*((float*)((byte*)A_0+44))));
+        return *((float*)((byte*)A_0+44));
     }
 
     internal static void SetRotY(zalvira.Camera* A_0, float rotY)
     {
-        *((float*)((byte*)A_0+44)) = (float)((float)(double)rotY);
+        *((float*)((byte*)A_0+44)) = rotY;
     }
 
     /// <summary>
@@ -729,9 +729,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void SetPosition(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+4)) = (float)((float)((double)x));
-        *((float*)((byte*)A_0+8)) = (float)((float)((double)y));
-        *((float*)((byte*)A_0+12)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+4)) = (float)x;
+        *((float*)((byte*)A_0+8)) = (float)y;
+        *((float*)((byte*)A_0+12)) = (float)z;
     }
 
     internal static void SetPositionVector(zalvira.Camera* A_0, SizedBlock12* lookat)
@@ -747,9 +747,9 @@ internal unsafe partial class Module1
 
     internal static void SetTargetPosition(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+16)) = (float)((float)((double)x));
-        *((float*)((byte*)A_0+20)) = (float)((float)((double)y));
-        *((float*)((byte*)A_0+24)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+16)) = (float)x;
+        *((float*)((byte*)A_0+20)) = (float)y;
+        *((float*)((byte*)A_0+24)) = (float)z;
     }
 
     internal static void SetTargetVector(zalvira.Camera* A_0, SizedBlock12* lookat)
@@ -765,9 +765,9 @@ internal unsafe partial class Module1
 
     internal static void SetUpPosition(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+28)) = (float)((float)((double)x));
-        *((float*)((byte*)A_0+32)) = (float)((float)((double)y));
-        *((float*)((byte*)A_0+36)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+28)) = (float)x;
+        *((float*)((byte*)A_0+32)) = (float)y;
+        *((float*)((byte*)A_0+36)) = (float)z;
     }
 
     internal static void SetUpVector(zalvira.Camera* A_0, SizedBlock12* lookat)
@@ -816,16 +816,16 @@ internal unsafe partial class Module1
 
     internal static void SetPositionComponents(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+4)) = (float)((float)((double)x));
-        *((float*)((byte*)A_0+8)) = (float)((float)((double)y));
-        *((float*)((byte*)A_0+12)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+4)) = (float)x;
+        *((float*)((byte*)A_0+8)) = (float)y;
+        *((float*)((byte*)A_0+12)) = (float)z;
     }
 
     internal static void SetPositionCopy(zalvira.Camera* A_0, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+4)) = (float)((float)((double)x));
-        *((float*)((byte*)A_0+8)) = (float)((float)((double)y));
-        *((float*)((byte*)A_0+12)) = (float)((float)((double)z));
+        *((float*)((byte*)A_0+4)) = (float)x;
+        *((float*)((byte*)A_0+8)) = (float)y;
+        *((float*)((byte*)A_0+12)) = (float)z;
     }
 
     /// <summary>
@@ -838,18 +838,18 @@ internal unsafe partial class Module1
 
     internal static Vector4f* CreateVector4FromComponents(Vector4f* A_0, float* s0, float* s1, float* s2, float* s3)
     {
-        *((float*)A_0) = (float)((float)((float)(*s0)));
-        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*s1)));
-        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*s2)));
-        *((float*)((byte*)A_0+12)) = (float)((float)((float)(*s3)));
+        *((float*)A_0) = *s0;
+        *((float*)((byte*)A_0+4)) = *s1;
+        *((float*)((byte*)A_0+8)) = *s2;
+        *((float*)((byte*)A_0+12)) = *s3;
         return A_0;
     }
 
     internal static SizedBlock12* CreateVector3FromInts(SizedBlock12* A_0, int* x, int* y, int* z)
     {
-        *((float*)A_0) = (float)((float)((*x)));
-        *((float*)((byte*)A_0+4)) = (float)((float)((*y)));
-        *((float*)((byte*)A_0+8)) = (float)((float)((*z)));
+        *((float*)A_0) = (float)(*x);
+        *((float*)((byte*)A_0+4)) = (float)(*y);
+        *((float*)((byte*)A_0+8)) = (float)(*z);
         return A_0;
     }
 
@@ -858,9 +858,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static SizedBlock12* AddVector3(SizedBlock12* A_0, SizedBlock12* v)
     {
-        *((float*)A_0) = (float)((float)((*((float*)A_0))+(double)(*((float*)v))));
-        *((float*)((byte*)A_0+4)) = (float)((float)((*((float*)((byte*)A_0+4))))+(double)(*((float*)((byte*)v+4))));
-        *((float*)((byte*)A_0+8)) = (float)((float)((*((float*)((byte*)A_0+8))))+(double)(*((float*)((byte*)v+8))));
+        *((float*)A_0) = (float)((*((float*)A_0))+(double)(*((float*)v)));
+        *((float*)((byte*)A_0+4)) = (float)((*((float*)((byte*)A_0+4)))+(double)(*((float*)((byte*)v+4))));
+        *((float*)((byte*)A_0+8)) = (float)((*((float*)((byte*)A_0+8)))+(double)(*((float*)((byte*)v+8))));
         return A_0;
     }
 
@@ -869,36 +869,36 @@ internal unsafe partial class Module1
     /// </summary>
     internal static SizedBlock12* SetVector3FromScalar(SizedBlock12* A_0, double* s)
     {
-        *((float*)A_0) = (float)((float)(*s));
-        *((float*)((byte*)A_0+4)) = (float)((float)(*s));
-        *((float*)((byte*)A_0+8)) = (float)((float)(*s));
+        *((float*)A_0) = (float)(*s);
+        *((float*)((byte*)A_0+4)) = (float)(*s);
+        *((float*)((byte*)A_0+8)) = (float)(*s);
         return A_0;
     }
 
     internal static float SqrtValue(float* x)
     {
-        return (float)((float)(double)sqrt(*x));
+        return sqrt(*x);
     }
 
     internal static float DegreesToRadians(float* degrees)
     {
         // Example: 180 degrees gives about 3.1415927 radians.
-        return (float)((float)((*((float*)degrees))*((double)((float)3.1415927410125732)/(double)180.0)));
+        return (float)((*degrees)*((double)((float)3.1415927410125732)/180.0));
     }
 
     internal static SizedBlock12* SetVector3FromInt(SizedBlock12* A_0, int* s)
     {
-        *((float*)A_0) = (float)((float)((*s)));
-        *((float*)((byte*)A_0+4)) = (float)((float)((*s)));
-        *((float*)((byte*)A_0+8)) = (float)((float)((*s)));
+        *((float*)A_0) = (float)(*s);
+        *((float*)((byte*)A_0+4)) = (float)(*s);
+        *((float*)((byte*)A_0+8)) = (float)(*s);
         return A_0;
     }
 
     internal static SizedBlock12* SetVector3FromDoubles(SizedBlock12* A_0, double* x, double* y, double* z)
     {
-        *((float*)A_0) = (float)((float)(*x));
-        *((float*)((byte*)A_0+4)) = (float)((float)(*y));
-        *((float*)((byte*)A_0+8)) = (float)((float)(*z));
+        *((float*)A_0) = (float)(*x);
+        *((float*)((byte*)A_0+4)) = (float)(*y);
+        *((float*)((byte*)A_0+8)) = (float)(*z);
         return A_0;
     }
 
@@ -924,22 +924,22 @@ internal unsafe partial class Module1
 
     internal static float ArcCos(float* x)
     {
-        return (float)((float)(double)acos(*x));
+        return acos(*x);
     }
 
     internal static float ArcTan2(float* y, float* x)
     {
-        return (float)((float)(double)atan2(*y,*x));
+        return atan2(*y,*x);
     }
 
     internal static float SinValue(float* angle)
     {
-        return (float)((float)(double)sin(*angle));
+        return sin(*angle);
     }
 
     internal static float CosValue(float* angle)
     {
-        return (float)((float)(double)cos(*angle));
+        return cos(*angle);
     }
 
     internal static float* GetVector3ElementPtr(SizedBlock12* A_0, uint i)
@@ -955,28 +955,28 @@ internal unsafe partial class Module1
     [SpecialName]
     internal static Vector4f* AssignVector4(Vector4f* A_0, Vector4f* v)
     {
-        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
-        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
-        *((float*)((byte*)A_0+12)) = (float)((float)((float)(*((float*)((byte*)v+12)))));
+        *((float*)A_0) = *((float*)v);
+        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
+        *((float*)((byte*)A_0+12)) = *((float*)((byte*)v+12));
         return A_0;
     }
 
     internal static Vector4f* ZeroVector4(Vector4f* A_0)
     {
-        *((float*)A_0) = (float)((float)(double)0.0);
-        *((float*)((byte*)A_0+4)) = (float)((float)(double)0.0);
-        *((float*)((byte*)A_0+8)) = (float)((float)(double)0.0);
-        *((float*)((byte*)A_0+12)) = (float)((float)(double)0.0);
+        *((float*)A_0) = 0.0f;
+        *((float*)((byte*)A_0+4)) = 0.0f;
+        *((float*)((byte*)A_0+8)) = 0.0f;
+        *((float*)((byte*)A_0+12)) = 0.0f;
         return A_0;
     }
 
     internal static Vector4f* CopyVector4(Vector4f* A_0, Vector4f* v)
     {
-        *((float*)A_0) = (float)((float)((float)(*((float*)v))));
-        *((float*)((byte*)A_0+4)) = (float)((float)((float)(*((float*)((byte*)v+4)))));
-        *((float*)((byte*)A_0+8)) = (float)((float)((float)(*((float*)((byte*)v+8)))));
-        *((float*)((byte*)A_0+12)) = (float)((float)((float)(*((float*)((byte*)v+12)))));
+        *((float*)A_0) = *((float*)v);
+        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
+        *((float*)((byte*)A_0+12)) = *((float*)((byte*)v+12));
         return A_0;
     }
 
@@ -994,16 +994,16 @@ internal unsafe partial class Module1
         double pixelHeight;
         double pixelWidth;
         int height;
-        int width = (int)((int)(*((double*)vals)));
-        height = (int)((int)(*((double*)((byte*)vals+8))));
+        int width = (int)(*((double*)vals));
+        height = (int)(*((double*)((byte*)vals+8)));
         // Size of one pixel in frustum units. Example: right - left = 2 across 200 pixels gives
         // 0.01, so dx 0.5 shifts both sides by 0.005. A width or height of 0 divides by zero.
-        pixelWidth = (double)((*((double*)((byte*)vals+24))-*((double*)((byte*)vals+16)))/(double)width);
-        pixelHeight = (double)((*((double*)((byte*)vals+40))-*((double*)((byte*)vals+32)))/(double)height);
-        *((double*)((byte*)vals+16)) = (double)(*((double*)((byte*)vals+16))-dx*pixelWidth);
-        *((double*)((byte*)vals+24)) = (double)(*((double*)((byte*)vals+24))-dx*pixelWidth);
-        *((double*)((byte*)vals+32)) = (double)(*((double*)((byte*)vals+32))-dy*pixelHeight);
-        *((double*)((byte*)vals+40)) = (double)(*((double*)((byte*)vals+40))-dy*pixelHeight);
+        pixelWidth = (*((double*)((byte*)vals+24))-*((double*)((byte*)vals+16)))/(double)width;
+        pixelHeight = (*((double*)((byte*)vals+40))-*((double*)((byte*)vals+32)))/(double)height;
+        *((double*)((byte*)vals+16)) = *((double*)((byte*)vals+16))-dx*pixelWidth;
+        *((double*)((byte*)vals+24)) = *((double*)((byte*)vals+24))-dx*pixelWidth;
+        *((double*)((byte*)vals+32)) = *((double*)((byte*)vals+32))-dy*pixelHeight;
+        *((double*)((byte*)vals+40)) = *((double*)((byte*)vals+40))-dy*pixelHeight;
     }
 
     /// <summary>
@@ -1099,11 +1099,11 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((int*)((byte*)tr+36)) = (int)border;
-        *((int*)((byte*)tr+20)) = (int)width;
-        *((int*)((byte*)tr+24)) = (int)height;
-        *((int*)((byte*)tr+28)) = (int)(width-border*2);
-        *((int*)((byte*)tr+32)) = (int)(height-border*2);
+        *((int*)((byte*)tr+36)) = border;
+        *((int*)((byte*)tr+20)) = width;
+        *((int*)((byte*)tr+24)) = height;
+        *((int*)((byte*)tr+28)) = width-border*2;
+        *((int*)((byte*)tr+32)) = height-border*2;
         UpdateTileCounts(tr);
     }
 
@@ -1126,8 +1126,8 @@ internal unsafe partial class Module1
             return;
         }
 
-        *((int*)tr) = (int)width;
-        *((int*)((byte*)tr+4)) = (int)height;
+        *((int*)tr) = width;
+        *((int*)((byte*)tr+4)) = height;
         UpdateTileCounts(tr);
     }
 
@@ -1215,12 +1215,12 @@ internal unsafe partial class Module1
         }
 
         *((byte*)((byte*)tr+52)) = 0;
-        *((double*)((byte*)tr+56)) = (double)left;
-        *((double*)((byte*)tr+64)) = (double)right;
-        *((double*)((byte*)tr+72)) = (double)bottom;
-        *((double*)((byte*)tr+80)) = (double)top;
-        *((double*)((byte*)tr+88)) = (double)zNear;
-        *((double*)((byte*)tr+96)) = (double)zFar;
+        *((double*)((byte*)tr+56)) = left;
+        *((double*)((byte*)tr+64)) = right;
+        *((double*)((byte*)tr+72)) = bottom;
+        *((double*)((byte*)tr+80)) = top;
+        *((double*)((byte*)tr+88)) = zNear;
+        *((double*)((byte*)tr+96)) = zFar;
     }
 
     internal static void trFrustum(TileContext* tr, double left, double right, double bottom, double top, double zNear, double zFar)
@@ -1231,12 +1231,12 @@ internal unsafe partial class Module1
         }
 
         *((byte*)((byte*)tr+52)) = 1;
-        *((double*)((byte*)tr+56)) = (double)left;
-        *((double*)((byte*)tr+64)) = (double)right;
-        *((double*)((byte*)tr+72)) = (double)bottom;
-        *((double*)((byte*)tr+80)) = (double)top;
-        *((double*)((byte*)tr+88)) = (double)zNear;
-        *((double*)((byte*)tr+96)) = (double)zFar;
+        *((double*)((byte*)tr+56)) = left;
+        *((double*)((byte*)tr+64)) = right;
+        *((double*)((byte*)tr+72)) = bottom;
+        *((double*)((byte*)tr+80)) = top;
+        *((double*)((byte*)tr+88)) = zNear;
+        *((double*)((byte*)tr+96)) = zFar;
     }
 
     internal static void trPerspective(TileContext* tr, double fovy, double aspect, double zNear, double zFar)
@@ -1245,7 +1245,7 @@ internal unsafe partial class Module1
         double left;
         // fovy is in degrees, and top is zNear times tan(fovy/2). Example: fovy 90 and zNear 1
         // give top 1; aspect 1.5 then gives left -1.5 and right 1.5.
-        double top = zNear*(double)tan(fovy*(double)3.1415926500000002/(double)360.0);
+        double top = zNear*tan(fovy*3.1415926500000002/360.0);
         double bottom = -top;
         left = bottom*aspect;
         right = top*aspect;
@@ -1287,7 +1287,7 @@ internal unsafe partial class Module1
         }
 
         int tileHeight;
-        int border = (int)(*((int*)((byte*)tr+36)));
+        int border = *((int*)((byte*)tr+36));
         // Every row except the last is a full tile. The last row takes whatever height is left,
         // plus both borders.
         if (*((int*)((byte*)tr+128)) < *((int*)((byte*)tr+108))-1)
@@ -1313,10 +1313,10 @@ internal unsafe partial class Module1
             tileWidth = *((int*)tr)-(*((int*)((byte*)tr+112))-1)*(*((int*)((byte*)tr+28)))+border*2;
         }
 
-        *((int*)((byte*)tr+120)) = (int)tileWidth;
-        *((int*)((byte*)tr+124)) = (int)tileHeight;
-        *((double*)vals) = (double)((double)tileWidth);
-        *((double*)((byte*)vals+8)) = (double)((double)tileHeight);
+        *((int*)((byte*)tr+120)) = tileWidth;
+        *((int*)((byte*)tr+124)) = tileHeight;
+        *((double*)vals) = (double)tileWidth;
+        *((double*)((byte*)vals+8)) = (double)tileHeight;
         // The tile's slice of the whole frustum, in proportion to its pixel offset, pulled back by
         // the border so that neighbouring tiles overlap. Example: left -1, right 1, image width
         // 600, column 1, inner width 256, border 0 give left = -1 + 2*256/600, about -0.147. The
@@ -1328,9 +1328,9 @@ internal unsafe partial class Module1
         double right = left+(*((double*)((byte*)tr+64))-*((double*)((byte*)tr+56)))*tileWidth/(*((int*)tr));
         double bottom = *((double*)((byte*)tr+72))+(*((double*)((byte*)tr+80))-*((double*)((byte*)tr+72)))*(*((int*)((byte*)tr+128))*(*((int*)((byte*)tr+32)))-border)/(*((int*)((byte*)tr+4)));
         double top = bottom+(*((double*)((byte*)tr+80))-*((double*)((byte*)tr+72)))*tileHeight/(*((int*)((byte*)tr+4)));
-        *((double*)((byte*)vals+16)) = (double)left;
-        *((double*)((byte*)vals+24)) = (double)right;
-        *((double*)((byte*)vals+32)) = (double)bottom;
-        *((double*)((byte*)vals+40)) = (double)top;
+        *((double*)((byte*)vals+16)) = left;
+        *((double*)((byte*)vals+24)) = right;
+        *((double*)((byte*)vals+32)) = bottom;
+        *((double*)((byte*)vals+40)) = top;
     }
 }
