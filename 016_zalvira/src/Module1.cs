@@ -251,12 +251,10 @@ internal unsafe partial class Module1
     /// </summary>
     internal static sbyte* ReleaseOwnedBuffer(OwnedBuffer* A_0)
     {
-        sbyte* result;
         sbyte* buffer;
         buffer = (sbyte*)((nint)(*((int*)A_0)));
         *((int*)A_0) = 0;
-        result = buffer;
-        return result;
+        return buffer;
     }
 
     internal static SizedBlock12* CreateVector3FromComponents(SizedBlock12* A_0, float* s1, float* s2, float* s3)
