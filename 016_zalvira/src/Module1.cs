@@ -1074,7 +1074,7 @@ internal unsafe partial class Module1
             *((int*)((byte*)tr+20)) = 256;
             *((int*)((byte*)tr+24)) = 256;
             *((int*)((byte*)tr+36)) = 0;
-            *((int*)((byte*)tr+104)) = 113;
+            *((int*)((byte*)tr+104)) = (int)TRenum.TR_BOTTOM_TO_TOP;
             *((int*)((byte*)tr+116)) = -1;
         }
 
@@ -1267,14 +1267,14 @@ internal unsafe partial class Module1
             glGetIntegerv(2978,(int*)((byte*)tr+136));
         }
 
-        // Row order 113 numbers rows from the bottom, so tile index 0 is the bottom-left tile.
+        // TR_BOTTOM_TO_TOP numbers rows from the bottom, so tile index 0 is the bottom-left tile.
         // Example: 4 columns and tile index 6 give row 1, column 2.
-        if (*((int*)((byte*)tr+104)) == 113)
+        if (*((int*)((byte*)tr+104)) == (int)TRenum.TR_BOTTOM_TO_TOP)
         {
             *((int*)((byte*)tr+128)) = *((int*)((byte*)tr+116))/(*((int*)((byte*)tr+112)));
             *((int*)((byte*)tr+132)) = *((int*)((byte*)tr+116))%(*((int*)((byte*)tr+112)));
         }
-        else if (*((int*)((byte*)tr+104)) == 112)
+        else if (*((int*)((byte*)tr+104)) == (int)TRenum.TR_TOP_TO_BOTTOM)
         {
             *((int*)((byte*)tr+128)) = *((int*)((byte*)tr+108))-*((int*)((byte*)tr+116))/(*((int*)((byte*)tr+112)))-1;
             *((int*)((byte*)tr+132)) = *((int*)((byte*)tr+116))%(*((int*)((byte*)tr+112)));
