@@ -434,9 +434,9 @@ internal unsafe partial class Module1
     internal static double* GetModelViewMatrix(zalvira.OpenGLWindow* A_0)
     {
         double* matrix;
-        // 128 bytes hold the 16 doubles of the 4x4 matrix that GL_MODELVIEW_MATRIX (2982) writes.
+        // 128 bytes hold the 16 doubles of the 4x4 matrix that GL_MODELVIEW_MATRIX writes.
         matrix = (double*)agl(128);
-        glGetDoublev(2982,matrix);
+        glGetDoublev(zalvira.OpenGL.GL_MODELVIEW_MATRIX,matrix);
         return matrix;
     }
 
@@ -445,11 +445,11 @@ internal unsafe partial class Module1
         glPushMatrix();
         // Decal texture mode together with lighting turned off lets the glColor values show
         // unchanged.
-        glTexEnvi(8960,8704,8449);
-        glDisable(2896);
-        glDisable(2848);
+        glTexEnvi(zalvira.OpenGL.GL_TEXTURE_ENV,zalvira.OpenGL.GL_TEXTURE_ENV_MODE,(int)zalvira.OpenGL.GL_DECAL);
+        glDisable(zalvira.OpenGL.GL_LIGHTING);
+        glDisable(zalvira.OpenGL.GL_LINE_SMOOTH);
         glLineWidth(1.0f);
-        glBegin(1);
+        glBegin(zalvira.OpenGL.GL_LINES);
         glColor3f(0.1f,0.1f,0.1f);
         int gridSize;
         gridSize = 10;
@@ -473,13 +473,13 @@ internal unsafe partial class Module1
 
     internal static void DrawAxes(zalvira.OpenGLWindow* A_0)
     {
-        glTexEnvi(8960,8704,8449);
+        glTexEnvi(zalvira.OpenGL.GL_TEXTURE_ENV,zalvira.OpenGL.GL_TEXTURE_ENV_MODE,(int)zalvira.OpenGL.GL_DECAL);
         glPushMatrix();
-        glDisable(2896);
-        glMatrixMode(5888);
+        glDisable(zalvira.OpenGL.GL_LIGHTING);
+        glMatrixMode(zalvira.OpenGL.GL_MODELVIEW);
         glLineWidth(2.0f);
         // A line loop closes the shape, giving a 5 by 5 square in the x = 0 plane.
-        glBegin(2);
+        glBegin(zalvira.OpenGL.GL_LINE_LOOP);
         glVertex3f(0.0f,0.0f,0.0f);
         glVertex3f(0.0f,5.0f,0.0f);
         glVertex3f(0.0f,5.0f,5.0f);
@@ -490,14 +490,14 @@ internal unsafe partial class Module1
 
     internal static void DrawAxisGizmo(zalvira.OpenGLWindow* A_0)
     {
-        glTexEnvi(8960,8704,8449);
+        glTexEnvi(zalvira.OpenGL.GL_TEXTURE_ENV,zalvira.OpenGL.GL_TEXTURE_ENV_MODE,(int)zalvira.OpenGL.GL_DECAL);
         ade(A_0,30.0f,4.0f,80.0f,80.0f,1.0f,10.0f);
         glPushMatrix();
-        glDisable(2896);
-        glMatrixMode(5888);
+        glDisable(zalvira.OpenGL.GL_LIGHTING);
+        glMatrixMode(zalvira.OpenGL.GL_MODELVIEW);
         glLineWidth(2.0f);
         // Red, green and blue lines of length 1.5 mark X, Y and Z.
-        glBegin(1);
+        glBegin(zalvira.OpenGL.GL_LINES);
         glColor3f(1.0f,0.0f,0.0f);
         glVertex3f(0.0f,0.0f,0.0f);
         glVertex3f(1.5f,0.0f,0.0f);
@@ -595,24 +595,24 @@ internal unsafe partial class Module1
 
     internal static int InitOpenGLState(zalvira.OpenGLWindow* A_0)
     {
-        glEnable(3553);
-        glShadeModel(7425);
+        glEnable(zalvira.OpenGL.GL_TEXTURE_2D);
+        glShadeModel(zalvira.OpenGL.GL_SMOOTH);
         // The clear colour is white with alpha 0.
         glClearColor(1.0f,1.0f,1.0f,0.0f);
         glClearDepth(1.0);
-        glEnable(2929);
+        glEnable(zalvira.OpenGL.GL_DEPTH_TEST);
         // LEQUAL lets a fragment at exactly the stored depth pass. Geometry drawn again at the
         // same depth therefore still shows.
-        glDepthFunc(515);
-        glHint(3152,4354);
-        glEnable(3042);
+        glDepthFunc(zalvira.OpenGL.GL_LEQUAL);
+        glHint(zalvira.OpenGL.GL_PERSPECTIVE_CORRECTION_HINT,zalvira.OpenGL.GL_NICEST);
+        glEnable(zalvira.OpenGL.GL_BLEND);
         // Standard alpha blending: source alpha against one minus source alpha.
-        glBlendFunc(770,771);
+        glBlendFunc(zalvira.OpenGL.GL_SRC_ALPHA,zalvira.OpenGL.GL_ONE_MINUS_SRC_ALPHA);
         // Face culling is off, so both sides of a polygon are drawn.
-        glDisable(2884);
+        glDisable(zalvira.OpenGL.GL_CULL_FACE);
         // Together with GL_ALPHA_TEST below, this drops fragments whose alpha is 0.1 or less.
-        glAlphaFunc(516,0.1f);
-        glEnable(3008);
+        glAlphaFunc(zalvira.OpenGL.GL_GREATER,0.1f);
+        glEnable(zalvira.OpenGL.GL_ALPHA_TEST);
         return 1;
     }
 
@@ -1264,7 +1264,7 @@ internal unsafe partial class Module1
         if (*((int*)((byte*)tr+116)) <= 0)
         {
             UpdateTileCounts(tr);
-            glGetIntegerv(2978,(int*)((byte*)tr+136));
+            glGetIntegerv(zalvira.OpenGL.GL_VIEWPORT,(int*)((byte*)tr+136));
         }
 
         // TR_BOTTOM_TO_TOP numbers rows from the bottom, so tile index 0 is the bottom-left tile.
