@@ -10,178 +10,178 @@ internal unsafe partial class Module1
     /// Copies the raw 2-byte value without converting it.
     /// </summary>
     [SpecialName]
-    internal static Half16* AssignHalf(Half16* A_0, Half16* s)
+    internal static Half16* AssignHalf(Half16* half, Half16* s)
     {
-        *((short*)A_0) = *((short*)s);
-        return A_0;
+        *((short*)half) = *((short*)s);
+        return half;
     }
 
-    internal static SizedBlock12* GetPositionPtr(zalvira.Controls* A_0)
+    internal static SizedBlock12* GetPositionPtr(zalvira.Controls* controls)
     {
-        return ((SizedBlock12*)((byte*)A_0+4));
+        return ((SizedBlock12*)((byte*)controls+4));
     }
 
-    internal static SizedBlock12* GetTargetPtr(zalvira.Controls* A_0)
+    internal static SizedBlock12* GetTargetPtr(zalvira.Controls* controls)
     {
-        return ((SizedBlock12*)((byte*)A_0+16));
+        return ((SizedBlock12*)((byte*)controls+16));
     }
 
-    internal static SizedBlock12* GetUpPtr(zalvira.Controls* A_0)
+    internal static SizedBlock12* GetUpPtr(zalvira.Controls* controls)
     {
-        return ((SizedBlock12*)((byte*)A_0+28));
+        return ((SizedBlock12*)((byte*)controls+28));
     }
 
     /// <summary>
     /// Controls layout: position at 4, target at 16 and up at 28, each 3 floats; then near 40, far
     /// 44, fov 48, width 52, height 56, ratio 60, x 64, y 68, and flag bytes at 72 and 73.
     /// </summary>
-    internal static void SetPosition(zalvira.Controls* A_0, float x, float y, float z)
+    internal static void SetPosition(zalvira.Controls* controls, float x, float y, float z)
     {
-        *((float*)((byte*)A_0+4)) = x;
-        *((float*)((byte*)A_0+8)) = y;
-        *((float*)((byte*)A_0+12)) = z;
+        *((float*)((byte*)controls+4)) = x;
+        *((float*)((byte*)controls+8)) = y;
+        *((float*)((byte*)controls+12)) = z;
     }
 
-    internal static void SetTarget(zalvira.Controls* A_0, float x, float y, float z)
+    internal static void SetTarget(zalvira.Controls* controls, float x, float y, float z)
     {
-        *((float*)((byte*)A_0+16)) = x;
-        *((float*)((byte*)A_0+20)) = y;
-        *((float*)((byte*)A_0+24)) = z;
+        *((float*)((byte*)controls+16)) = x;
+        *((float*)((byte*)controls+20)) = y;
+        *((float*)((byte*)controls+24)) = z;
     }
 
-    internal static void SetUp(zalvira.Controls* A_0, float x, float y, float z)
+    internal static void SetUp(zalvira.Controls* controls, float x, float y, float z)
     {
-        *((float*)((byte*)A_0+28)) = x;
-        *((float*)((byte*)A_0+32)) = y;
-        *((float*)((byte*)A_0+36)) = z;
+        *((float*)((byte*)controls+28)) = x;
+        *((float*)((byte*)controls+32)) = y;
+        *((float*)((byte*)controls+36)) = z;
     }
 
-    internal static float GetAspectRatio(zalvira.Controls* A_0)
+    internal static float GetAspectRatio(zalvira.Controls* controls)
     {
         // Width divided by height. A height of 0 gives infinity or NaN, not an exception.
-        return (float)(*((float*)((byte*)A_0+52))/(double)(*((float*)((byte*)A_0+56))));
+        return (float)(*((float*)((byte*)controls+52))/(double)(*((float*)((byte*)controls+56))));
     }
 
-    internal static float GetNear(zalvira.Controls* A_0)
+    internal static float GetNear(zalvira.Controls* controls)
     {
-        return *((float*)((byte*)A_0+40));
+        return *((float*)((byte*)controls+40));
     }
 
-    internal static float GetFar(zalvira.Controls* A_0)
+    internal static float GetFar(zalvira.Controls* controls)
     {
-        return *((float*)((byte*)A_0+44));
+        return *((float*)((byte*)controls+44));
     }
 
-    internal static float GetFov(zalvira.Controls* A_0)
+    internal static float GetFov(zalvira.Controls* controls)
     {
-        return *((float*)((byte*)A_0+48));
+        return *((float*)((byte*)controls+48));
     }
 
-    internal static float GetScaledWidth(zalvira.Controls* A_0)
+    internal static float GetScaledWidth(zalvira.Controls* controls)
     {
         // The stored width scaled by the ratio at offset 60. Example: width 800 and ratio 2 give
         // 1600.
-        return (float)(*((float*)((byte*)A_0+52))*(double)(*((float*)((byte*)A_0+60))));
+        return (float)(*((float*)((byte*)controls+52))*(double)(*((float*)((byte*)controls+60))));
     }
 
-    internal static float GetScaledHeight(zalvira.Controls* A_0)
+    internal static float GetScaledHeight(zalvira.Controls* controls)
     {
-        return (float)(*((float*)((byte*)A_0+56))*(double)(*((float*)((byte*)A_0+60))));
+        return (float)(*((float*)((byte*)controls+56))*(double)(*((float*)((byte*)controls+60))));
     }
 
-    internal static float GetRatio(zalvira.Controls* A_0)
+    internal static float GetRatio(zalvira.Controls* controls)
     {
-        return *((float*)((byte*)A_0+60));
+        return *((float*)((byte*)controls+60));
     }
 
-    internal static void SetNear(zalvira.Controls* A_0, float near)
+    internal static void SetNear(zalvira.Controls* controls, float near)
     {
-        *((float*)((byte*)A_0+40)) = near;
+        *((float*)((byte*)controls+40)) = near;
     }
 
-    internal static void SetFar(zalvira.Controls* A_0, float far)
+    internal static void SetFar(zalvira.Controls* controls, float far)
     {
-        *((float*)((byte*)A_0+44)) = far;
+        *((float*)((byte*)controls+44)) = far;
     }
 
-    internal static void SetFov(zalvira.Controls* A_0, float fov)
+    internal static void SetFov(zalvira.Controls* controls, float fov)
     {
-        *((float*)((byte*)A_0+48)) = fov;
+        *((float*)((byte*)controls+48)) = fov;
     }
 
-    internal static void SetWidth(zalvira.Controls* A_0, float width)
+    internal static void SetWidth(zalvira.Controls* controls, float width)
     {
-        *((float*)((byte*)A_0+52)) = width;
+        *((float*)((byte*)controls+52)) = width;
     }
 
-    internal static void SetHeight(zalvira.Controls* A_0, float height)
+    internal static void SetHeight(zalvira.Controls* controls, float height)
     {
-        *((float*)((byte*)A_0+56)) = height;
+        *((float*)((byte*)controls+56)) = height;
     }
 
-    internal static void SetRatio(zalvira.Controls* A_0, float ratio)
+    internal static void SetRatio(zalvira.Controls* controls, float ratio)
     {
-        *((float*)((byte*)A_0+60)) = ratio;
+        *((float*)((byte*)controls+60)) = ratio;
     }
 
-    internal static void SetX(zalvira.Controls* A_0, float x)
+    internal static void SetX(zalvira.Controls* controls, float x)
     {
-        *((float*)((byte*)A_0+64)) = x;
+        *((float*)((byte*)controls+64)) = x;
     }
 
-    internal static void SetY(zalvira.Controls* A_0, float y)
+    internal static void SetY(zalvira.Controls* controls, float y)
     {
-        *((float*)((byte*)A_0+68)) = y;
+        *((float*)((byte*)controls+68)) = y;
     }
 
-    internal static float GetX(zalvira.Controls* A_0)
+    internal static float GetX(zalvira.Controls* controls)
     {
-        return *((float*)((byte*)A_0+64));
+        return *((float*)((byte*)controls+64));
     }
 
-    internal static float GetY(zalvira.Controls* A_0)
+    internal static float GetY(zalvira.Controls* controls)
     {
-        return *((float*)((byte*)A_0+68));
+        return *((float*)((byte*)controls+68));
     }
 
-    internal static void SetMode(zalvira.Controls* A_0, [MarshalAs(UnmanagedType.U1)] bool mode)
+    internal static void SetMode(zalvira.Controls* controls, [MarshalAs(UnmanagedType.U1)] bool mode)
     {
-        *((bool*)((byte*)A_0+72)) = mode;
+        *((bool*)((byte*)controls+72)) = mode;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool GetMode(zalvira.Controls* A_0)
+    internal static bool GetMode(zalvira.Controls* controls)
     {
         // Any nonzero byte reads as true.
-        return *((byte*)((byte*)A_0+72)) != 0;
+        return *((byte*)((byte*)controls+72)) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool GetSecondaryFlag(zalvira.Controls* A_0)
+    internal static bool GetSecondaryFlag(zalvira.Controls* controls)
     {
-        return *((byte*)((byte*)A_0+73)) != 0;
+        return *((byte*)((byte*)controls+73)) != 0;
     }
 
-    internal static void SetSecondaryFlag(zalvira.Controls* A_0, [MarshalAs(UnmanagedType.U1)] bool @in)
+    internal static void SetSecondaryFlag(zalvira.Controls* controls, [MarshalAs(UnmanagedType.U1)] bool @in)
     {
-        *((bool*)((byte*)A_0+73)) = @in;
+        *((bool*)((byte*)controls+73)) = @in;
     }
 
     [SpecialName]
-    internal static SizedBlock12* AssignVector3(SizedBlock12* A_0, SizedBlock12* v)
+    internal static SizedBlock12* AssignVector3(SizedBlock12* vector, SizedBlock12* v)
     {
-        *((float*)A_0) = *((float*)v);
-        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
-        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
-        return A_0;
+        *((float*)vector) = *((float*)v);
+        *((float*)((byte*)vector+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)vector+8)) = *((float*)((byte*)v+8));
+        return vector;
     }
 
-    internal static SizedBlock12* ZeroVector3(SizedBlock12* A_0)
+    internal static SizedBlock12* ZeroVector3(SizedBlock12* vector)
     {
-        *((float*)A_0) = 0.0f;
-        *((float*)((byte*)A_0+4)) = 0.0f;
-        *((float*)((byte*)A_0+8)) = 0.0f;
-        return A_0;
+        *((float*)vector) = 0.0f;
+        *((float*)((byte*)vector+4)) = 0.0f;
+        *((float*)((byte*)vector+8)) = 0.0f;
+        return vector;
     }
 
     internal static float SqrtSingle(float _X)
@@ -225,52 +225,52 @@ internal unsafe partial class Module1
         *((double*)((byte*)frustumValues+24)) = *((double*)((byte*)frustumValues+24))/scale;
     }
 
-    internal static OwnedBuffer* InitOwnedBuffer(OwnedBuffer* A_0, sbyte* _Ptr)
+    internal static OwnedBuffer* InitOwnedBuffer(OwnedBuffer* ownedBuffer, sbyte* _Ptr)
     {
-        *((int*)A_0) = (int)_Ptr;
-        return A_0;
+        *((int*)ownedBuffer) = (int)_Ptr;
+        return ownedBuffer;
     }
 
     /// <summary>
     /// Deletes whatever pointer the slot holds. A buffer must be freed or released once, never
     /// both.
     /// </summary>
-    internal static void FreeOwnedBuffer(OwnedBuffer* A_0)
+    internal static void FreeOwnedBuffer(OwnedBuffer* ownedBuffer)
     {
-        delete((void*)*((int*)A_0));
+        delete((void*)*((int*)ownedBuffer));
     }
 
-    internal static sbyte* GetOwnedBuffer(OwnedBuffer* A_0)
+    internal static sbyte* GetOwnedBuffer(OwnedBuffer* ownedBuffer)
     {
-        return (sbyte*)((nint)(*((int*)A_0)));
+        return (sbyte*)((nint)(*((int*)ownedBuffer)));
     }
 
     /// <summary>
     /// Hands the buffer to the caller and clears the stored pointer. FreeOwnedBuffer then no longer
     /// deletes the released memory.
     /// </summary>
-    internal static sbyte* ReleaseOwnedBuffer(OwnedBuffer* A_0)
+    internal static sbyte* ReleaseOwnedBuffer(OwnedBuffer* ownedBuffer)
     {
         sbyte* buffer;
-        buffer = (sbyte*)((nint)(*((int*)A_0)));
-        *((int*)A_0) = 0;
+        buffer = (sbyte*)((nint)(*((int*)ownedBuffer)));
+        *((int*)ownedBuffer) = 0;
         return buffer;
     }
 
-    internal static SizedBlock12* CreateVector3FromComponents(SizedBlock12* A_0, float* s1, float* s2, float* s3)
+    internal static SizedBlock12* CreateVector3FromComponents(SizedBlock12* vector, float* s1, float* s2, float* s3)
     {
-        *((float*)A_0) = *s1;
-        *((float*)((byte*)A_0+4)) = *s2;
-        *((float*)((byte*)A_0+8)) = *s3;
-        return A_0;
+        *((float*)vector) = *s1;
+        *((float*)((byte*)vector+4)) = *s2;
+        *((float*)((byte*)vector+8)) = *s3;
+        return vector;
     }
 
-    internal static SizedBlock12* CopyVector3Return(SizedBlock12* A_0, SizedBlock12* v)
+    internal static SizedBlock12* CopyVector3Return(SizedBlock12* vector, SizedBlock12* v)
     {
-        *((float*)A_0) = *((float*)v);
-        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
-        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
-        return A_0;
+        *((float*)vector) = *((float*)v);
+        *((float*)((byte*)vector+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)vector+8)) = *((float*)((byte*)v+8));
+        return vector;
     }
 
     internal static double* MinDouble(double* _Left, double* _Right)
@@ -391,47 +391,47 @@ internal unsafe partial class Module1
         *((double*)((byte*)frustumValues+40)) = zFar;
     }
 
-    internal static zalvira.Controls* GetControls(zalvira.OpenGLWindow* A_0)
+    internal static zalvira.Controls* GetControls(zalvira.OpenGLWindow* window)
     {
         // Controls pointer at offset 44 and camera pointer at offset 48 of the window data.
-        return (zalvira.Controls*)((nint)(*((int*)((byte*)A_0+44))));
+        return (zalvira.Controls*)((nint)(*((int*)((byte*)window+44))));
     }
 
-    internal static zalvira.Camera* GetCamera(zalvira.OpenGLWindow* A_0)
+    internal static zalvira.Camera* GetCamera(zalvira.OpenGLWindow* window)
     {
-        return (zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))));
+        return (zalvira.Camera*)((nint)(*((int*)((byte*)window+48))));
     }
 
-    internal static void SetCamera(zalvira.OpenGLWindow* A_0, zalvira.Camera* cam)
+    internal static void SetCamera(zalvira.OpenGLWindow* window, zalvira.Camera* cam)
     {
-        *((int*)((byte*)A_0+48)) = (int)cam;
+        *((int*)((byte*)window+48)) = (int)cam;
     }
 
-    internal static void RenderFrame(zalvira.OpenGLWindow* A_0)
+    internal static void RenderFrame(zalvira.OpenGLWindow* window)
     {
         // 16640 clears both the colour and the depth buffers.
         glClear(16640);
         glLoadIdentity();
         // The grid is drawn only while the auto-rotate flag is set; otherwise the frame is just
         // cleared.
-        if (IsAutoRotate((zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))))))
+        if (IsAutoRotate((zalvira.Camera*)((nint)(*((int*)((byte*)window+48))))))
         {
-            DrawGrid(A_0);
+            DrawGrid(window);
         }
 
     }
 
-    internal static void ClearFrame(zalvira.OpenGLWindow* A_0)
+    internal static void ClearFrame(zalvira.OpenGLWindow* window)
     {
         glClear(16640);
         glLoadIdentity();
     }
 
-    internal static void NoOpRender(zalvira.OpenGLWindow* A_0)
+    internal static void NoOpRender(zalvira.OpenGLWindow* window)
     {
     }
 
-    internal static double* GetModelViewMatrix(zalvira.OpenGLWindow* A_0)
+    internal static double* GetModelViewMatrix(zalvira.OpenGLWindow* window)
     {
         double* matrix;
         // 128 bytes hold the 16 doubles of the 4x4 matrix that GL_MODELVIEW_MATRIX writes.
@@ -440,7 +440,7 @@ internal unsafe partial class Module1
         return matrix;
     }
 
-    internal static void DrawGrid(zalvira.OpenGLWindow* A_0)
+    internal static void DrawGrid(zalvira.OpenGLWindow* window)
     {
         glPushMatrix();
         // Decal texture mode together with lighting turned off lets the glColor values show
@@ -471,7 +471,7 @@ internal unsafe partial class Module1
         glPopMatrix();
     }
 
-    internal static void DrawAxes(zalvira.OpenGLWindow* A_0)
+    internal static void DrawAxes(zalvira.OpenGLWindow* window)
     {
         glTexEnvi(zalvira.OpenGL.GL_TEXTURE_ENV,zalvira.OpenGL.GL_TEXTURE_ENV_MODE,(int)zalvira.OpenGL.GL_DECAL);
         glPushMatrix();
@@ -488,10 +488,10 @@ internal unsafe partial class Module1
         glPopMatrix();
     }
 
-    internal static void DrawAxisGizmo(zalvira.OpenGLWindow* A_0)
+    internal static void DrawAxisGizmo(zalvira.OpenGLWindow* window)
     {
         glTexEnvi(zalvira.OpenGL.GL_TEXTURE_ENV,zalvira.OpenGL.GL_TEXTURE_ENV_MODE,(int)zalvira.OpenGL.GL_DECAL);
-        ade(A_0,30.0f,4.0f,80.0f,80.0f,1.0f,10.0f);
+        ade(window,30.0f,4.0f,80.0f,80.0f,1.0f,10.0f);
         glPushMatrix();
         glDisable(zalvira.OpenGL.GL_LIGHTING);
         glMatrixMode(zalvira.OpenGL.GL_MODELVIEW);
@@ -511,89 +511,89 @@ internal unsafe partial class Module1
         glPopMatrix();
     }
 
-    internal static void PresentFrame(zalvira.OpenGLWindow* A_0)
+    internal static void PresentFrame(zalvira.OpenGLWindow* window)
     {
         // The axis gizmo is overlaid only while orbiting. It is drawn before the flush and swap so
         // that it appears in the same frame.
-        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))))))
+        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((byte*)window+48))))))
         {
-            DrawAxisGizmo(A_0);
+            DrawAxisGizmo(window);
         }
 
-        adb(A_0);
+        adb(window);
         glFlush();
         // The device context handle sits at offset 16 of the window data.
-        SwapBuffers((HDC__*)((nint)(*((int*)((byte*)A_0+16)))));
+        SwapBuffers((HDC__*)((nint)(*((int*)((byte*)window+16)))));
     }
 
-    internal static void SwapBuffersOnly(zalvira.OpenGLWindow* A_0)
+    internal static void SwapBuffersOnly(zalvira.OpenGLWindow* window)
     {
-        SwapBuffers((HDC__*)((nint)(*((int*)((byte*)A_0+16)))));
+        SwapBuffers((HDC__*)((nint)(*((int*)((byte*)window+16)))));
     }
 
     /// <summary>
     /// Same as PresentFrame but with no buffer swap, so the rendered pass stays in the back buffer
     /// for the caller to read or add to.
     /// </summary>
-    internal static void RenderWithOffsets(zalvira.OpenGLWindow* A_0, double b, double e, [MarshalAs(UnmanagedType.U1)] bool g)
+    internal static void RenderWithOffsets(zalvira.OpenGLWindow* window, double b, double e, [MarshalAs(UnmanagedType.U1)] bool g)
     {
-        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((byte*)A_0+48))))))
+        if (IsOrbiting((zalvira.Camera*)((nint)(*((int*)((byte*)window+48))))))
         {
-            DrawAxisGizmo(A_0);
+            DrawAxisGizmo(window);
         }
 
-        adb(A_0,b,e,g);
+        adb(window,b,e,g);
         glFlush();
     }
 
-    internal static void SetViewport(zalvira.OpenGLWindow* A_0, int x, int y, int width, int height, double left, double right, double bottom, double top)
+    internal static void SetViewport(zalvira.OpenGLWindow* window, int x, int y, int width, int height, double left, double right, double bottom, double top)
     {
-        adc(A_0,x,y,width,height,left,right,bottom,top);
+        adc(window,x,y,width,height,left,right,bottom,top);
         glFlush();
     }
 
-    internal static HWND__* GetWindowHandle(zalvira.OpenGLWindow* A_0)
+    internal static HWND__* GetWindowHandle(zalvira.OpenGLWindow* window)
     {
         // Window handle at offset 12; SetParentHandle writes offset 8.
-        return (HWND__*)((nint)(*((int*)((byte*)A_0+12))));
+        return (HWND__*)((nint)(*((int*)((byte*)window+12))));
     }
 
     /// <summary>
     /// Render width at offset 32 and render height at offset 36.
     /// </summary>
-    internal static void SetRenderWidth(zalvira.OpenGLWindow* A_0, int w)
+    internal static void SetRenderWidth(zalvira.OpenGLWindow* window, int w)
     {
-        *((int*)((byte*)A_0+32)) = w;
+        *((int*)((byte*)window+32)) = w;
     }
 
-    internal static void SetRenderHeight(zalvira.OpenGLWindow* A_0, int h)
+    internal static void SetRenderHeight(zalvira.OpenGLWindow* window, int h)
     {
-        *((int*)((byte*)A_0+36)) = h;
+        *((int*)((byte*)window+36)) = h;
     }
 
-    internal static void NoOpSetPosition(zalvira.OpenGLWindow* A_0, float x, float y, float z)
-    {
-    }
-
-    internal static void NoOpSetTarget(zalvira.OpenGLWindow* A_0, float x, float y, float z)
+    internal static void NoOpSetPosition(zalvira.OpenGLWindow* window, float x, float y, float z)
     {
     }
 
-    internal static void NoOpSetUp(zalvira.OpenGLWindow* A_0, float x, float y, float z)
+    internal static void NoOpSetTarget(zalvira.OpenGLWindow* window, float x, float y, float z)
     {
     }
 
-    internal static void SetParentHandle(zalvira.OpenGLWindow* A_0, HWND__* parent)
+    internal static void NoOpSetUp(zalvira.OpenGLWindow* window, float x, float y, float z)
     {
-        *((int*)((byte*)A_0+8)) = (int)parent;
     }
 
-    internal static void SetWindowHandle(zalvira.OpenGLWindow* A_0, HWND__* parent)
+    internal static void SetParentHandle(zalvira.OpenGLWindow* window, HWND__* parent)
     {
-        *((int*)((byte*)A_0+12)) = (int)parent;
+        *((int*)((byte*)window+8)) = (int)parent;
     }
 
-    internal static int InitOpenGLState(zalvira.OpenGLWindow* A_0)
+    internal static void SetWindowHandle(zalvira.OpenGLWindow* window, HWND__* parent)
+    {
+        *((int*)((byte*)window+12)) = (int)parent;
+    }
+
+    internal static int InitOpenGLState(zalvira.OpenGLWindow* window)
     {
         glEnable(zalvira.OpenGL.GL_TEXTURE_2D);
         glShadeModel(zalvira.OpenGL.GL_SMOOTH);
@@ -616,7 +616,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static int WindowProc(HWND__* A_0, uint message, uint wParam, int lParam)
+    internal static int WindowProc(HWND__* hwnd, uint message, uint wParam, int lParam)
     {
         switch (message)
         {
@@ -627,14 +627,14 @@ internal unsafe partial class Module1
             {
                 if (((ushort)(wParam & 65535)) > 0)
                 {
-                    SetFocus(A_0);
+                    SetFocus(hwnd);
                 }
 
                 return 0;
             }
             default:
             {
-                return DefWindowProcW(A_0,message,wParam,lParam);
+                return DefWindowProcW(hwnd,message,wParam,lParam);
             }
         }
     }
@@ -642,9 +642,9 @@ internal unsafe partial class Module1
     /// <summary>
     /// There is no bounds check; only i from 0 to 2 stays inside the 12-byte vector.
     /// </summary>
-    internal static float* GetVector3Element(SizedBlock12* A_0, uint i)
+    internal static float* GetVector3Element(SizedBlock12* vector, uint i)
     {
-        return ((float*)((byte*)A_0+(int)(i*4)));
+        return ((float*)((byte*)vector+(int)(i*4)));
     }
 
     internal static float fabsf(float _X)
@@ -692,185 +692,185 @@ internal unsafe partial class Module1
     /// Camera layout: position at 4, target at 16 and up at 28, each 3 floats; then rotX 40, rotY
     /// 44, distance 48, and flag bytes for auto-rotate 52, orbiting 53 and zoom 54.
     /// </summary>
-    internal static float GetDistance(zalvira.Camera* A_0)
+    internal static float GetDistance(zalvira.Camera* camera)
     {
-        return *((float*)((byte*)A_0+48));
+        return *((float*)((byte*)camera+48));
     }
 
-    internal static void SetDistance(zalvira.Camera* A_0, float distance)
+    internal static void SetDistance(zalvira.Camera* camera, float distance)
     {
-        *((float*)((byte*)A_0+48)) = distance;
+        *((float*)((byte*)camera+48)) = distance;
     }
 
-    internal static float GetRotX(zalvira.Camera* A_0)
+    internal static float GetRotX(zalvira.Camera* camera)
     {
-        return *((float*)((byte*)A_0+40));
+        return *((float*)((byte*)camera+40));
     }
 
-    internal static void SetRotX(zalvira.Camera* A_0, float rotX)
+    internal static void SetRotX(zalvira.Camera* camera, float rotX)
     {
-        *((float*)((byte*)A_0+40)) = rotX;
+        *((float*)((byte*)camera+40)) = rotX;
     }
 
-    internal static float GetRotY(zalvira.Camera* A_0)
+    internal static float GetRotY(zalvira.Camera* camera)
     {
-        return *((float*)((byte*)A_0+44));
+        return *((float*)((byte*)camera+44));
     }
 
-    internal static void SetRotY(zalvira.Camera* A_0, float rotY)
+    internal static void SetRotY(zalvira.Camera* camera, float rotY)
     {
-        *((float*)((byte*)A_0+44)) = rotY;
+        *((float*)((byte*)camera+44)) = rotY;
     }
 
     /// <summary>
     /// The double arguments are narrowed to float, so precision beyond float is lost.
     /// </summary>
-    internal static void SetPosition(zalvira.Camera* A_0, double x, double y, double z)
+    internal static void SetPosition(zalvira.Camera* camera, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+4)) = (float)x;
-        *((float*)((byte*)A_0+8)) = (float)y;
-        *((float*)((byte*)A_0+12)) = (float)z;
+        *((float*)((byte*)camera+4)) = (float)x;
+        *((float*)((byte*)camera+8)) = (float)y;
+        *((float*)((byte*)camera+12)) = (float)z;
     }
 
-    internal static void SetPositionVector(zalvira.Camera* A_0, SizedBlock12* lookat)
+    internal static void SetPositionVector(zalvira.Camera* camera, SizedBlock12* lookat)
     {
-        CopyVector3Return((SizedBlock12*)((byte*)A_0+4),lookat);
+        CopyVector3Return((SizedBlock12*)((byte*)camera+4),lookat);
     }
 
-    internal static SizedBlock12* GetPositionVector(zalvira.Camera* A_0, SizedBlock12* v)
+    internal static SizedBlock12* GetPositionVector(zalvira.Camera* camera, SizedBlock12* v)
     {
-        AssignVector3(v,(SizedBlock12*)((byte*)A_0+4));
+        AssignVector3(v,(SizedBlock12*)((byte*)camera+4));
         return v;
     }
 
-    internal static void SetTargetPosition(zalvira.Camera* A_0, double x, double y, double z)
+    internal static void SetTargetPosition(zalvira.Camera* camera, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+16)) = (float)x;
-        *((float*)((byte*)A_0+20)) = (float)y;
-        *((float*)((byte*)A_0+24)) = (float)z;
+        *((float*)((byte*)camera+16)) = (float)x;
+        *((float*)((byte*)camera+20)) = (float)y;
+        *((float*)((byte*)camera+24)) = (float)z;
     }
 
-    internal static void SetTargetVector(zalvira.Camera* A_0, SizedBlock12* lookat)
+    internal static void SetTargetVector(zalvira.Camera* camera, SizedBlock12* lookat)
     {
-        CopyVector3Return((SizedBlock12*)((byte*)A_0+16),lookat);
+        CopyVector3Return((SizedBlock12*)((byte*)camera+16),lookat);
     }
 
-    internal static SizedBlock12* GetTargetVector(zalvira.Camera* A_0, SizedBlock12* v)
+    internal static SizedBlock12* GetTargetVector(zalvira.Camera* camera, SizedBlock12* v)
     {
-        AssignVector3(v,(SizedBlock12*)((byte*)A_0+16));
+        AssignVector3(v,(SizedBlock12*)((byte*)camera+16));
         return v;
     }
 
-    internal static void SetUpPosition(zalvira.Camera* A_0, double x, double y, double z)
+    internal static void SetUpPosition(zalvira.Camera* camera, double x, double y, double z)
     {
-        *((float*)((byte*)A_0+28)) = (float)x;
-        *((float*)((byte*)A_0+32)) = (float)y;
-        *((float*)((byte*)A_0+36)) = (float)z;
+        *((float*)((byte*)camera+28)) = (float)x;
+        *((float*)((byte*)camera+32)) = (float)y;
+        *((float*)((byte*)camera+36)) = (float)z;
     }
 
-    internal static void SetUpVector(zalvira.Camera* A_0, SizedBlock12* lookat)
+    internal static void SetUpVector(zalvira.Camera* camera, SizedBlock12* lookat)
     {
-        CopyVector3Return((SizedBlock12*)((byte*)A_0+28),lookat);
+        CopyVector3Return((SizedBlock12*)((byte*)camera+28),lookat);
     }
 
-    internal static SizedBlock12* GetUpVector(zalvira.Camera* A_0, SizedBlock12* v)
+    internal static SizedBlock12* GetUpVector(zalvira.Camera* camera, SizedBlock12* v)
     {
-        AssignVector3(v,(SizedBlock12*)((byte*)A_0+28));
+        AssignVector3(v,(SizedBlock12*)((byte*)camera+28));
         return v;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsAutoRotate(zalvira.Camera* A_0)
+    internal static bool IsAutoRotate(zalvira.Camera* camera)
     {
-        return *((byte*)((byte*)A_0+52)) != 0;
+        return *((byte*)((byte*)camera+52)) != 0;
     }
 
-    internal static void SetAutoRotate(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
+    internal static void SetAutoRotate(zalvira.Camera* camera, [MarshalAs(UnmanagedType.U1)] bool onoff)
     {
-        *((bool*)((byte*)A_0+52)) = onoff;
-    }
-
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsOrbiting(zalvira.Camera* A_0)
-    {
-        return *((byte*)((byte*)A_0+53)) != 0;
-    }
-
-    internal static void SetOrbiting(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
-    {
-        *((bool*)((byte*)A_0+53)) = onoff;
+        *((bool*)((byte*)camera+52)) = onoff;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsZoomEnabled(zalvira.Camera* A_0)
+    internal static bool IsOrbiting(zalvira.Camera* camera)
     {
-        return *((byte*)((byte*)A_0+54)) != 0;
+        return *((byte*)((byte*)camera+53)) != 0;
     }
 
-    internal static void SetZoomEnabled(zalvira.Camera* A_0, [MarshalAs(UnmanagedType.U1)] bool onoff)
+    internal static void SetOrbiting(zalvira.Camera* camera, [MarshalAs(UnmanagedType.U1)] bool onoff)
     {
-        *((bool*)((byte*)A_0+54)) = onoff;
+        *((bool*)((byte*)camera+53)) = onoff;
     }
 
-    internal static void SetPositionComponents(zalvira.Camera* A_0, double x, double y, double z)
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsZoomEnabled(zalvira.Camera* camera)
     {
-        *((float*)((byte*)A_0+4)) = (float)x;
-        *((float*)((byte*)A_0+8)) = (float)y;
-        *((float*)((byte*)A_0+12)) = (float)z;
+        return *((byte*)((byte*)camera+54)) != 0;
     }
 
-    internal static void SetPositionCopy(zalvira.Camera* A_0, double x, double y, double z)
+    internal static void SetZoomEnabled(zalvira.Camera* camera, [MarshalAs(UnmanagedType.U1)] bool onoff)
     {
-        *((float*)((byte*)A_0+4)) = (float)x;
-        *((float*)((byte*)A_0+8)) = (float)y;
-        *((float*)((byte*)A_0+12)) = (float)z;
+        *((bool*)((byte*)camera+54)) = onoff;
+    }
+
+    internal static void SetPositionComponents(zalvira.Camera* camera, double x, double y, double z)
+    {
+        *((float*)((byte*)camera+4)) = (float)x;
+        *((float*)((byte*)camera+8)) = (float)y;
+        *((float*)((byte*)camera+12)) = (float)z;
+    }
+
+    internal static void SetPositionCopy(zalvira.Camera* camera, double x, double y, double z)
+    {
+        *((float*)((byte*)camera+4)) = (float)x;
+        *((float*)((byte*)camera+8)) = (float)y;
+        *((float*)((byte*)camera+12)) = (float)z;
     }
 
     /// <summary>
     /// Only i from 0 to 3 stays inside the 4-float vector.
     /// </summary>
-    internal static float* GetVector4Element(Vector4f* A_0, uint i)
+    internal static float* GetVector4Element(Vector4f* vector, uint i)
     {
-        return ((float*)((byte*)A_0+(int)(i*4)));
+        return ((float*)((byte*)vector+(int)(i*4)));
     }
 
-    internal static Vector4f* CreateVector4FromComponents(Vector4f* A_0, float* s0, float* s1, float* s2, float* s3)
+    internal static Vector4f* CreateVector4FromComponents(Vector4f* vector, float* s0, float* s1, float* s2, float* s3)
     {
-        *((float*)A_0) = *s0;
-        *((float*)((byte*)A_0+4)) = *s1;
-        *((float*)((byte*)A_0+8)) = *s2;
-        *((float*)((byte*)A_0+12)) = *s3;
-        return A_0;
+        *((float*)vector) = *s0;
+        *((float*)((byte*)vector+4)) = *s1;
+        *((float*)((byte*)vector+8)) = *s2;
+        *((float*)((byte*)vector+12)) = *s3;
+        return vector;
     }
 
-    internal static SizedBlock12* CreateVector3FromInts(SizedBlock12* A_0, int* x, int* y, int* z)
+    internal static SizedBlock12* CreateVector3FromInts(SizedBlock12* vector, int* x, int* y, int* z)
     {
-        *((float*)A_0) = (float)(*x);
-        *((float*)((byte*)A_0+4)) = (float)(*y);
-        *((float*)((byte*)A_0+8)) = (float)(*z);
-        return A_0;
+        *((float*)vector) = (float)(*x);
+        *((float*)((byte*)vector+4)) = (float)(*y);
+        *((float*)((byte*)vector+8)) = (float)(*z);
+        return vector;
     }
 
     /// <summary>
-    /// Adds in place, component by component; A_0 holds the sum afterwards.
+    /// Adds in place, component by component; vector holds the sum afterwards.
     /// </summary>
-    internal static SizedBlock12* AddVector3(SizedBlock12* A_0, SizedBlock12* v)
+    internal static SizedBlock12* AddVector3(SizedBlock12* vector, SizedBlock12* v)
     {
-        *((float*)A_0) = (float)((*((float*)A_0))+(double)(*((float*)v)));
-        *((float*)((byte*)A_0+4)) = (float)((*((float*)((byte*)A_0+4)))+(double)(*((float*)((byte*)v+4))));
-        *((float*)((byte*)A_0+8)) = (float)((*((float*)((byte*)A_0+8)))+(double)(*((float*)((byte*)v+8))));
-        return A_0;
+        *((float*)vector) = (float)((*((float*)vector))+(double)(*((float*)v)));
+        *((float*)((byte*)vector+4)) = (float)((*((float*)((byte*)vector+4)))+(double)(*((float*)((byte*)v+4))));
+        *((float*)((byte*)vector+8)) = (float)((*((float*)((byte*)vector+8)))+(double)(*((float*)((byte*)v+8))));
+        return vector;
     }
 
     /// <summary>
     /// All three components get the same value, narrowed to float.
     /// </summary>
-    internal static SizedBlock12* SetVector3FromScalar(SizedBlock12* A_0, double* s)
+    internal static SizedBlock12* SetVector3FromScalar(SizedBlock12* vector, double* s)
     {
-        *((float*)A_0) = (float)(*s);
-        *((float*)((byte*)A_0+4)) = (float)(*s);
-        *((float*)((byte*)A_0+8)) = (float)(*s);
-        return A_0;
+        *((float*)vector) = (float)(*s);
+        *((float*)((byte*)vector+4)) = (float)(*s);
+        *((float*)((byte*)vector+8)) = (float)(*s);
+        return vector;
     }
 
     internal static float SqrtValue(float* x)
@@ -884,40 +884,40 @@ internal unsafe partial class Module1
         return (float)((*degrees)*((double)((float)3.1415927410125732)/180.0));
     }
 
-    internal static SizedBlock12* SetVector3FromInt(SizedBlock12* A_0, int* s)
+    internal static SizedBlock12* SetVector3FromInt(SizedBlock12* vector, int* s)
     {
-        *((float*)A_0) = (float)(*s);
-        *((float*)((byte*)A_0+4)) = (float)(*s);
-        *((float*)((byte*)A_0+8)) = (float)(*s);
-        return A_0;
+        *((float*)vector) = (float)(*s);
+        *((float*)((byte*)vector+4)) = (float)(*s);
+        *((float*)((byte*)vector+8)) = (float)(*s);
+        return vector;
     }
 
-    internal static SizedBlock12* SetVector3FromDoubles(SizedBlock12* A_0, double* x, double* y, double* z)
+    internal static SizedBlock12* SetVector3FromDoubles(SizedBlock12* vector, double* x, double* y, double* z)
     {
-        *((float*)A_0) = (float)(*x);
-        *((float*)((byte*)A_0+4)) = (float)(*y);
-        *((float*)((byte*)A_0+8)) = (float)(*z);
-        return A_0;
+        *((float*)vector) = (float)(*x);
+        *((float*)((byte*)vector+4)) = (float)(*y);
+        *((float*)((byte*)vector+8)) = (float)(*z);
+        return vector;
     }
 
     /// <summary>
     /// Each column is 16 bytes, so i from 0 to 3 addresses the four columns.
     /// </summary>
-    internal static Vector4f* GetMatrixColumnPtr(Matrix4f* A_0, uint i)
+    internal static Vector4f* GetMatrixColumnPtr(Matrix4f* matrix, uint i)
     {
-        return ((Vector4f*)((byte*)A_0+(int)(i*16)));
+        return ((Vector4f*)((byte*)matrix+(int)(i*16)));
     }
 
     /// <summary>
     /// Copies the four columns in order; the source and destination may be the same matrix.
     /// </summary>
-    internal static Matrix4f* CopyMatrix4(Matrix4f* A_0, Matrix4f* m)
+    internal static Matrix4f* CopyMatrix4(Matrix4f* matrix, Matrix4f* m)
     {
-        CopyVector4((Vector4f*)A_0,GetMatrixColumn(m,0));
-        CopyVector4((Vector4f*)((byte*)A_0+16),GetMatrixColumn(m,1));
-        CopyVector4((Vector4f*)((byte*)A_0+32),GetMatrixColumn(m,2));
-        CopyVector4((Vector4f*)((byte*)A_0+48),GetMatrixColumn(m,3));
-        return A_0;
+        CopyVector4((Vector4f*)matrix,GetMatrixColumn(m,0));
+        CopyVector4((Vector4f*)((byte*)matrix+16),GetMatrixColumn(m,1));
+        CopyVector4((Vector4f*)((byte*)matrix+32),GetMatrixColumn(m,2));
+        CopyVector4((Vector4f*)((byte*)matrix+48),GetMatrixColumn(m,3));
+        return matrix;
     }
 
     internal static float ArcCos(float* x)
@@ -940,54 +940,54 @@ internal unsafe partial class Module1
         return cos(*angle);
     }
 
-    internal static float* GetVector3ElementPtr(SizedBlock12* A_0, uint i)
+    internal static float* GetVector3ElementPtr(SizedBlock12* vector, uint i)
     {
-        return ((float*)((byte*)A_0+(int)(i*4)));
+        return ((float*)((byte*)vector+(int)(i*4)));
     }
 
-    internal static float* GetVector4ElementPtr(Vector4f* A_0, uint i)
+    internal static float* GetVector4ElementPtr(Vector4f* vector, uint i)
     {
-        return ((float*)((byte*)A_0+(int)(i*4)));
+        return ((float*)((byte*)vector+(int)(i*4)));
     }
 
     [SpecialName]
-    internal static Vector4f* AssignVector4(Vector4f* A_0, Vector4f* v)
+    internal static Vector4f* AssignVector4(Vector4f* vector, Vector4f* v)
     {
-        *((float*)A_0) = *((float*)v);
-        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
-        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
-        *((float*)((byte*)A_0+12)) = *((float*)((byte*)v+12));
-        return A_0;
+        *((float*)vector) = *((float*)v);
+        *((float*)((byte*)vector+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)vector+8)) = *((float*)((byte*)v+8));
+        *((float*)((byte*)vector+12)) = *((float*)((byte*)v+12));
+        return vector;
     }
 
-    internal static Vector4f* ZeroVector4(Vector4f* A_0)
+    internal static Vector4f* ZeroVector4(Vector4f* vector)
     {
-        *((float*)A_0) = 0.0f;
-        *((float*)((byte*)A_0+4)) = 0.0f;
-        *((float*)((byte*)A_0+8)) = 0.0f;
-        *((float*)((byte*)A_0+12)) = 0.0f;
-        return A_0;
+        *((float*)vector) = 0.0f;
+        *((float*)((byte*)vector+4)) = 0.0f;
+        *((float*)((byte*)vector+8)) = 0.0f;
+        *((float*)((byte*)vector+12)) = 0.0f;
+        return vector;
     }
 
-    internal static Vector4f* CopyVector4(Vector4f* A_0, Vector4f* v)
+    internal static Vector4f* CopyVector4(Vector4f* vector, Vector4f* v)
     {
-        *((float*)A_0) = *((float*)v);
-        *((float*)((byte*)A_0+4)) = *((float*)((byte*)v+4));
-        *((float*)((byte*)A_0+8)) = *((float*)((byte*)v+8));
-        *((float*)((byte*)A_0+12)) = *((float*)((byte*)v+12));
-        return A_0;
+        *((float*)vector) = *((float*)v);
+        *((float*)((byte*)vector+4)) = *((float*)((byte*)v+4));
+        *((float*)((byte*)vector+8)) = *((float*)((byte*)v+8));
+        *((float*)((byte*)vector+12)) = *((float*)((byte*)v+12));
+        return vector;
     }
 
-    internal static Vector4f* GetMatrixColumn(Matrix4f* A_0, uint i)
+    internal static Vector4f* GetMatrixColumn(Matrix4f* matrix, uint i)
     {
-        return ((Vector4f*)((byte*)A_0+(int)(i*16)));
+        return ((Vector4f*)((byte*)matrix+(int)(i*16)));
     }
 
     /// <summary>
     /// vals holds width, height, left, right, bottom, top as doubles. The shift moves the frustum
     /// by a fraction of one pixel for a smoothing pass.
     /// </summary>
-    internal static void AdjustJitterBounds(Jitter* A_0, FrustumBounds* vals, double dx, double dy)
+    internal static void AdjustJitterBounds(Jitter* jitter, FrustumBounds* vals, double dx, double dy)
     {
         double pixelHeight;
         double pixelWidth;
@@ -1008,7 +1008,7 @@ internal unsafe partial class Module1
     /// Maps a quality index from 0 to 7 to a sample count between 2 and 32. Any other index,
     /// negative ones included, gives a single sample.
     /// </summary>
-    internal static int GetJitterSampleCount(Jitter* A_0, int index)
+    internal static int GetJitterSampleCount(Jitter* jitter, int index)
     {
         int count;
         if (index == 0)
