@@ -19,11 +19,11 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         }
 
         /// <summary>
-        /// The parameter name aside, the input is JSON text parsed by Json.NET.
+        /// The input is JSON text parsed by Json.NET.
         /// </summary>
-        protected T Deserialize<T>(string xmlToDeserialize) where T : class
+        protected T Deserialize<T>(string jsonToDeserialize) where T : class
         {
-            return JsonConvert.DeserializeObject<T>(xmlToDeserialize);
+            return JsonConvert.DeserializeObject<T>(jsonToDeserialize);
         }
     }
 }
