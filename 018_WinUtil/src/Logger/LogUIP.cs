@@ -12,7 +12,6 @@ namespace WinUtil.Logger
     public class LogUIP
     {
         internal ILog m_logger = null;
-        internal LoggingEvent m_loggingEvent = null;
         private string m_sLog = string.Empty;
         private System.Type m_type = null;
 
@@ -20,7 +19,6 @@ namespace WinUtil.Logger
         {
             m_logger = LogManager.GetLogger("UserInvolvementProgram");
             m_type = type;
-            m_loggingEvent = new LoggingEvent(type, m_logger.Logger.Repository, m_logger.Logger.Name, Level.Info, string.Empty, null);
         }
 
         /// <summary>
