@@ -56,13 +56,13 @@ namespace ZalviRa.Communications.Models
         }
 
         /// <summary>
-        /// Gets the assembly string of the current object, uses the assembly class
-        /// on the executing assembly. 
+        /// Gets the assembly string of the current object, the name of the assembly
+        /// that declares its type. 
         /// </summary>
         /// <returns></returns>
         public string AssemblyString()
         {
-            return Assembly.GetExecutingAssembly().GetName().Name;
+            return GetType().Assembly.GetName().Name;
         }
 
         /// <summary>
@@ -546,7 +546,7 @@ namespace ZalviRa.Communications.Models
             Regex RegexDestination = new Regex("\"Destination\"\\s*:\\s*\"(.*?)\"");
             Regex RegexAssemblyString = new Regex("\"PayloadTypeAssemblyString\"\\s*:\\s*\"(.*?)\"");
             Regex RegexTypeString = new Regex("\"PayloadTypeString\"\\s*:\\s*\"(.*?)\"");
-            Regex RegexPayload = new Regex("\"Payload\"\\s*:\\s*{(.*?)}");
+            Regex RegexPayload = new Regex("\"Payload\"\\s*:\\s*{(.*)}\\s*}");
 
             Message newMessage = new Message();
 

@@ -25,6 +25,7 @@ namespace ZalviRa.Communications.Tools
         private NamedPipeClientStream m_clientStream; // the client stream
         private object m_lock; // lock statement
         private bool m_quit; // set by Quit, no reconnecting after it
+        private Decoder m_decoder; // keeps a character split between two reads
         #endregion
 
         #region Properties
@@ -73,6 +74,7 @@ namespace ZalviRa.Communications.Tools
                 PipeDirection.InOut, PipeOptions.Asynchronous);
 
             StreamEncoding = System.Text.Encoding.UTF8;
+            m_decoder = StreamEncoding.GetDecoder();
             Message = String.Empty;
         }
 
@@ -102,8 +104,10 @@ namespace ZalviRa.Communications.Tools
             // Get the message handler
             MessageHandler messageHandler = state as MessageHandler;
 
-            // Connect (wait til connection)
+            // Connect (wait til connection), then read the server's messages one at a time
             m_clientStream.Connect(-1);
+            try { m_clientStream.ReadMode = PipeTransmissionMode.Message; }
+            catch (PlatformNotSupportedException) { } // Mono's pipes carry bytes only
 
             //Send Handshake
             OnConnectEvent += Handshake;
@@ -172,11 +176,14 @@ namespace ZalviRa.Communications.Tools
                 }
 
                 // Retrieve the client, append the string to the string builder
-                Message += StreamEncoding.GetString(pipeState.Buffer, 0, count);
+                char[] chars = new char[m_decoder.GetCharCount(pipeState.Buffer, 0, count)];
+                m_decoder.GetChars(pipeState.Buffer, 0, count, chars, 0);
+                Message += new string(chars);
 
                 if (count != 0)
                 {
-                    if (count < PipeState.DEFAULT_BUFFER_SIZE)
+                    // a message pipe tells where a message ends; on a byte pipe a short read ends it
+                    if (m_clientStream.ReadMode == PipeTransmissionMode.Message ? m_clientStream.IsMessageComplete : count < PipeState.DEFAULT_BUFFER_SIZE)
                     {
                         // Complete the message
                         HandleMessage(Message);
@@ -303,7 +310,8 @@ namespace ZalviRa.Communications.Tools
 
                 if (message.PayloadTypeString != typeof(HandshakePayload).ToString())
                 {
-                    m_unAckedMessages.Add(message.Id);
+                    lock (m_lock)
+                        m_unAckedMessages.Add(message.Id);
                     manualEvent.Reset();
                     log.Debug("Waiting for reply");
                 }
@@ -360,8 +368,11 @@ namespace ZalviRa.Communications.Tools
         /// <returns></returns>
         private Message GetAck(Guid id)
         {
-            var message = m_Acks.FirstOrDefault(x => x.Id.Equals(id));
-            return message;
+            lock (m_lock)
+            {
+                var message = m_Acks.FirstOrDefault(x => x.Id.Equals(id));
+                return message;
+            }
         }
 
         /// <summary>
@@ -386,6 +397,8 @@ namespace ZalviRa.Communications.Tools
 
             // wait for connection
             m_clientStream.Connect(-1);
+            try { m_clientStream.ReadMode = PipeTransmissionMode.Message; }
+            catch (PlatformNotSupportedException) { } // Mono's pipes carry bytes only
             if (OnConnectEvent != null)
             {
                 OnConnectEvent();

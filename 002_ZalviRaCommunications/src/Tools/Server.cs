@@ -61,6 +61,11 @@ namespace ZalviRa.Communications.Tools
             public byte[] Buffer = new byte[DEFAULT_BUFFER_SIZE];
 
             /// <summary>
+            /// Keeps a character split between two reads
+            /// </summary>
+            public Decoder Decoder { get; set; }
+
+            /// <summary>
             /// assigned pipestream
             /// </summary>
             public PipeStream PipeStream { get; set; }
@@ -77,6 +82,7 @@ namespace ZalviRa.Communications.Tools
             public PipeState(Server server)
             {
                 this.Server = server;
+                this.Decoder = server.StreamEncoding.GetDecoder();
             }
         }
 
@@ -452,9 +458,8 @@ namespace ZalviRa.Communications.Tools
                 // EndRead completes the asyncronous read operation and returns the number of bytes
                 // read. 
                 //
-                // The read data is appended to PipeState.Message. If the number of bytes read equals
-                // the buffer's length, the message is assumed to continue and reading goes on. If it
-                // is less than the buffer's length, the message is finished and gets handled.
+                // The read data is appended to PipeState.Message. While the pipe says the message is
+                // not complete, reading goes on; once it is complete, the message gets handled.
                 // If 0 bytes were read, the connection has been closed.
                 var bytesRead = 0;
                 try { 
@@ -462,11 +467,13 @@ namespace ZalviRa.Communications.Tools
                 } catch (Exception)
                 {
                 }
-                state.Message += StreamEncoding.GetString(state.Buffer, 0, bytesRead);
+                char[] chars = new char[state.Decoder.GetCharCount(state.Buffer, 0, bytesRead)];
+                state.Decoder.GetChars(state.Buffer, 0, bytesRead, chars, 0);
+                state.Message += new string(chars);
 
                 if (bytesRead != 0)
                 {
-                    if (bytesRead < PipeState.DEFAULT_BUFFER_SIZE)
+                    if (state.PipeStream.IsMessageComplete)
                     {
                         this.HandleMessage(state);
                     }
