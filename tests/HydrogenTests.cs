@@ -17,9 +17,8 @@ namespace ZalviRa.Dashboard.Tests
         public void ReportSurvivesItsXmlRoundTripWithItsDetails()
         {
             var report = new Report();
+            // The test host has no entry assembly: the report's own assembly is named all the same.
             report.SetReportableObject(new SearchReport { SearchTerm = "oak", ResultCount = 2 });
-            // The test host has no entry assembly, so SetReportableObject leaves the name empty.
-            report.AssemblyString = typeof(SearchReport).Assembly.FullName;
 
             var back = new Report();
             back.FromXML(report.ToXML());
@@ -39,6 +38,16 @@ namespace ZalviRa.Dashboard.Tests
 
             Assert.Equal("Oak Tree", back.Title);
             Assert.Equal("oak tree", back.TitleSort);
+        }
+
+        [Fact]
+        public void ContentsWithoutAGuidYetCanBeKeptInASet()
+        {
+            var contents = new Contents { Title = "Oak Tree" };
+
+            var set = new HashSet<Contents> { contents };
+
+            Assert.Contains(contents, set);
         }
 
         [Fact]

@@ -298,11 +298,11 @@ namespace ZalviRa.Elements.Hydrogen.Domain
         }
 
         /// <summary>
-        /// Throws a NullReferenceException when Guid is null.
+        /// From Guid alone, as Equals compares it and not Id; a Contents with no Guid yet hashes to 0.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.Id.GetHashCode() ^ this.Guid.GetHashCode();
+            return this.Guid == null ? 0 : this.Guid.GetHashCode();
         }
 
         // this will check if the objects are the same or if both are null

@@ -107,12 +107,11 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
                 AssemblyString = Assembly.GetAssembly(m_reportableObject.GetType()).ToString();
 
                 // GetEntryAssembly can return null when there is no managed entry point; the catch
-                // then clears both names.
+                // then clears the version and keeps the assembly name.
                 ApplicationVersion = Assembly.GetEntryAssembly().GetName().ToString();
             }
             catch (NullReferenceException)
             {
-                AssemblyString = "";
                 ApplicationVersion = "";
             }
             Timestamp = DateTime.UtcNow.ToFileTime();
