@@ -59,6 +59,10 @@ namespace ZalviRa.Dashboard.Tests
 
             Assert.Null(IntermediateServices.AccountService.GetAccountByEmail(email));
             Assert.Null(IntermediateServices.ContentService.GetOrLoad(int.MaxValue));
+
+            var content = new Contents { Guid = Guid.NewGuid().ToString(), Title = "Oak" };
+            content.Channels.Add(new Channel { Title = "never stored" });
+            Assert.ThrowsAny<Exception>(() => IntermediateServices.ContentService.Merge(content));
         }
     }
 }

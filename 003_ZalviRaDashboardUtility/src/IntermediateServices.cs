@@ -236,8 +236,7 @@ namespace ZalviRa.Dashboard.Utility
                 }
             }
             /// <summary>
-            /// On failure the caller gets the empty Contents created here, not the argument and not
-            /// null.
+            /// Errors are logged at Debug and then rethrown to the caller.
             /// </summary>
             public static Contents Merge(Contents content)
             {
@@ -256,6 +255,7 @@ namespace ZalviRa.Dashboard.Utility
                 catch (Exception e)
                 {
                     log.Debug(string.Format("Single item merge error {0}", e.ToString()));
+                    throw;
                 }
                 return returnContent;
             }
