@@ -28,7 +28,7 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
         private const string UnsubscribeQuery = "DELETE FROM subscriptions WHERE user_id = {0} AND channel_id = {1}";
         /// <summary>
         /// IDENTITY_INSERT lets the account's own Id be stored instead of a generated one. The
-        /// company and commerce_account_id columns both receive the text 'null', not SQL NULL.
+        /// commerce_account_id column receives the text 'null', not SQL NULL.
         /// </summary>
         private const string AddLocalUser = "SET IDENTITY_INSERT users ON; INSERT INTO users (id, name, email, created_at, password, salt, first_name, last_name, reseller, admin, company, commerce_account_id) VALUES (:id, :name, :email, :createDate, :password, :salt, :firstName, :lastName, :reseller, :admin, :company, 'null')";
         private const string LastLogin_sqlite = "SELECT * FROM users ORDER BY last_login DESC";
@@ -51,8 +51,8 @@ namespace ZalviRa.Elements.Hydrogen.Dao.NHibernate
             .SetString("firstName", string.Format("{0}", account.FirstName))
             .SetString("lastName", string.Format("{0}", account.LastName))
             .SetString("reseller", string.Format("{0}", account.IsReseller))
-            .SetString("admin", string.Format("{0}", account.Company))
-            .SetString("company", "null")
+            .SetString("admin", string.Format("{0}", account.IsAdmin))
+            .SetString("company", string.Format("{0}", account.Company))
             .ExecuteUpdate() < 0)
                 return false;
 
