@@ -84,5 +84,22 @@ namespace ZalviRa.Dashboard.Tests
             Assert.InRange(reduced.faces.Count, 12, 47);
             Assert.Equal(24, Area(reduced));
         }
+
+        [Fact]
+        public void CostStackRemovesInCostOrderWithoutLosingAnAppendedVertex()
+        {
+            var stack = new CostStack();
+            var low = new ProgVertex { cost = 0.2 };
+            var high = new ProgVertex { cost = 0.7 };
+            var invalid = new ProgVertex { cost = 2 };
+            stack.insert(low);
+            stack.insert(high);
+            stack.insert(invalid);
+
+            Assert.Same(low, stack.remove());
+            Assert.Same(high, stack.remove());
+            Assert.Same(invalid, stack.remove());
+            Assert.True(stack.isNoEntrys());
+        }
     }
 }

@@ -126,6 +126,7 @@ namespace MeshSimplification
                     {
                         e.head = current;
                         current.tail = e;
+                        tail = e;
                     }
                 }
             }
