@@ -14,6 +14,11 @@ namespace ZalviRa.Dashboard.Tests
             public string Title { get; set; }
         }
 
+        public class Note
+        {
+            public string Text { get; set; }
+        }
+
         private static LuceneSession NewSession()
         {
             string dir = Path.Combine(Path.GetTempPath(), "lithium-" + Guid.NewGuid());
@@ -49,6 +54,27 @@ namespace ZalviRa.Dashboard.Tests
             session.Create(new Book { Id = 1, Title = "lithium battery" });
 
             Assert.Empty(session.Find<Book>("lithium AND ("));
+        }
+
+        [Fact]
+        public void UpdateReplacesTheEntryInAnIndexThatHoldsOtherTypesToo()
+        {
+            var session = NewSession();
+            session.Create(new List<object> { new Note { Text = "lithium note" }, new Book { Id = 1, Title = "lithium battery" } });
+
+            session.Update(new Book { Id = 1, Title = "lithium cell" });
+
+            Assert.Equal("lithium cell", Assert.Single(session.Find<Book>("cell")).Title);
+            Assert.Empty(session.Find<Book>("battery"));
+        }
+
+        [Fact]
+        public void AnObjectThatCannotBeIndexedIsReported()
+        {
+            var session = NewSession();
+
+            Assert.ThrowsAny<Exception>(() => session.Create(new List<Book> { new Book { Id = 1, Title = "lithium" }, null }));
+            Assert.ThrowsAny<Exception>(() => session.Create((object)null));
         }
     }
 }

@@ -105,8 +105,9 @@ namespace ZalviRa.Elements.Lithium.Session
                 // with the index size rather than the batch size.
                 writer.ForceMerge(1);
             }
-            catch (Exception e)
+            catch (Exception)
             {
+                throw;
             }
             finally
             {
@@ -130,8 +131,9 @@ namespace ZalviRa.Elements.Lithium.Session
                 writer.AddDocument(doc);
                 writer.ForceMerge(1);
             }
-            catch (Exception e)
+            catch (Exception)
             {
+                throw;
             }
             finally
             {
@@ -211,7 +213,7 @@ namespace ZalviRa.Elements.Lithium.Session
         public void Update(object obj)
         {
             // Delete runs before Create so the old document does not remain beside the new one. If
-            // Create fails, the entry is gone.
+            // Create fails, the entry is gone and the failure reaches the caller.
             Delete(obj);
             Create(obj);
         }
@@ -244,9 +246,9 @@ namespace ZalviRa.Elements.Lithium.Session
                             Type type = Type.GetType(prop.TypeName);
 
                             // Convert.ChangeType turns the stored string into the property type,
-                            // so the comparison is value-to-value. A null stored id throws into
-                            // the swallowed catch.
-                            if (prop.Value.Equals(Convert.ChangeType(id, type)))
+                            // so the comparison is value-to-value. A document without this field
+                            // (another type's) is passed over.
+                            if (id != null && prop.Value.Equals(Convert.ChangeType(id, type)))
                             {
                                 writer.TryDeleteDocument(r, docNum);
                                 // Only the first match is deleted, so duplicates that already
@@ -258,8 +260,9 @@ namespace ZalviRa.Elements.Lithium.Session
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
+                throw;
             }
             finally
             {
