@@ -428,7 +428,9 @@ namespace Dashboard.Controls
                 {
                     var contentTag = content.Tags.Where(x => x.ContentTag == entry.TagModelReference.TagReference).FirstOrDefault();
                     contentTag.IsVoid = false;
+                    content.IsSynchronized = false;
                 }
+                m_CollectionDirty = true;
             }
 
         }
