@@ -48,12 +48,13 @@ namespace ZalviRa.Dashboard.Tests
         }
 
         [Fact]
-        public void MalformedQueryFindsNothing()
+        public void MalformedQueryIsReportedAndANumericIdReadsItsObject()
         {
             var session = NewSession();
             session.Create(new Book { Id = 1, Title = "lithium battery" });
 
-            Assert.Empty(session.Find<Book>("lithium AND ("));
+            Assert.ThrowsAny<Exception>(() => session.Find<Book>("lithium AND ("));
+            Assert.Equal("lithium battery", session.Read<Book>((object)1).Title);
         }
 
         [Fact]

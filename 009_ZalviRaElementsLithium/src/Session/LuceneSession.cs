@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Lucene.Net;
 using Lucene.Net.Index;
@@ -149,8 +150,8 @@ namespace ZalviRa.Elements.Lithium.Session
         /// <returns>the requested obj or null</returns>
         public T Read<T>(object id)
         {
-            // A non-string id becomes null through "as".
-            return Read<T>(id as string);
+            // The id is written as the index stores it (invariant culture).
+            return Read<T>(Convert.ToString(id, CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -332,8 +333,9 @@ namespace ZalviRa.Elements.Lithium.Session
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
+                throw;
             }
             finally
             {
