@@ -30,7 +30,7 @@ namespace ZalviRa.Dashboard.Tests
         }
 
         [Fact]
-        public void ContentsKeepsItsTitleThroughJson()
+        public void ContentsKeepsItsTitleAndDatesThroughJson()
         {
             var contents = new Contents { Title = "Oak Tree", Guid = "g-1" };
 
@@ -38,6 +38,21 @@ namespace ZalviRa.Dashboard.Tests
 
             Assert.Equal("Oak Tree", back.Title);
             Assert.Equal("oak tree", back.TitleSort);
+
+            // A date sent with an offset keeps its instant on a machine outside UTC.
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                back = JsonConvert.DeserializeObject<Contents>("{\"SubmissionDate\":\"2020-01-01T10:00:00+02:00\"}");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+            Assert.Equal(new DateTime(2020, 1, 1, 8, 0, 0, DateTimeKind.Utc), back.SubmissionDate);
         }
 
         [Fact]

@@ -132,10 +132,10 @@ namespace ZalviRa.Elements.Hydrogen.Domain
                 }
                 else
                 {
-                    // RoundtripKind keeps the Z or offset information while parsing; the
+                    // AdjustToUniversal turns a Z or offset value into UTC while parsing; the
                     // SpecifyKind below only relabels the value as Utc and never shifts the clock
                     // time.
-                    SubmissionDate = DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+                    SubmissionDate = DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal);
                     // The ORM is for some reason removing the Kind from the datetime when reading it from the database
                     // therefore we are setting a the timezone explicitly to UTC since we are saving dates in UTC
                     SubmissionDate = DateTime.SpecifyKind(SubmissionDate.Value, DateTimeKind.Utc);
@@ -177,7 +177,7 @@ namespace ZalviRa.Elements.Hydrogen.Domain
                 }
                 else
                 {
-                    PublishDate = DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+                    PublishDate = DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal);
                     // The ORM is for some reason removing the Kind from the datetime when reading it from the database
                     // therefore we are setting a the timezone explicitly to UTC since we are saving dates in UTC
                     PublishDate = DateTime.SpecifyKind(PublishDate.Value, DateTimeKind.Utc);
