@@ -27,6 +27,12 @@ namespace ZalviRa.Dashboard.Tests
             Assert.Equal("oak", search.SearchTerm);
             Assert.Equal(2, search.ResultCount);
             Assert.Equal(report.Timestamp, back.Timestamp);
+
+            var potential = new PotentialContentReport { pContents = new List<PotentialContent>(), pHashes = new List<string> { "42" }, ApplicationVersion = "1.2" };
+            var potentialBack = new PotentialContentReport();
+            potentialBack.FromXML(potential.ToXML());
+            Assert.Equal("42", Assert.Single(potentialBack.pHashes));
+            Assert.Equal("1.2", potentialBack.ApplicationVersion);
         }
 
         [Fact]

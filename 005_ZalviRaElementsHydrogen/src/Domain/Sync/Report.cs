@@ -231,12 +231,14 @@ namespace ZalviRa.Elements.Hydrogen.Domain.Sync
         }
 
         /// <summary>
-        /// Copies only pContents; pHashes, ApplicationVersion, User and Timestamp from the XML are
+        /// Copies pContents, pHashes and ApplicationVersion; User and Timestamp from the XML are
         /// dropped.
         /// </summary>
         public void CopyFrom(PotentialContentReport from)
         {
             pContents = from.pContents;
+            pHashes = from.pHashes;
+            ApplicationVersion = from.ApplicationVersion;
         }
 
         /// <summary>
