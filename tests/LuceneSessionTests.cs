@@ -42,6 +42,7 @@ namespace ZalviRa.Dashboard.Tests
             var book = Assert.Single(page);
             Assert.Equal(3, book.Id);
             Assert.Equal("lithium grease", book.Title);
+            Assert.Equal(2, session.Find<Book>("lithium", 5, 2).Count);
 
             session.IndexSuggestionTerms();
             Assert.Equal("lithium", session.SuggestSimilar("lithum")[0]);

@@ -383,9 +383,8 @@ namespace ZalviRa.Elements.Lithium.Session
             if (start > end)
             {
                 // A page past the end falls back to the tail. Example: 25 hits, page 5, size 10
-                // gives start 26 and end 25, which becomes start 15. That returns 11 items, so the
-                // range can be one item longer than pageSize.
-                start = System.Math.Max(1, end - pageSize);
+                // gives start 26 and end 25, which becomes start 16, the last 10 items.
+                start = System.Math.Max(1, end - pageSize + 1);
             }
 
             range.start = start;
